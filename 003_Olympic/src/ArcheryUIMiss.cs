@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class ArcheryUIMiss : MonoBehaviour
+{
+    public string feverAnimation;
+
+    public AudioClip comboAudioClip;
+
+    /// <summary>
+    /// Works the same as the goldzone pop-up: restarts feverAnimation and plays the clip when one
+    /// is set.
+    /// </summary>
+    public void Play()
+    {
+        if (!gameObject.activeSelf)
+        {
+            gameObject.SetActive(true);
+        }
+
+        PlayAnimation();
+
+        if (comboAudioClip != null)
+        {
+            AudioManager.Instance.PlayAudioClip(comboAudioClip);
+        }
+    }
+
+    private void PlayAnimation()
+    {
+        this.GetComponent<UnityEngine.Animation>().Stop();
+        this.GetComponent<UnityEngine.Animation>().Play(feverAnimation);
+    }
+}

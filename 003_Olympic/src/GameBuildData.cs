@@ -1,0 +1,9 @@
+/// <summary>
+/// Empty data holder with no fields.
+/// </summary>
+public class GameBuildData
+{
+	public GameBuildData()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no data or behaviour.
+/// </summary>
+public class GameCharacterStoreInfo
+{
+
+	
+	
+}

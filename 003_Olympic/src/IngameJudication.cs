@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class kept as a type name.
+/// </summary>
+public class IngameJudication
+{
+	
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+ 
+public delegate void Callback();
+public delegate void Callback<T>( T arg1 );
+public delegate void Callback<T, U>( T arg1, U arg2 );
+public delegate void Callback<T, U, V>( T arg1, U arg2, V arg3 );
+
+public enum MessengerMode {
+    DONT_REQUIRE_LISTENER = 0,
+    REQUIRE_LISTENER = 1,
+}
+
+/// <summary>
+/// Each member is one bit, so attributes combine with |. All is 0x7FFFFFFF, every bit of a
+/// non-negative int.
+/// </summary>
+[ Flags ]
+public enum PopupAttribute
+{
+    None                = ( 0 ),
+
+    Top                 = ( 1 << 0 ),
+    Back                = ( 1 << 1 ),
+    BackIn              = ( 1 << 2 ),
+    BackOut             = ( 1 << 3 ),
+    ImmediateIn         = ( 1 << 4 ),
+    ImmediateOut        = ( 1 << 5 ),
+    Reservation         = ( 1 << 6 ),
+
+    NonBoxCollider      = ( 1 << 7 ),
+
+    All                 = ( int )0x7FFFFFFF
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+using Olympic.Common;
+
+public class ModeRecordInfo
+{
+	
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIPopupPanelBoast : UIPopupPanel
+{
+	protected override void OnIn(bool isFirstCall)
+	{
+	}
+}
