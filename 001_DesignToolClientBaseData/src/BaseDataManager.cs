@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
-using XmlToXtsFile;
+using BraveRix;
 
 namespace DesignTool.Client.BaseData
 {
@@ -29,7 +29,7 @@ namespace DesignTool.Client.BaseData
             // differing only in case share one file.
             string baseDataFilepath = Path + updateVersion.Name.ToLower() + ".xts";
 
-            Xts.XmlToXts(xmlSerializeData, baseDataFilepath);
+            Galnevex_Xts.XmlToXts(xmlSerializeData, baseDataFilepath);
 
             using (XmlReader reader = XmlReader.Create(new StringReader(xmlSerializeData)))
             {
@@ -78,7 +78,7 @@ namespace DesignTool.Client.BaseData
                     {
                         string baseDataFilepath = Path + data.Name.ToLower() + ".xts";
 
-                        using (XmlReader reader = Xts.XtsToXmlReader(baseDataFilepath))
+                        using (XmlReader reader = Galnevex_Xts.XtsToXmlReader(baseDataFilepath))
                         {
                             OnLoadData(data, reader);
                         }

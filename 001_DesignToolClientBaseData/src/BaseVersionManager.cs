@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Xml;
-using XmlToXtsFile;
+using BraveRix;
 
 namespace DesignTool.Client.BaseData
 {
@@ -70,7 +70,7 @@ namespace DesignTool.Client.BaseData
             {
                 if (System.IO.File.Exists(filename))
                 {
-                    using (XmlReader reader = Xts.XtsToXmlReader(filename))
+                    using (XmlReader reader = Galnevex_Xts.XtsToXmlReader(filename))
                     {
                         // The list is rebuilt here so entries only come from this file.
                         this.VersionDatas = new List<VersionData>();
@@ -152,7 +152,7 @@ namespace DesignTool.Client.BaseData
                 // still be buffered.
                 xw.Flush();
 
-                Xts.XmlToXts(sb.ToString(), filename);
+                Galnevex_Xts.XmlToXts(sb.ToString(), filename);
                 
             }
             catch (Exception ex)

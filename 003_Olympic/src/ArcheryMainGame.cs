@@ -419,7 +419,7 @@ public class ArcheryMainGame : GameBase {
 		popup.Play(this.gameSystem.RankingSystem.GetAwardCeremony(), gameFinish.Offset, Olympic.Common.eSport.Archery, gameFinish.GameLevelOffset);
 
         //국기 게임 클리어 업적 추가
-        if (CommonDefine.GetPlatform() != CommonDefine.PLATFORM.NONE)
+        if (CommonDefine.GetPlatform() != Olympic.Common.eStore.None)
         {
             //업적 달성
             GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.ArcheryNovice, 1);

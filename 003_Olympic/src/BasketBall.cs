@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using IngameUtility;
+using static IngameUtility;
 
 /// <summary>
 /// One throwable ball: lifts into place, can be caught and thrown, and reports goals, misses and

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using IngameUtility;
+using static IngameUtility;
 
 public class BasketBallCamera : IngameCamera
 {

@@ -1,4 +1,4 @@
-using IngameUtility;
+using static IngameUtility;
 using Olympic.Common;
 using System;
 using UnityEngine;
@@ -8,6 +8,9 @@ public class BasketBallGameSystem : GameSystemBase
 	#region Singleton
 	public static new BasketBallGameSystem Instance { get { return (BasketBallGameSystem)m_instance; } }
 	#endregion
+
+	// Fever stage index as CurrentFever gives it; stage 0 is the gauge without fever.
+	public enum EFever { NORMAL = 0 }
 
 	public AudioClip goalAudioClip;
 	public AudioClip ambAudioClip;

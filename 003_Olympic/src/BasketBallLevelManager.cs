@@ -44,7 +44,7 @@ public class BasketBallLevelManager : MonoBehaviourObject {
 			Awake();
 		}
 
-		TableBasketballLevel tableMoveStartQuarter = TableManager.Instance.BasketballLevel;
+		BasketballLevelTable tableMoveStartQuarter = TableManager.Instance.BasketballLevel;
 		// Difficulty level selects the table row that sets the quarter when hoop moves start and
 		// their speed.
 		BaseBasketball _baseBasketball = tableMoveStartQuarter.GetBaseBasketball(_gameLevel);

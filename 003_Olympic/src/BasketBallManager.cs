@@ -37,7 +37,7 @@ public class BasketBallManager : MonoBehaviour
 	{
 		// Any state at or after Cinematic stops new balls being handed out, so this relies on the
 		// enum order of EGameState.
-		if((int)BasketBallGameSystem.EGameState.Cinematic <= (int)BasketBallGameSystem.Instance.CurrentGameState)
+		if((int)GameBase.GameState.Finish <= (int)BasketBallGameSystem.Instance.CurrentGameState)
 			return;
 
 		if(null == m_nextBall)

@@ -71,6 +71,22 @@ public class ClayGameSystem : GameSystemBase
         ClayAISystem.Instance.TargetHitCount++;
     }
 
+    /// <summary>
+    /// Points for one broken pigeon, before bonuses.
+    /// </summary>
+    public const float PigeonScore = 1f;
+
+    /// <summary>
+    /// Scores a broken pigeon: the combo goes up (its bonus every five), then the pigeon's points
+    /// with the combo and item bonuses. The fever point is ClayFire's.
+    /// </summary>
+    public void AddPigeonScore()
+    {
+        Combo++;
+        OnComboScoreBonus();
+        AddScore(PigeonScore, false, string.Empty);
+    }
+
     public void ClearPigeonCount()
     {
         m_pigeonCount = 0;

@@ -129,7 +129,7 @@ public abstract class GameBase : MonoBehaviourObject
 
         // The current sport is taken from the scene only when nothing has set it yet, so a sport
         // chosen before loading is kept.
-        if (GameData.Instance.CurrentGame.Equals(Olympic.Common.eSport.eSportIsUndefined))
+        if (GameData.Instance.CurrentGame.Equals(Olympic.Common.eSport.None))
         {
             GameData.Instance.CurrentGame = CommonDefine.GetCurrentScene();
         }
@@ -860,7 +860,7 @@ public abstract class GameBase : MonoBehaviourObject
         }
     }
 
-    public void DelayCall(System.Action function, float delayTime)
+    public void DelayCall(System.Action function, float delayTime = 0f)
     {
         StartCoroutine(IngameUtility.DelayCall(function, delayTime));
     }

@@ -311,7 +311,7 @@ public class IngameObjectPool : MonoBehaviour
         return type2;
     }
 
-    public static GameObject Get(string name, Transform parent)
+    public static GameObject Get(string name, Transform parent = null)
     {
         return Get(name, parent, Vector3.zero, Quaternion.identity, false);
     }

@@ -191,7 +191,7 @@ public class LoginManager : MonoBehaviour
         {
             FacebookManager.Instance.GetInvitableFBFriends();
 
-            if (CommonDefine.GetPlatform() != CommonDefine.Platform.Standalone)
+            if (CommonDefine.GetPlatform() != Olympic.Common.eStore.None)
             {
                 // Google Play is given 100 and Game Center 1 for the same achievement, so the two
                 // services are fed different values.
@@ -222,7 +222,7 @@ public class LoginManager : MonoBehaviour
             // non-numeric code throws here instead of reaching the default branch.
             if ( SelleDorClientManager.Instance.ResponseCallbackFailed )
             {
-                Dictionary<string, object> msg = SelleDor.Unity.MiniJSON.Json.Deserialize( notify ) as Dictionary<string, object>;
+                Dictionary<string, object> msg = MiniJSON.Json.Deserialize( notify ) as Dictionary<string, object>;
                 Dictionary<string, object> result = (Dictionary<string, object>)msg["value"];
                 int error_code = System.Convert.ToInt32(result["result_code"]);
 
@@ -247,7 +247,7 @@ public class LoginManager : MonoBehaviour
         // On standalone builds the SDK is bypassed. Passing an empty payload is only safe because
         // ResponseCallbackFailed is expected to be false then; otherwise the JSON parse would get
         // an empty string.
-        if ( CommonDefine.GetPlatform() != CommonDefine.Platform.Standalone )
+        if ( CommonDefine.GetPlatform() != Olympic.Common.eStore.None )
         {
             // 게스트 로그인
             SelleDorClientManager.Instance.ResponseCallbackDelegate = onSuccess;
@@ -281,7 +281,7 @@ public class LoginManager : MonoBehaviour
             }
         };
         
-        if ( CommonDefine.GetPlatform() != CommonDefine.Platform.Standalone )
+        if ( CommonDefine.GetPlatform() != Olympic.Common.eStore.None )
         {
             // SNS Login
             SelleDorClientManager.Instance.ResponseCallbackDelegate = onSuccess;
@@ -297,7 +297,7 @@ public class LoginManager : MonoBehaviour
         {            
             if ( SelleDorClientManager.Instance.ResponseCallbackFailed )
             {
-                Dictionary<string, object> msg = SelleDor.Unity.MiniJSON.Json.Deserialize( notify ) as Dictionary<string, object>;
+                Dictionary<string, object> msg = MiniJSON.Json.Deserialize( notify ) as Dictionary<string, object>;
                 Dictionary<string, object> result = (Dictionary<string, object>)msg["value"];
                 int error_code = System.Convert.ToInt32(result["result_code"]);
 
@@ -325,7 +325,7 @@ public class LoginManager : MonoBehaviour
                 DelayCall( m_sInfo.Next, 0f );
         };
         
-        if ( CommonDefine.GetPlatform() != CommonDefine.Platform.Standalone )
+        if ( CommonDefine.GetPlatform() != Olympic.Common.eStore.None )
         {
             SelleDorClientManager.Instance.ResponseCallbackDelegate = onSuccess;
             SelleDorClientManager.Instance.RequestAutoPPLoginSNS();

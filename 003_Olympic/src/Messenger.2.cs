@@ -29,6 +29,7 @@ public enum PopupAttribute
     Reservation         = ( 1 << 6 ),
 
     NonBoxCollider      = ( 1 << 7 ),
+    Black               = ( 1 << 8 ),
 
     All                 = ( int )0x7FFFFFFF
 }

@@ -114,7 +114,7 @@ public class OptionManager
     /// </summary>
     public void PlayTutorial(Olympic.Common.eSport _game)
     {
-        if (_game == Olympic.Common.eSport.NONE ||
+        if (_game == Olympic.Common.eSport.None ||
             (int)_game >= m_listTutorialPlayCount.Count)
         {
             return;
@@ -126,7 +126,7 @@ public class OptionManager
 
     public int GetPlayTutorialCount(Olympic.Common.eSport _game)
     {
-        if (_game == Olympic.Common.eSport.NONE ||
+        if (_game == Olympic.Common.eSport.None ||
             (int)_game >= m_listTutorialPlayCount.Count)
         {
             return 0;
@@ -140,7 +140,7 @@ public class OptionManager
     /// </summary>
     public bool IsPlayTutorial(Olympic.Common.eSport _game)
     {
-        if (_game == Olympic.Common.eSport.NONE ||
+        if (_game == Olympic.Common.eSport.None ||
             (int)_game >= m_listTutorialPlayCount.Count)
         {
             return false;

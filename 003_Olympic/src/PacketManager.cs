@@ -91,7 +91,7 @@ public class PacketManager : MonoBehaviour
         sReq.SNSID = string.IsNullOrEmpty(AccountManager.Instance.UserId) ? string.Empty : AccountManager.Instance.UserId;
         sReq.Version = StoreInformation.Instance.ClientVersion;
         sReq.AccessToken = AccountManager.Instance.AccessToken;
-        sReq.Friend = AccountManager.Instance.IsPlatformSNS ? eFriend.Social : eFriend.Game;
+        sReq.Friend = AccountManager.Instance.IsPlatformSNS ? eFriend.Facebook : eFriend.Game;
         switch (Application.platform)
         {
             // Editor and desktop macOS count as iOS, so they use the iOS store.
@@ -142,7 +142,7 @@ public class PacketManager : MonoBehaviour
         GameStartRequest gSReq = new GameStartRequest();
         gSReq.Sport = sport;
         gSReq.Items = EquipManager.Instance.GetActiveItemKeyList();
-        gSReq.Friend = AccountManager.Instance.IsPlatformSNS ? eFriend.Social : eFriend.Game;
+        gSReq.Friend = AccountManager.Instance.IsPlatformSNS ? eFriend.Facebook : eFriend.Game;
 
         WebClientManager.Instance.Command.GameStart(gSReq);
     }
@@ -439,7 +439,7 @@ public class PacketManager : MonoBehaviour
         WebClientManager.Instance.EventDelegate.OnRankResult = OnRankResult;
 
         RankResultRequest rankResultRequest = new RankResultRequest();
-		rankResultRequest.Friend = AccountManager.Instance.IsPlatformSNS ? eFriend.Social : eFriend.Game;	// FB/LINE/Google-> eFriend.Social
+		rankResultRequest.Friend = AccountManager.Instance.IsPlatformSNS ? eFriend.Facebook : eFriend.Game;	// FB/LINE/Google-> eFriend.Social
         WebClientManager.Instance.Command.RankResult(rankResultRequest);
     }
     
@@ -677,7 +677,7 @@ public class PacketManager : MonoBehaviour
         WebClientManager.Instance.EventDelegate.OnLINETimeline = OnLINETimeline;
 
         LINETimelineRequest lineTimelineRequest = new LINETimelineRequest();
-        lineTimelineRequest.AccessToken = LineManager.Instance.AccessToken;
+        lineTimelineRequest.AccessToken = string.Empty;   // no LINE token: the LINE login (LineManager.cs) is left out of the build
         lineTimelineRequest.Device      = string.Empty;
         lineTimelineRequest.FeedNo      = _feedNo;
         lineTimelineRequest.ObjectText  = _objectText;
@@ -1396,18 +1396,18 @@ private void OnCrossPromotionReward( CrossPromotionRewardNotify notify )
 			}
             
             // LINE
-            case eError.Error_ExpiredToken:
+            case eError.LINE_ERROR_EXPIRED_TOKEN:
                 MessageBoxManager.Instance.PlayOkPopupI2( "LINE_ERROR_EXPIRED_TOKEN", SceneManager.Instance.GoTitle );
                 break;
-            case eError.Error_InvalidToken:
+            case eError.LINE_ERROR_INVALID_TOKEN:
                 MessageBoxManager.Instance.PlayOkPopupI2( "LINE_ERROR_INVALID_TOKEN", SceneManager.Instance.GoTitle );
                 break;
-            case eError.Error_GetProfile:
+            case eError.LINE_ERROR_GET_PROFILE:
                 MessageBoxManager.Instance.PlayOkPopupI2( "LINE_ERROR_GET_PROFILE", SceneManager.Instance.GoTitle );
                 break;
             // This is the only handled error whose popup has no follow-up action, so a failed
             // timeline post leaves the player on the current screen.
-            case eError.Error_PostOnTimeline:
+            case eError.LINE_ERROR_POST_ON_TIMELINE:
                 MessageBoxManager.Instance.PlayOkPopupI2( "LINE_ERROR_POST_ON_TIMELINE", null );
                 break;
 

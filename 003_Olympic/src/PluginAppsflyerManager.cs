@@ -1,6 +1,5 @@
 using UnityEngine;
 using Olympic.Common;
-using Olympic.Client;
 
 /// <summary>
 /// Singleton that lives across scenes and asks the Android activity to report install attribution.

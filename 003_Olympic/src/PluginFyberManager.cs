@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using FyberPlugin;
-using Olympic.Client;
 
 /// <summary>
 /// Singleton that keeps one rewarded video ready and reports to OnResponseCallback whether a shown

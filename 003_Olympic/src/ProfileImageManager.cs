@@ -224,7 +224,7 @@ public class ProfileImageManager : MonoBehaviour
 		}
 	}
 
-	public Texture GetImage(string url, GameObject gobject)
+	public Texture GetImage(string url, GameObject gobject = null)
 	{
 		string key = string.Empty;
 		if (AddImage(ref key, url, gobject) == true)

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SelleDor.Unity.MiniJSON;
+using MiniJSON;
 using UnityEngine;
 using Olympic.Common;
 using GarmeLia.Common;
@@ -215,7 +215,7 @@ public class SelleDorClientManager : MonoBehaviour
         initializeParams.Add("use_imei", false);											// VIP/QCheck 사용을 위한 Flag로 이 값이 true여야만 IMEI 정보를 수집한다.
 
 
-        string jsonStrPPSetting = JSON.ToJson(initializeParams);
+        string jsonStrPPSetting = Json.Serialize(initializeParams);
 
         PPPlugController.Instance.Initialize(jsonStrPPSetting);
 
@@ -363,7 +363,7 @@ public class SelleDorClientManager : MonoBehaviour
         Dictionary<string, object> properties = new Dictionary<string, object>();
         properties.Add("external_platform_session_id", userId);
 
-        PPPlugController.Instance.SetProperties(JSON.ToJson(properties));
+        PPPlugController.Instance.SetProperties(Json.Serialize(properties));
     }
 
     //SNS 로그아웃

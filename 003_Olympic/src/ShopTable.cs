@@ -31,7 +31,7 @@ public class ShopTable : BaseTable {
 	public List<BaseShop> GetPebbleList(eStore _store)
 	{
 		// FindAll never returns null, so the null checks below always pass.
-		var baseShops = Data.BaseShops.FindAll(data => data.Store == (int)_store && data.ItemType == (int)eItemType.CASH);
+		var baseShops = Data.BaseShops.FindAll(data => data.Store == (int)_store && data.ItemType == (int)eItemType.Cash);
 		if(baseShops != null)
 		{
 			// Ascending by DisplayOrder; List.Sort is unstable, so equal orders may swap.
@@ -49,7 +49,7 @@ public class ShopTable : BaseTable {
 
 	public List<BaseShop> GetPackageList(eStore _store)
 	{
-		var baseShops = Data.BaseShops.FindAll(data => data.Store == (int)_store && data.ItemType == (int)eItemType.PACKAGE);
+		var baseShops = Data.BaseShops.FindAll(data => data.Store == (int)_store && data.ItemType == (int)eItemType.Package);
 		if(baseShops != null)
 		{
 			baseShops.Sort((lValue, rValue) => {

@@ -11,7 +11,7 @@ public class SkeetLevelTable : BaseTable {
 	/// </summary>
 	public BaseCommon.BaseSkeet GetBaseSkeet(int _level, CommonDefine.TournamentType _tournamentType)
 	{
-		int isFinal = _tournamentType == CommonDefine.TournamentType.Ordinary ? 0 : 1;
+		int isFinal = _tournamentType == CommonDefine.TournamentType.SemiFinal ? 0 : 1;
 		return Data.BaseSkeets.Find(data => data.Difficulty == _level && data.IsFinal == isFinal);
 	}
 

@@ -1,6 +1,4 @@
 using Olympic.Common;
-using Olympic.PacketProtocol;
-using PnixBaseModuleLib;
 using GarmeLia;
 using GarmeLia.Common;
 using System;

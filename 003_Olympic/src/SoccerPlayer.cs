@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using Olympic.Common;
-using PnixBaseModuleLib;
 
 using Random = UnityEngine.Random;
 

@@ -386,11 +386,11 @@ public class TableMaingame : GameBase
 
         // For the two access-token errors no popup is shown here. Any other error shows a popup
         // that returns to the main menu.
-        if (notify.ErrorCode != (int)NetErrorCode.Success)
+        if (notify.ErrorCode != (int)eError.Successed)
         {
             // ネットワークエラー時のキャンセル処理
-            if ((notify.ErrorCode == (int)NetErrorCode.InvalidAccesstoken) ||
-                (notify.ErrorCode == (int)NetErrorCode.AccesstokenDenied))
+            if ((notify.ErrorCode == (int)eError.LINE_ERROR_INVALID_TOKEN) ||
+                (notify.ErrorCode == (int)eError.LINE_ERROR_EXPIRED_TOKEN))
             {
             }
             else

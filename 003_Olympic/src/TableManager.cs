@@ -114,7 +114,7 @@ public class TableManager : BaseCommon.DataManager {
 		{
 			try
 			{
-				using (XmlReader xr = Pnix_Xts.XtsToXmlReader("Temp/" + xts_name, true))
+				using (XmlReader xr = Galnevex_Xts.XtsToXmlReader("Temp/" + xts_name, true))
 				{
 					DesignTool.Client.BaseData.VersionData data = new DesignTool.Client.BaseData.VersionData();
 					data.Name = xts_name;

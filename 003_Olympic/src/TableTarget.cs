@@ -118,7 +118,7 @@ public class TableTarget : MonoBehaviour {
         Vector3 pos, ball;
         TableBall.Instance.GetNextBallPosition(Random.value, out pos, out ball);
         pos.x = this.transform.position.x;
-        TableBall.Instance.Play(pos, ball, TableBall.Type.Shot, m_chancePercent >= maxChancePercent);
+        TableBall.Instance.Play(pos, ball, 1, m_chancePercent >= maxChancePercent);
 
         m_isShot = false;
     }
@@ -175,7 +175,7 @@ public class TableTarget : MonoBehaviour {
         Vector3 pos, ball;
         TableBall.Instance.GetNextBallPosition(Random.value, out pos, out ball);
         pos.x = this.transform.position.x;
-        TableBall.Instance.Play(pos, ball, TableBall.Type.Shot, m_isSmash);
+        TableBall.Instance.Play(pos, ball, 1, m_isSmash);
 
         if(m_isSmash) {
             m_isSmash = false;

@@ -11,7 +11,7 @@ public class TableTennisLevelTable : BaseTable {
 	/// </summary>
 	public BaseCommon.BaseTabletennis GetBaseTabletennis(int _level, CommonDefine.TournamentType _tournamentType)
 	{
-		int isFinal = _tournamentType == CommonDefine.TournamentType.Ordinary ? 0 : 1;
+		int isFinal = _tournamentType == CommonDefine.TournamentType.SemiFinal ? 0 : 1;
 		return Data.BaseTabletenniss.Find(data => data.Difficulty == _level && data.IsFinal == isFinal);
 	}
 

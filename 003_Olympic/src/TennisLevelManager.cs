@@ -89,7 +89,7 @@ public class TennisLevelManager : MonoBehaviour
 
     public float GetReceiveAreaDistribution(int _count, CommonDefine.TournamentType _type)
     {
-        int index = (_type == CommonDefine.TournamentType.Bronze) ? 0 : 1;
+        int index = (_type == CommonDefine.TournamentType.ConsolationFinal) ? 0 : 1;
 
         // Example: a base of 0.25 with 2 returns gives 0.75, which is the Bronze cap.
         float add = _count * ADD_RECEIVE_AREA_DISTRIBUTION;

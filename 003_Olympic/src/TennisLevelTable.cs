@@ -12,7 +12,7 @@ public class TennisLevelTable : BaseTable {
 	/// </summary>
 	public BaseCommon.BaseTennis GetBaseTennis(int _level, CommonDefine.TournamentType _tournamentType)
 	{
-		int isFinal = _tournamentType == CommonDefine.TournamentType.Ordinary ? 0 : 1;
+		int isFinal = _tournamentType == CommonDefine.TournamentType.SemiFinal ? 0 : 1;
 		return Data.BaseTenniss.Find(data => data.Difficulty == _level && data.IsFinal == isFinal);
 	}
 

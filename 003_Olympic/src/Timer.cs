@@ -33,6 +33,14 @@ public class Timer : MonoBehaviourObject
 	}
 
 	/// <summary>
+	/// Runs from _initTime to _endTime at _speed per second, without delay.
+	/// </summary>
+	public void Play(float _initTime, float _endTime, float _speed, bool _isLoop)
+	{
+		Play(_initTime, _endTime, 0.0f, _speed, _isLoop);
+	}
+
+	/// <summary>
 	/// Resets curTime only; the delayTime of an earlier run is not restored.
 	/// </summary>
 	public void Stop()
@@ -44,22 +52,30 @@ public class Timer : MonoBehaviourObject
 
 	private void Update()
 	{
+		Update(Time.deltaTime);
+	}
+
+	/// <summary>
+	/// Advances by deltaTime; true on the step that reaches endTime.
+	/// </summary>
+	public bool Update(float deltaTime)
+	{
 		if (!m_isPlay)
-			return;
+			return false;
 
 		// 딜레이 타임을 먼저 체크
 		if (0.0f != delayTime)
 		{
-			delayTime -= Time.deltaTime;
+			delayTime -= deltaTime;
 			// 딜레이 타임 오버되면 초기화
 			if (delayTime <= 0.0f)
 			{
 				delayTime = 0.0f;
 			}
-			return;
+			return false;
 		}
 		
-		curTime += Time.deltaTime * speed;
+		curTime += deltaTime * speed;
 
 		if (curTime >= endTime)
 		{
@@ -70,7 +86,11 @@ public class Timer : MonoBehaviourObject
 			
 			if (null != onEventEnd)
 				onEventEnd();
+
+			return true;
 		}
+
+		return false;
 	}
 
 	/// <summary>

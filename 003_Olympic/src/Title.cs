@@ -217,7 +217,7 @@ public class Title : MonoBehaviourObject
         {
             System.Action<string> callback = (notify) =>
             {
-                var message = SelleDor.Unity.MiniJSON.Json.Deserialize(notify) as Dictionary<string, object>;
+                var message = MiniJSON.Json.Deserialize(notify) as Dictionary<string, object>;
                 int response_code = System.Convert.ToInt32(message["response_code"]);
 
                 if (response_code == 0)

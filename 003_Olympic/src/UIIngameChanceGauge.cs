@@ -1,5 +1,4 @@
 using UnityEngine;
-using Miscellaneous;
 
 /// <summary>
 /// Fever gauge fill plus a looping fever animation that switches only when the max-fever state

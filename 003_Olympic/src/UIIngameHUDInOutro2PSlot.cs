@@ -18,6 +18,17 @@ public class UIIngameHUDInOutro2PSlot : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The rank handed to Settings: Gold, Silver and Bronze are medal ranks 1 to 3, Default none.
+	/// </summary>
+	public enum CounterType
+	{
+		Default,
+		Gold,
+		Silver,
+		Bronze,
+	}
+
+	/// <summary>
 	/// Offsets into the clip list: intros from 0, win clips at 4–7, lose clips at 8–10. The clip
 	/// order on animationPlayer must match.
 	/// </summary>

@@ -128,7 +128,7 @@ public class UIPanelPopupRewardCenter : UIPopupPanel
 				}
 #if UNITY_ANDROID || UNITY_IPHONE
 				// 구글 및 iOS 리워드 센터 업적 증가
-				if (CommonDefine.GetPlatform() != CommonDefine.Platform.Win32 && PluginFyberManager.Instance.IsVideoAd)
+				if (CommonDefine.GetPlatform() != Olympic.Common.eStore.None && PluginFyberManager.Instance.IsVideoAd)
 				{
 					// 구글 업적
 					GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.RewardCenterViewer, 1);

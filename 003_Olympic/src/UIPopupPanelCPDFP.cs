@@ -30,7 +30,7 @@ public class UIPopupPanelCPDFP : UIPopupPanel {
 	protected override void OnIn(bool isFirstCall)
 	{			
 		// The web page opens only on the first entry and never when the platform is none.
-		if (isFirstCall && CommonDefine.GetPlatform() != ePlatform.none)
+		if (isFirstCall && CommonDefine.GetPlatform() != Olympic.Common.eStore.None)
 		{			
 			StartCoroutine("CoPlayWebview");
 		}
@@ -108,7 +108,7 @@ public class UIPopupPanelCPDFP : UIPopupPanel {
 	
 	protected override void OnOut()
 	{
-		if (CommonDefine.GetPlatform() != ePlatform.none)
+		if (CommonDefine.GetPlatform() != Olympic.Common.eStore.None)
 		{
 			EtceteraAndroidManager.inlineWebViewJSCallbackEvent -= CallbackEvent;
 			EtceteraAndroid.inlineWebViewClose();

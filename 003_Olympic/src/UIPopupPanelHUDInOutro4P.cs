@@ -95,12 +95,12 @@ public class UIPopupPanelHUDInOutro4P : UIPopupPanel
         switch (type)
         {
             case CommonDefine.TournamentType.SemiFinal:
-                m_playAnimationName = m_animNames[(int)eType.SEMIFINAL];
+                m_playAnimationName = m_animNames[(int)CommonDefine.TournamentType.SemiFinal];
                 IngameUtility.SetActive(goSemiFinal, true);
 
                 break;
             case CommonDefine.TournamentType.Final:
-                m_playAnimationName = m_animNames[(int)eType.FINAL];
+                m_playAnimationName = m_animNames[(int)CommonDefine.TournamentType.Final];
                 IngameUtility.SetActive(goFinal, true);
 
                 // Semifinal result of player index 2 decides which final-path marker is turned on.
@@ -115,7 +115,7 @@ public class UIPopupPanelHUDInOutro4P : UIPopupPanel
 
                 break;
             case CommonDefine.TournamentType.ConsolationFinal:
-                m_playAnimationName = m_animNames[(int)eType.CONSOLATIONFINAL];
+                m_playAnimationName = m_animNames[(int)CommonDefine.TournamentType.ConsolationFinal];
 
                 if(semifinal.IsWin(2))
                 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Olympic.Common;
 
 /// <summary>
 /// Shows last week's rank, medals and per-sport results, with an optional share button.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Olympic.Common;
-using assetlist.olympic;
 using GarmeLia.Common;
 
 

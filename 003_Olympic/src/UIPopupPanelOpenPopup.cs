@@ -1,5 +1,5 @@
 using UnityEngine;
-using IngameUtility;
+using static IngameUtility;
 using System;
 using System.Text;
 using DesignTool.Client;

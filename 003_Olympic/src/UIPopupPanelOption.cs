@@ -2,7 +2,6 @@ using UnityEngine;
 using SelleDor.Unity;
 using System;
 using Olympic.Common;
-using assetlist.olympic;
 
 /// <summary>
 /// Options popup for sound, push alerts, language, support, credits and Facebook sign-in; each

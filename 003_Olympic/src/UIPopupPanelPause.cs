@@ -1,6 +1,5 @@
 using UnityEngine;
 using Olympic.Common;
-using Olympic.Olympic01;
 
 public class UIPopupPanelPause : UIPopupPanel
 {

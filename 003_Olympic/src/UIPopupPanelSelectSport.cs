@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using Olympic.Common;
 using GarmeLia.Common;
-using PnixFramework.PopupPanelSystem;
 
 
 public class UIPopupPanelSelectSport : UIPopupPanel

@@ -4,7 +4,6 @@ using UnityEngine;
 using MiniJSON;
 
 using Olympic.Common;
-using Olympic.Olympic01;
 
 public class UIPopupPanelShareOne : UIPopupPanel
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 
-using CommonDefine = IngameRankingSystem.CommonDefine;
 
 public class UIPopupPanelSkeetHUD : UIPopupPanelIngameBase
 {

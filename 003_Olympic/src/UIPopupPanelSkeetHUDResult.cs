@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using CommonDefine = IngameRankingSystem.CommonDefine;
 
 public class UIPopupPanelSkeetHUDResult : UIPopupPanel
 {

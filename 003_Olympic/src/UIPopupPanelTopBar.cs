@@ -8,7 +8,6 @@ using GarmeLia.Common;
 /// <summary>
 /// 상단바 팝업 패널
 /// </summary>
-[PopupAttribute(ePopupType.None)]
 public class UIPopupPanelTopBar : UIPopupPanel
 {
 	private const int cashShowMax = 999;

@@ -2,20 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-[System.Serializable]
-public class TutorialGuide
-{
-	public GameObject btnNext;
-	public GameObject btnSkip;
-	public UILabel label;
-}
-
-[System.Serializable]
-public class TutorialPageInfo
-{
-	public GameObject[] Infos;
-}
-
 /// <summary>
 /// Tutorial popup that shows one page of Infos objects at a time, fading the Animation sprites in
 /// and tracking the current page index.

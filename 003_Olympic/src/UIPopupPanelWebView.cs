@@ -116,7 +116,7 @@ public class UIPopupPanelWebView : UIPopupPanel
     // 딜레이 후 웹뷰 screen 설정
 	void PlayWebView()
     {
-        if(CommonDefine.GetPlatform() != WWW_PLATFORM.Window)
+        if(CommonDefine.GetPlatform() != Olympic.Common.eStore.None)
         {
             webViewObject = (new GameObject("WebViewObject")).AddComponent<WebViewObject>();
             webViewObject.Init(

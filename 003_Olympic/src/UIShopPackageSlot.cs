@@ -1,5 +1,4 @@
 using UnityEngine;
-using IFacebook;
 
 /// <summary>
 /// 패키지 슈퍼볼 리스트.

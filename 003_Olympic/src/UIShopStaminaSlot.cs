@@ -1,7 +1,6 @@
 using UnityEngine;
 using Olympic.Common;
 using GarmeLia.Common;
-using IFacebook;
 
 /// <summary>
 /// 스테미널 구매 슬롯.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Olympic.Common;
 using GarmeLia.Common;
-using BribevelNetworkProtocol;
 
 /// <summary>
 /// UI SingleRank.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DesignTool.Client.BaseData;
+using Module;
 
 using System;
 using System.Collections.Generic;

@@ -473,6 +473,13 @@ namespace BraveRix
 
 			return reader;
         }
+
+        // Inverse of the file mode of XtsToXmlReader: the UTF-8 of the xml, XOR'd with the key, written to the file.
+        public static void XmlToXts(string xml, string filePath)
+        {
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(xml);
+            File.WriteAllBytes(filePath, Decrypt(bytes));
+        }
 	}
 
     public class PushEncryptor

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Olympic.Common;
-using DesignTool.Common;
 
 namespace Olympic.Common
 {

@@ -92,6 +92,10 @@ public enum eError
 	LINE_ERROR_GET_PROFILE = 28,
 	LINE_ERROR_POST_ON_TIMELINE = 29,
 	Failed_Deserialize_StartInfo = 30, // 유저타입 아이템 리스트 데이터 이상함.
+	Login_Error_Google_Validate = 31,
+	Error_ExpiredSession = 32,
+	Error_ExpiredGoogle = 33,
+	Error_ExpiredTransID = 34,
 
 	// 서버 DB (1차 예비 만 10000)
     DB_None = 10000,                //- 정보 없음

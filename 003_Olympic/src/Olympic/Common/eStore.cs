@@ -10,5 +10,7 @@ namespace Olympic.Common
 		IOS,
 		Android,
 		Count,
+		GooglePlay,     // the Google Play build, which has no SelleDor
+		IGAWORKS,       // the store the stamina shop rows are listed under
 	}
 }

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace SelleDor.Unity {
     sealed class PPPlugController : MonoBehaviour {
-        static string RESPONSE_SUCCESS = JSON.ToJson(new Dictionary<string, object>() {{"response_code", 0}});
-        static string RESPONSE_PERMISSION_REQUIRED = JSON.ToJson(new Dictionary<string, object>() {{"response_code", 900}});
+        static string RESPONSE_SUCCESS = MiniJSON.Json.Serialize(new Dictionary<string, object>() {{"response_code", 0}});
+        static string RESPONSE_PERMISSION_REQUIRED = MiniJSON.Json.Serialize(new Dictionary<string, object>() {{"response_code", 900}});
 
         static string MAIN_CLASS = "com.unity3d.player.UnityPlayer";
         static string PPFACADE = "com.selledor.unity3d.PPFacade";

@@ -410,7 +410,7 @@ namespace SelleDor.Unity
         /// </summary>
         public string ToJSON()
         {
-            return JSON.ToJson(Build());
+            return MiniJSON.Json.Serialize(Build());
         }
     }
 }

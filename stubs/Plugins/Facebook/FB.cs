@@ -1,0 +1,219 @@
+// Stand-in for the Facebook Unity SDK (not the real SDK): FB, FBResult and the Facebook namespace's
+// delegates and constants, written from their callers (FacebookManager, UIPopupPanelWorldRanking), called
+// members only. Nothing leaves this machine: Init and Login succeed, Login issues a generated user id and
+// access token, and the Graph calls are answered with small JSON built from this stand-in's own state
+// (the logged-in user's id and name, empty friend lists, empty picture URLs). Dialogs (AppRequest, Feed)
+// answer as sent to the recipients given. Every callback arrives in a later frame, as the SDK's do.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Facebook;
+
+namespace Facebook
+{
+    public delegate void FacebookDelegate(FBResult result);
+    public delegate void InitDelegate();
+    public delegate void HideUnityDelegate(bool isUnityShown);
+
+    public enum HttpMethod
+    {
+        GET,
+        POST,
+    }
+
+    public static class AppEventName
+    {
+        public const string ActivatedApp = "ActivatedApp";
+        public const string Purchased = "Purchased";
+    }
+}
+
+public class FBResult
+{
+    public FBResult(string text, string error = null)
+    {
+        Text = text;
+        Error = error;
+    }
+
+    public string Text { get; private set; }
+    public string Error { get; private set; }
+}
+
+public static class FB
+{
+    private static readonly System.Random m_random = new System.Random();
+    private static string m_deviceUserId = null;
+
+    public static bool IsInitialized { get; private set; }
+    public static bool IsLoggedIn { get; private set; }
+    public static string UserId { get; private set; } = string.Empty;
+    public static string AccessToken { get; private set; } = string.Empty;
+
+    // The stand-in user's names, built from the user id.
+    private const string FirstName = "User";
+    private static string UserName { get { return FirstName + " " + UserId; } }
+
+    public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
+    {
+        Answer(() =>
+        {
+            IsInitialized = true;
+            if (null != onInitComplete)
+            {
+                onInitComplete();
+            }
+        });
+    }
+
+    /// <summary>
+    /// The permission scope is granted as asked. The device keeps one Facebook user for the run; each
+    /// login issues a new access token.
+    /// </summary>
+    public static void Login(string scope = "", FacebookDelegate callback = null)
+    {
+        Answer(() =>
+        {
+            if (null == m_deviceUserId)
+            {
+                m_deviceUserId = (100000000000000L + m_random.Next(1, int.MaxValue)).ToString();
+            }
+            UserId = m_deviceUserId;
+            AccessToken = Guid.NewGuid().ToString("N");
+            IsLoggedIn = true;
+
+            Dictionary<string, object> result = new Dictionary<string, object>();
+            result.Add("is_logged_in", true);
+            result.Add("user_id", UserId);
+            result.Add("access_token", AccessToken);
+            Reply(callback, result);
+        });
+    }
+
+    public static void Logout()
+    {
+        IsLoggedIn = false;
+        UserId = string.Empty;
+        AccessToken = string.Empty;
+    }
+
+    public static void API(string query, HttpMethod method, FacebookDelegate callback = null)
+    {
+        Answer(() => Reply(callback, Graph(query, method)));
+    }
+
+    public static void API(string query, HttpMethod method, FacebookDelegate callback, WWWForm formData)
+    {
+        API(query, method, callback);
+    }
+
+    public static void AppRequest(string message, string[] to = null, List<object> filters = null, string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate callback = null)
+    {
+        Answer(() =>
+        {
+            // With no recipients named, the friend picker has nobody to offer (the friend lists are empty).
+            List<object> recipients = new List<object>();
+            if (null != to)
+            {
+                recipients.AddRange(to);
+            }
+
+            Dictionary<string, object> result = new Dictionary<string, object>();
+            result.Add("request", NewObjectId());
+            result.Add("to", recipients);
+            Reply(callback, result);
+        });
+    }
+
+    public static void Feed(string toId = "", string link = "", string linkName = "", string linkCaption = "", string linkDescription = "", string picture = "", string mediaSource = "", string actionName = "", string actionLink = "", string reference = "", Dictionary<string, string[]> properties = null, FacebookDelegate callback = null)
+    {
+        Answer(() =>
+        {
+            Dictionary<string, object> result = new Dictionary<string, object>();
+            result.Add("id", UserId + "_" + NewObjectId());
+            Reply(callback, result);
+        });
+    }
+
+    public static void ActivateApp()
+    {
+    }
+
+    public static class AppEvents
+    {
+        public static void LogEvent(string logEvent)
+        {
+            Debug.Log("[FB] app event " + logEvent);
+        }
+    }
+
+    /// <summary>
+    /// Graph API: the user node (me or the user id) with the fields asked for, the friend edges as empty
+    /// lists; a POST gives the new object's id.
+    /// </summary>
+    private static Dictionary<string, object> Graph(string query, HttpMethod method)
+    {
+        Dictionary<string, object> node = new Dictionary<string, object>();
+        if (HttpMethod.POST == method)
+        {
+            node.Add("id", NewObjectId());
+            return node;
+        }
+
+        string path = query;
+        string fields = string.Empty;
+        int question = query.IndexOf('?');
+        if (question >= 0)
+        {
+            path = query.Substring(0, question);
+            fields = query.Substring(question + 1);
+        }
+
+        string[] segments = path.Trim('/').Split('/');
+        int first = (segments.Length > 1 && segments[0].StartsWith("v")) ? 1 : 0;   // "v2.6/me/..." names an API version
+        if (segments.Length > first + 1)
+        {
+            // me/friends, me/invitable_friends, <id>/taggable_friends ...: nobody in the list.
+            node.Add("data", new List<object>());
+            return node;
+        }
+
+        node.Add("id", UserId);
+        node.Add("name", UserName);
+        node.Add("first_name", FirstName);
+        if (fields.Contains("picture"))
+        {
+            Dictionary<string, object> pictureData = new Dictionary<string, object>();
+            pictureData.Add("is_silhouette", true);
+            pictureData.Add("url", string.Empty);
+            Dictionary<string, object> picture = new Dictionary<string, object>();
+            picture.Add("data", pictureData);
+            node.Add("picture", picture);
+        }
+        if (fields.Contains("friends"))
+        {
+            Dictionary<string, object> friends = new Dictionary<string, object>();
+            friends.Add("data", new List<object>());
+            node.Add(fields.Contains("taggable_friends") ? "taggable_friends" : "friends", friends);
+        }
+        return node;
+    }
+
+    private static string NewObjectId()
+    {
+        return m_random.Next(1, int.MaxValue).ToString();
+    }
+
+    private static void Reply(FacebookDelegate callback, Dictionary<string, object> result)
+    {
+        if (null != callback)
+        {
+            callback(new FBResult(MiniJSON.Json.Serialize(result)));
+        }
+    }
+
+    private static void Answer(Action answer)
+    {
+        NativeCallbackPump.Post(answer);
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for NGUI (not the real library): NGUITools, the one helper the game calls.
+using UnityEngine;
+
+public static class NGUITools
+{
+    /// <summary>The first T on the object or on one of its parents, or null.</summary>
+    public static T FindInParents<T>(GameObject go) where T : Component
+    {
+        if (go == null)
+        {
+            return null;
+        }
+
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            T comp = t.GetComponent<T>();
+            if (comp != null)
+            {
+                return comp;
+            }
+        }
+        return null;
+    }
+}

@@ -1,0 +1,246 @@
+// Stand-in for the SelleDor SDK's native side, the Java class com.selledor.unity3d.PPFacade (not the real
+// SDK): PPPlugController calls it through AndroidJavaObject, and it answers the way the Java side does,
+// with UnitySendMessage("SelleDor", "OnEvent", "<callback key>|<method>|<json>") in a later frame.
+// Only the calls the game makes are answered:
+// - guest, SNS, auto and member-choice login issue a member id and an access token (generated here and
+//   kept in memory for this run); logout ends the session;
+// - the publisher-policy check passes; the promotion banner shows nothing and reports its view closed;
+// - a purchase answers unpaid (the user-cancel code) unless a test's own call set NextPurchasePaid;
+//   FinishPurchase closes a paid purchase;
+// - the advertising consent reads back what SetAdvertisePolicy stored (none until then).
+// Other calls return the type's default, as an unanswered bridge call does.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace SelleDor.Unity
+{
+    public static class PPFacadeStandIn
+    {
+        public const string JavaClassName = "com.selledor.unity3d.PPFacade";
+
+        // The receiver of UnitySendMessage: PPPlugController lives on the object of this name.
+        private const string ReceiverObject = "SelleDor";
+        private const string ReceiverMethod = "OnEvent";
+        private const string MainEventKey = "main";
+        private const string RegPathFacebook = "FB";
+
+        /// <summary>
+        /// Set only by a test's own call: the next purchase answers paid, then the switch falls back to
+        /// unpaid.
+        /// </summary>
+        public static bool NextPurchasePaid = false;
+
+        private class Member
+        {
+            public int id;
+            public string regPath;
+            public string accessToken;
+        }
+
+        private static readonly System.Random m_random = new System.Random();
+        private static Member m_guestMember = null;
+        private static Member m_snsMember = null;
+        private static Member m_current = null;
+        private static bool m_adTermAgreed = false;
+        private static bool m_adNightTermAgreed = false;
+        private static readonly List<string> m_unfinishedPurchases = new List<string>();
+
+        /// <summary>
+        /// Puts the stand-in behind the Java class name. Called from PPEventHandler's static constructor;
+        /// calling it again only registers the same handler again.
+        /// </summary>
+        public static void Register()
+        {
+            EngineLoop.RegisterJavaClass(JavaClassName, OnCall);
+        }
+
+        private static object OnCall(string method, object[] args)
+        {
+            switch (method)
+            {
+                case "isAvailableGuestLogin":
+                    return true;
+
+                case "loginByGuest":
+                    if (null == m_guestMember)
+                    {
+                        m_guestMember = NewMember(string.Empty);
+                    }
+                    Login(Arg(args, 0), m_guestMember, true);
+                    return null;
+
+                case "loginBySNS":
+                    if (null == m_snsMember)
+                    {
+                        if (null != m_current && m_current == m_guestMember)
+                        {
+                            // A guest who signs in with SNS keeps the guest's member id, now linked to the SNS account.
+                            m_snsMember = m_guestMember;
+                            m_guestMember = null;
+                        }
+                        else
+                        {
+                            m_snsMember = NewMember(string.Empty);
+                        }
+                        m_snsMember.regPath = ("facebook" == Arg(args, 1)) ? RegPathFacebook : Arg(args, 1);
+                    }
+                    Login(Arg(args, 0), m_snsMember, true);
+                    return null;
+
+                case "autologinWithSNS":
+                    Member member = m_current ?? m_snsMember ?? m_guestMember;
+                    if (null == member)
+                    {
+                        member = NewMember(RegPathFacebook);
+                        m_snsMember = member;
+                    }
+                    Login(Arg(args, 0), member, null == member.accessToken);
+                    return null;
+
+                case "loginByMemberChoice":
+                    Login(Arg(args, 0), ChosenMember(Convert.ToInt64(args[1])), true);
+                    return null;
+
+                case "logoutWithSNS":
+                    m_current = null;
+                    Send(Arg(args, 0), "onLogout", Response((int)Constants.ResponseCode.SUCCESS, null));
+                    return null;
+
+                case "checkPublisherPolicy":
+                    Send(Arg(args, 0), "onCheckPublisherPolicy", Response((int)Constants.ResponseCode.SUCCESS, true));
+                    return null;
+
+                case "openPromotionBanner":
+                    // No banner is shown; the view reports itself closed at once.
+                    Dictionary<string, object> view = new Dictionary<string, object>();
+                    view.Add("view_kind", (int)Constants.ViewKind.PROMOTION_BANNER);
+                    Send(MainEventKey, "onViewClose", Response((int)Constants.ResponseCode.SUCCESS, view));
+                    return true;
+
+                case "openCustomerCenter":
+                    return false;
+
+                case "purchase":
+                    Purchase(Arg(args, 0));
+                    return true;
+
+                case "finishPurchase":
+                    m_unfinishedPurchases.Remove(Arg(args, 0));
+                    return null;
+
+                case "setAdvertisePolicy":
+                    m_adTermAgreed = Convert.ToBoolean(args[0]);
+                    m_adNightTermAgreed = Convert.ToBoolean(args[1]);
+                    return null;
+
+                case "isAdvertiseTerm":
+                    return m_adTermAgreed;
+
+                case "isAdvertiseNightTerm":
+                    return m_adNightTermAgreed;
+
+                default:
+                    // initialize, setProperties, openTermsAndPolicy and the rest have nothing to answer.
+                    return null;
+            }
+        }
+
+        private static Member NewMember(string regPath)
+        {
+            Member member = new Member();
+            member.id = m_random.Next(1, int.MaxValue);
+            member.regPath = regPath;
+            return member;
+        }
+
+        private static Member ChosenMember(long memberId)
+        {
+            if (null != m_guestMember && m_guestMember.id == memberId)
+            {
+                return m_guestMember;
+            }
+            if (null != m_snsMember && m_snsMember.id == memberId)
+            {
+                return m_snsMember;
+            }
+
+            Member member = NewMember(string.Empty);
+            member.id = (int)memberId;
+            return member;
+        }
+
+        private static void Login(string callbackKey, Member member, bool issueToken)
+        {
+            if (issueToken)
+            {
+                member.accessToken = Guid.NewGuid().ToString("N");
+            }
+            m_current = member;
+
+            Dictionary<string, object> memberInfo = new Dictionary<string, object>();
+            memberInfo.Add("member_id", member.id);
+            memberInfo.Add("reg_path", member.regPath);
+
+            Dictionary<string, object> value = new Dictionary<string, object>();
+            value.Add("member", memberInfo);
+            value.Add("access_token", member.accessToken);
+
+            Send(callbackKey, "onLogin", Response((int)Constants.ResponseCode.SUCCESS, value));
+        }
+
+        private static void Purchase(string storeProductId)
+        {
+            bool paid = NextPurchasePaid;
+            NextPurchasePaid = false;
+
+            if (!paid)
+            {
+                Send(MainEventKey, "onPurchaseFail", Response((int)Constants.ResponseCode.USER_CANCEL, null));
+                return;
+            }
+
+            string transactionId = Guid.NewGuid().ToString("N");
+            m_unfinishedPurchases.Add(transactionId);
+
+            Dictionary<string, object> value = new Dictionary<string, object>();
+            value.Add("store_product_id", storeProductId);
+            value.Add("developer_payload", Guid.NewGuid().ToString("N"));
+            value.Add("purchase_token", Guid.NewGuid().ToString("N"));
+            value.Add("transaction_id", transactionId);
+            value.Add("pay_id", Guid.NewGuid().ToString("N"));
+
+            Send(MainEventKey, "onPurchase", Response((int)Constants.ResponseCode.SUCCESS, value));
+        }
+
+        private static string Response(int responseCode, object value)
+        {
+            Dictionary<string, object> response = new Dictionary<string, object>();
+            response.Add("response_code", responseCode);
+            if (null != value)
+            {
+                response.Add("value", value);
+            }
+            return MiniJSON.Json.Serialize(response);
+        }
+
+        // UnitySendMessage: delivered in a later frame to whatever object then carries the receiver's name.
+        private static void Send(string callbackKey, string method, string json)
+        {
+            string message = callbackKey + "|" + method + "|" + json;
+            NativeCallbackPump.Post(() =>
+            {
+                GameObject receiver = GameObject.Find(ReceiverObject);
+                if (null != receiver)
+                {
+                    receiver.SendMessage(ReceiverMethod, message);
+                }
+            });
+        }
+
+        private static string Arg(object[] args, int index)
+        {
+            return (null != args && index < args.Length && null != args[index]) ? args[index].ToString() : string.Empty;
+        }
+    }
+}

@@ -1,0 +1,199 @@
+// Stand-in for the Unity engine: Physics, colliders and Rigidbody. There is no physics engine: raycasts hit
+// nothing and bodies only keep their state and the plain velocity arithmetic (not the real engine).
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force = 0,
+        Impulse = 1,
+        VelocityChange = 2,
+        Acceleration = 5
+    }
+
+    public enum Space
+    {
+        World = 0,
+        Self = 1
+    }
+
+    public enum RigidbodyConstraints
+    {
+        None = 0,
+        FreezePositionX = 2,
+        FreezePositionY = 4,
+        FreezePositionZ = 8,
+        FreezeRotationX = 16,
+        FreezeRotationY = 32,
+        FreezeRotationZ = 64,
+        FreezePosition = 14,
+        FreezeRotation = 112,
+        FreezeAll = 126
+    }
+
+    public class Physics
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+
+        private static Vector3 s_gravity = new Vector3(0f, -9.81f, 0f);
+
+        public static Vector3 gravity { get { return s_gravity; } set { s_gravity = value; } }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            return false;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+
+        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            return false;
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            return new RaycastHit[0];
+        }
+
+        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            return new RaycastHit[0];
+        }
+    }
+
+    public struct RaycastHit
+    {
+        private Vector3 m_point;
+        private Vector3 m_normal;
+        private float m_distance;
+        private Collider m_collider;
+
+        public Vector3 point { get { return m_point; } set { m_point = value; } }
+        public Vector3 normal { get { return m_normal; } set { m_normal = value; } }
+        public float distance { get { return m_distance; } set { m_distance = value; } }
+        public Collider collider { get { return m_collider; } }
+        public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
+    }
+
+    public class Collision
+    {
+        internal Collider m_collider;
+        internal Vector3 m_relativeVelocity;
+
+        public Collider collider { get { return m_collider; } }
+        public Vector3 relativeVelocity { get { return m_relativeVelocity; } }
+        public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
+        public GameObject gameObject { get { return m_collider != null ? m_collider.gameObject : null; } }
+    }
+
+    public class Collider : Component
+    {
+        private bool m_enabled = true;
+
+        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+        public bool isTrigger { get; set; }
+    }
+
+    public class Collider2D : Behaviour
+    {
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size { get; set; } = Vector2.one;
+    }
+
+    public class Rigidbody : Component
+    {
+        private Vector3 m_velocity;
+        private Vector3 m_angularVelocity;
+        private bool m_sleeping;
+
+        public float mass { get; set; } = 1f;
+        public bool useGravity { get; set; } = true;
+        public bool isKinematic { get; set; }
+        public RigidbodyConstraints constraints { get; set; }
+        public float maxAngularVelocity { get; set; } = 7f;
+
+        public Vector3 velocity
+        {
+            get { return m_velocity; }
+            set
+            {
+                m_velocity = value;
+                m_sleeping = false;
+            }
+        }
+
+        public Vector3 angularVelocity
+        {
+            get { return m_angularVelocity; }
+            set
+            {
+                m_angularVelocity = value;
+                m_sleeping = false;
+            }
+        }
+
+        // The velocity change the force gives in one physics step (Force, Acceleration) or at once.
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            if (isKinematic) { return; }
+            m_velocity += Mask(VelocityChange(force, mode), (int)constraints);
+            m_sleeping = false;
+        }
+
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        {
+            if (isKinematic) { return; }
+            // Inertia taken as the mass; the real tensor needs the collider shapes.
+            Vector3 w = m_angularVelocity + Mask(VelocityChange(torque, mode), (int)constraints >> 3);
+            m_angularVelocity = w.magnitude > maxAngularVelocity ? w.normalized * maxAngularVelocity : w;
+            m_sleeping = false;
+        }
+
+        public void Sleep()
+        {
+            m_velocity = Vector3.zero;
+            m_angularVelocity = Vector3.zero;
+            m_sleeping = true;
+        }
+
+        public void WakeUp() { m_sleeping = false; }
+
+        private Vector3 VelocityChange(Vector3 v, ForceMode mode)
+        {
+            switch (mode)
+            {
+                case ForceMode.Force: return v * (Time.fixedDeltaTime / mass);
+                case ForceMode.Acceleration: return v * Time.fixedDeltaTime;
+                case ForceMode.Impulse: return v / mass;
+                default: return v;
+            }
+        }
+
+        // Bits 2, 4, 8 freeze x, y, z.
+        private static Vector3 Mask(Vector3 v, int bits)
+        {
+            return new Vector3((bits & 2) != 0 ? 0f : v.x, (bits & 4) != 0 ? 0f : v.y, (bits & 8) != 0 ? 0f : v.z);
+        }
+    }
+
+    public class Cloth : Component
+    {
+        private bool m_enabled = true;
+
+        public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+        public float friction { get; set; } = 0.5f;
+    }
+}

@@ -1,0 +1,294 @@
+// Login jobs (L3, J3–J8) through the program's own classes as the program joins them: PacketManager →
+// WebClientManager → the game server stand-in (started here on a free loopback port), and LoginManager →
+// the SelleDor and Facebook stand-ins, with the frame loop driven while the code waits.
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Olympic.Common;
+using Olympic.Server;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests : IDisposable
+{
+    private readonly GameServer m_server;
+    private readonly string m_dataFolder;
+
+    public LoginTests()
+    {
+        EngineLoop.Reset();
+        m_dataFolder = Path.Combine(Path.Combine(Path.GetTempPath(), "OlympicTests"), Guid.NewGuid().ToString("N"));
+        EngineLoop.DataFolder = m_dataFolder;
+        NetworkTimeout.IsRequest = false;
+
+        m_server = new GameServer(GameServer.GetFreePort());
+        m_server.Start();
+        PointClientAt(m_server.Url);
+    }
+
+    public void Dispose()
+    {
+        m_server.Stop();
+        EngineLoop.Reset();
+        if (Directory.Exists(m_dataFolder))
+        {
+            Directory.Delete(m_dataFolder, true);
+        }
+    }
+
+    /// <summary>
+    /// What Splash does at start: a new web client (a new session) on the server's URL.
+    /// </summary>
+    private static void PointClientAt(string url)
+    {
+        WebClientManager.ReassignInstance();
+        WebClientManager.Instance.GameServeURL = url;
+        WebClientManager.Instance.SetUrl(WebClientManager.Instance.GameServeURL + "/HandlingMsg.aspx");
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds; the server answers in real time, so frames are paced.
+    /// </summary>
+    private static bool RunUntil(Func<bool> condition, int milliseconds = 15000)
+    {
+        DateTime end = DateTime.UtcNow.AddMilliseconds(milliseconds);
+        while (DateTime.UtcNow < end)
+        {
+            if (EngineLoop.RunUntil(condition, 10))
+            {
+                return true;
+            }
+            Thread.Sleep(5);
+        }
+        return condition();
+    }
+
+    /// <summary>
+    /// Pumps the web client alone, as PacketManager.Update does each frame.
+    /// </summary>
+    private static bool PumpWebClient(Func<bool> condition)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(15);
+        while (!condition() && DateTime.UtcNow < end)
+        {
+            WebClientManager.Instance.Update();
+            Thread.Sleep(5);
+        }
+        return condition();
+    }
+
+    private bool LoginGuest()
+    {
+        bool done = false;
+        LoginManager.Instance.LoginGuest(() => done = true);
+        return RunUntil(() => done);
+    }
+
+    private bool LoginFacebook()
+    {
+        FacebookManager.Instance.CallFBInit();
+        bool done = false;
+        LoginManager.Instance.LoginFacebook(() => done = true);
+        return RunUntil(() => done);
+    }
+
+    private GameAccount ServerAccount()
+    {
+        return m_server.Commands.FindAccount(AccountManager.Instance.AccessToken);
+    }
+
+    [Fact]
+    public void L3_WebClientSendsAQueuedCommandAndItsNotifyHandlerGetsTheReply()
+    {
+        SynchronizationNotify login = null;
+        WebClientManager.Instance.EventDelegate.OnSynchronization = notify => login = notify;
+        SynchronizationRequest request = new SynchronizationRequest();
+        request.Store = eStore.Android;
+        request.OSType = eOS.Android;
+        request.LanguageCode = "KOR";
+        request.DeviceID = Guid.NewGuid().ToString();
+        request.Version = "1000";
+        request.AccessToken = "token-L3";
+        request.SNSID = string.Empty;
+        WebClientManager.Instance.Command.Synchronization(request);
+
+        Assert.True(PumpWebClient(() => login != null));
+        GameAccount account = m_server.Commands.FindAccount("token-L3");
+        Assert.True(login.Result);
+        Assert.Equal("KR", login.CountryCode);
+        Assert.Equal(account.User.Nickname, login.Nickname);
+        Assert.Equal(account.Stamina, login.Stamina);
+        Assert.Equal(account.User.Pebble, login.Pebble);
+
+        // A server error code reaches the handler as ErrorCode.
+        account.Stamina = 0;
+        account.StaminaTime = DateTime.UtcNow;
+        GameStartNotify start = null;
+        WebClientManager.Instance.EventDelegate.OnGameStart = notify => start = notify;
+        GameStartRequest startRequest = new GameStartRequest();
+        startRequest.Sport = eSport.Tennis;
+        startRequest.Items = new List<eConsumableItem>();
+        WebClientManager.Instance.Command.GameStart(startRequest);
+
+        Assert.True(PumpWebClient(() => start != null));
+        Assert.False(start.Result);
+        Assert.Equal((int)eError.Lack_Stamina, start.ErrorCode);
+
+        // Where no server answers, the request ends in NetworkTimeout.
+        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        try
+        {
+            PointClientAt("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+            WebClientManager.Instance.TimeOutInterval = 500;
+            WebClientManager.Instance.Command.WebView(new WebViewRequest());
+
+            Assert.True(PumpWebClient(() => NetworkTimeout.IsRequest));
+            Assert.Equal("WebView", NetworkTimeout.RequestInfo.CommandName);
+        }
+        finally
+        {
+            silent.Stop();
+            NetworkTimeout.IsRequest = false;
+        }
+    }
+
+    [Fact]
+    public void J3_GuestLoginFillsTheAccountFromTheServerAndCallsBack()
+    {
+        Assert.True(LoginGuest());
+
+        GameAccount account = ServerAccount();
+        Assert.NotNull(account);
+        Assert.Equal(eAccount.Guest, AccountManager.Instance.AccountPlatform);
+        Assert.Equal(account.User.Nickname, AccountManager.Instance.m_playerName);
+        Assert.Equal(account.Stamina, AccountManager.Instance.StaminaData.CurrentStamina);
+        Assert.Equal(account.User.Pebble, AccountManager.Instance.m_Pebble);
+        Assert.Equal(account.IsNewbie, AccountManager.Instance.IsNewbie);
+        Assert.Equal(account.TotalMedalPoint(), SportRankingDataManager.Instance.GetMyMedalDataCurrent().Point);
+        Assert.Equal(6, GameData.Instance.GameLevel.Count);
+        Assert.Equal(1, GameData.Instance.GetGameLevel(eSport.Archery));
+        Assert.Equal(6, EquipManager.Instance.m_listPlayerEqups.Count);
+        Assert.Equal(account.Item(eConsumableItem.ChanceUp).Amount, EquipManager.Instance.GetConsumableItemData(eConsumableItem.ChanceUp).Amount);
+        // The chain went on through WebView after the login.
+        Assert.Equal(1, AccountManager.Instance.QueueWebNoticeURL.Count);
+    }
+
+    [Fact]
+    public void J4_FacebookLoginEndsWithAnSnsAccountAndTheFriendListSent()
+    {
+        // A publisher session left by another login is closed first, as the SNS button follows a logout.
+        SelleDorClientManager.Instance.RequestLogoutSNS();
+        RunUntil(() => false, 100);
+
+        Assert.True(LoginFacebook());
+
+        GameAccount account = ServerAccount();
+        Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
+        Assert.Equal(FacebookManager.Instance.UserId, account.SNSID);
+        Assert.Equal(FacebookManager.Instance.nickName, account.SNSName);
+    }
+
+    [Fact]
+    public void J5_AutoLoginWithTheStoredSnsAccountLogsInAgainAndRefreshesTheFriends()
+    {
+        SelleDorClientManager.Instance.RequestLogoutSNS();
+        RunUntil(() => false, 100);
+        Assert.True(LoginFacebook());
+        GameAccount account = ServerAccount();
+        account.SNSName = string.Empty;
+        Assert.True(AccountManager.Instance.HasAccessToken);
+
+        bool done = false;
+        LoginManager.Instance.AutoLoginFacebook(() => done = true);
+        Assert.True(RunUntil(() => done));
+
+        Assert.Same(account, ServerAccount());
+        Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
+        Assert.Equal(FacebookManager.Instance.nickName, account.SNSName);
+    }
+
+    [Fact]
+    public void J6_AnAccountConflictLoadsBothAccountsAndSwitchesToTheChosenOne()
+    {
+        // An SNS account that has played.
+        SelleDorClientManager.Instance.RequestLogoutSNS();
+        RunUntil(() => false, 100);
+        Assert.True(LoginFacebook());
+        m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
+        GameAccount snsAccount = ServerAccount();
+        snsAccount.User.Pebble = 555;
+        snsAccount.Games[eSport.Archery].Medal.Gold = 7;
+
+        // Later, after a logout and a restart, the player plays as a new guest and links Facebook.
+        FacebookManager.Instance.CallFBLogout();
+        SelleDorClientManager.Instance.RequestLogoutSNS();
+        RunUntil(() => false, 100);
+        PointClientAt(m_server.Url);
+        Assert.True(LoginGuest());
+        m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
+        GameAccount guestAccount = ServerAccount();
+        Assert.NotSame(snsAccount, guestAccount);
+
+        bool done = false;
+        LoginManager.Instance.LoginFacebook(() => done = true);
+        Assert.True(RunUntil(() => null != UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>()));
+
+        // Both accounts are loaded; the player picks the SNS one and closes the popup.
+        UIPopupPanelAccountChange popup = UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>();
+        RunUntil(() => false, 500);
+        Assert.Equal(SelleDorClientManager.Instance.tempSNSMemberID.ToString(), snsAccount.MemberID);
+        Assert.Equal(SelleDorClientManager.Instance.tempGuestMemberID.ToString(), guestAccount.MemberID);
+        UIPopupPanelAccountChange.SelectedAccount = eAccount.SNS;
+        SelleDorClientManager.Instance.tempMemberIDToSelect = SelleDorClientManager.Instance.tempSNSMemberID;
+        popup.Out();
+
+        Assert.True(RunUntil(() => done));
+        Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
+        Assert.Same(snsAccount, ServerAccount());
+        Assert.Equal(555, AccountManager.Instance.m_Pebble);
+    }
+
+    [Fact]
+    public void J7_FirstLoginSendsThePublisherPolicyConsentAsPushOnOff()
+    {
+        Assert.False(AccountManager.Instance.CheckedPublish);
+        // The player's answer in the publisher's policy screen (the SDK keeps it).
+        SelleDor.Unity.PPFacadeStandIn.Register();
+        new AndroidJavaObject(SelleDor.Unity.PPFacadeStandIn.JavaClassName).Call("setAdvertisePolicy", true, false);
+
+        Assert.True(LoginGuest());
+
+        GameAccount account = ServerAccount();
+        Assert.True(AccountManager.Instance.CheckedPublish);
+        Assert.True(OptionManager.Instance.IsPush);
+        Assert.False(OptionManager.Instance.IsNightPush);
+        Assert.NotEqual(default(DateTime), account.PushUpdateDate);
+        Assert.True(account.IsPushAd);
+        Assert.False(account.IsPushNightAd);
+    }
+
+    [Fact]
+    public void J8_LowClientVersionStopsAtTheUpdatePromptAndABlockedUserQuits()
+    {
+        m_server.Commands.MinClientVersion = int.Parse(StoreInformation.Instance.ClientVersion) + 1;
+        bool done = false;
+        LoginManager.Instance.LoginGuest(() => done = true);
+        Assert.True(RunUntil(() => null != ServerAccount()));
+        RunUntil(() => done, 1000);
+        Assert.False(done);
+        Assert.Equal(0, AccountManager.Instance.QueueWebNoticeURL.Count);
+
+        // The same player, blocked, logs in again.
+        m_server.Commands.MinClientVersion = 0;
+        ServerAccount().IsBlocked = true;
+        done = false;
+        LoginManager.Instance.LoginGuest(() => done = true);
+        Assert.True(RunUntil(() => EngineLoop.QuitRequested));
+        Assert.False(done);
+    }
+}
