@@ -6,10 +6,11 @@ using System.Collections.Generic;
 /// The tennis ball, the counterpart of TableBall. A toss flies as a thrown body under gravity; a
 /// shot flies the three-point Catmull-Rom arc a TennisEnemy hands it, in flightTime / speed seconds,
 /// lands on its last point and then hops on in the same direction, each hop bounceRate times the one
-/// before. The ball judges the point: a shot landing outside the receiver's court half (its near, far
-/// and shot areas; the service area for a serve) is out and wins the point for the receiver; a ball that bounces a second time wins it
-/// for its hitter. The point ends stopDelay seconds after the ball dies, with Owner set to the winner.
-/// It moves on scaled time, so a pause and the smash slow motion hold it.
+/// before. The ball judges the point: a shot landing outside the receiver's court half (its near,
+/// far and shot areas; the service area for a serve) is out and wins the point for the receiver; a
+/// ball that bounces a second time wins it for its hitter. The point ends stopDelay seconds after
+/// the ball dies, with Owner set to the winner. It moves on scaled time, so a pause and the smash
+/// slow motion hold it.
 /// </summary>
 public class TennisBall : MonoBehaviourObject
 {
@@ -170,7 +171,6 @@ public class TennisBall : MonoBehaviourObject
 		m_phase = Phase.None;
 		m_tossStart = pos;
 		m_tossVelocity = velocity;
-		m_points[2] = m_points[0] = pos;
 		m_targetArea = null;
 	}
 

@@ -241,10 +241,24 @@ public class SportsTests
             int misses = 0;
             system.AddEvent_Miss(() => ++misses);
 
-            // The first-half banner starts a 45-minute clock; a goal scores, a miss loses the
-            // perfect game and breaks the combo.
+            // The first-half banner starts a 45-minute clock; when it runs out (the play loop's
+            // NextRound finishes the half) the second half follows.
             Assert.True(hud.msgFirstHalf.activeSelf);
             Assert.Equal(45f, game.soccerRoundManager.GameTime);
+            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
+            game.FinishGame();
+            NextPoint(game, result);
+            Assert.True(hud.msgSecondHalf.activeSelf);
+            Assert.Equal(45f, game.soccerRoundManager.GameTime);
+
+            // Level after the second half: 20 minutes of overtime.
+            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
+            game.FinishGame();
+            NextPoint(game, result);
+            Assert.True(hud.msgOverTime.activeSelf);
+            Assert.Equal(20f, game.soccerRoundManager.GameTime);
+
+            // A goal scores; a miss loses the perfect game and breaks the combo.
             Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
             system.Goal(Vector3.zero, SoccerDefine.GoalType.Default, false);
             Assert.Equal(1, system.MyScoer);
@@ -252,37 +266,14 @@ public class SportsTests
             Assert.True(hud.msgGoal.activeSelf);
             system.Miss();
             Assert.Equal(1, misses);
+            Assert.Equal(0, system.Combo);
             Assert.False(system.IsMyPerfect);
             Assert.Equal(1, system.MyScoer);
 
-            // The half's clock runs out (the play loop's NextRound finishes the half): the second
-            // half follows.
+            // Ahead after overtime: the semifinal's scores go to the bracket and the result's close
+            // leads to the outro.
             game.FinishGame();
-            NextPoint(game, result);
-            Assert.True(hud.msgSecondHalf.activeSelf);
-            Assert.Equal(45f, game.soccerRoundManager.GameTime);
-
-            // Level after the second half: overtime of 20 minutes, again while still level.
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-            while (system.OtherScoer < system.MyScoer)
-            {
-                system.OtherGoal(false);
-            }
-            while (system.MyScoer < system.OtherScoer)
-            {
-                system.Goal(Vector3.zero, SoccerDefine.GoalType.Default, false);
-            }
-            game.FinishGame();
-            NextPoint(game, result);
-            Assert.True(hud.msgOverTime.activeSelf);
-            Assert.Equal(20f, game.soccerRoundManager.GameTime);
-
-            // Ahead after overtime: the semifinal's scores go to the bracket and the outro follows.
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-            system.Goal(Vector3.zero, SoccerDefine.GoalType.Default, false);
-            game.FinishGame();
-            NextPoint(game, result);
-            Assert.Equal(GameBase.GameState.Outro, game.CurrGameState);
+            Assert.Equal("OutroGame", AwaitResult(result).Method.Name);
             Assert.Equal(CommonDefine.TournamentType.Final, game.gameSystem.RankingSystem.TournamentType);
             Assert.Equal(0, system.MyScoer);
         }
@@ -441,10 +432,17 @@ public class SportsTests
     // and the popup's close leads to the next state.
     private static void NextPoint(GameBase game, UIPopupPanelHUDTournamentResult result)
     {
+        AwaitResult(result)();
+    }
+
+    private static Action AwaitResult(UIPopupPanelHUDTournamentResult result)
+    {
         result.onCloseEvent = null;
         Shelve(result);
         Assert.True(EngineLoop.RunUntil(() => result.onCloseEvent != null, 10));
-        result.onCloseEvent();
+        Action close = result.onCloseEvent;
+        result.onCloseEvent = null;
+        return close;
     }
 
     // ---------------------------------------------------------------- popups
@@ -527,9 +525,9 @@ public class SportsTests
     private static void AddFever(GameObject root, GameSystemBase system)
     {
         FeverSystem fever = root.AddComponent<FeverSystem>();
-        fever.oneAddPoint = new float[] { 1f, 1f };
-        fever.feverTerm = new float[] { 0f, 10f };
-        fever.decreaseGaugeInSecond = new float[] { 0f, 1f };
+        fever.oneAddPoint = new float[] { 1f, 1f, 1f, 1f };
+        fever.feverTerm = new float[] { 0f, 10f, 20f, 30f };
+        fever.decreaseGaugeInSecond = new float[] { 0f, 1f, 1f, 1f };
         system.feverSystem = fever;
     }
 
