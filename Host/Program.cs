@@ -18,11 +18,17 @@ namespace Olympic.Host
 
             Stopwatch clock = Stopwatch.StartNew();
             double last = -FrameTime;
+            string scene = null;
             while (!EngineLoop.QuitRequested)
             {
                 double now = clock.Elapsed.TotalSeconds;
                 EngineLoop.Frame((float)(now - last));
                 last = now;
+                if (scene != Application.loadedLevelName)
+                {
+                    scene = Application.loadedLevelName;
+                    System.Console.WriteLine("[{0:0.00} s] scene {1}", now, scene);
+                }
 
                 double wait = now + FrameTime - clock.Elapsed.TotalSeconds;
                 if (wait > 0)

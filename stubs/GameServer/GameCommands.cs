@@ -43,6 +43,13 @@ namespace Olympic.Server
         public bool IsReviewServer = false;
         public bool IsDoubleEvent = false;
 
+        /// <summary>
+        /// The promoted game's picture and download link; empty while no promotion runs (they stay
+        /// empty or on this machine). While one runs, each player can claim its reward once.
+        /// </summary>
+        public string PromotionImageUrl = string.Empty;
+        public string PromotionDownloadUrl = string.Empty;
+
         public GameCommands(ServerTables tables)
         {
             m_tables = tables;
@@ -178,12 +185,21 @@ namespace Olympic.Server
                     return Reply<StaminaDemandRequest, StaminaDemandNotify>(s, r, JsonConvert.Deserialize_StaminaDemandRequest, JsonConvert.Serialize_StaminaDemandNotify,
                         (x, q) => SendStaminaMail(new StaminaDemandNotify(), x.Account, q.Friends, eMailType.Demand), true);
                 case "CrossPromotion":
-                    // No promotion runs here: the picture and download URLs stay empty.
                     return Reply<CrossPromotionRequest, CrossPromotionNotify>(s, r, JsonConvert.Deserialize_CrossPromotionRequest, JsonConvert.Serialize_CrossPromotionNotify,
-                        (x, q) => { CrossPromotionNotify n = Ok(new CrossPromotionNotify()); n.ImageUrl = string.Empty; n.DownloadUrl = string.Empty; return n; }, true);
+                        (x, q) => { CrossPromotionNotify n = Ok(new CrossPromotionNotify()); n.ImageUrl = PromotionImageUrl; n.DownloadUrl = PromotionDownloadUrl; return n; }, true);
                 case "CrossPromotionReward":
+                    // The reward (one stamina, by mail) is given once per player while a promotion runs;
+                    // IsPromotionReward then marks it received.
                     return Reply<CrossPromotionRewardRequest, CrossPromotionRewardNotify>(s, r, JsonConvert.Deserialize_CrossPromotionRewardRequest, JsonConvert.Serialize_CrossPromotionRewardNotify,
-                        (x, q) => { x.Account.IsPromotionReward = true; return Ok(new CrossPromotionRewardNotify()); }, true);
+                        (x, q) =>
+                        {
+                            if (!x.Account.IsPromotionReward && !string.IsNullOrEmpty(PromotionDownloadUrl))
+                            {
+                                AddMail(x.Account, null, eMailTab.System, eMailType.Gift, eItemType.Stamina, 0, 1);
+                                x.Account.IsPromotionReward = true;
+                            }
+                            return Ok(new CrossPromotionRewardNotify());
+                        }, true);
                 case "WebView":
                     return Reply<WebViewRequest, WebViewNotify>(s, r, JsonConvert.Deserialize_WebViewRequest, JsonConvert.Serialize_WebViewNotify,
                         (x, q) => Ok(new WebViewNotify()), true);
@@ -277,14 +293,14 @@ namespace Olympic.Server
             if (null == account)
             {
                 // A token the server has not seen: the publisher issues a new one at every login. It
-                // belongs to the account already linked to this SNS id, else to the account this session
-                // is logged in to (a guest who links SNS, or the account just chosen by AccountSwitch),
-                // else to a new player.
+                // belongs to the account already linked to this SNS id; else to this session's account when
+                // that is a guest (the same guest again, or a guest who links SNS) or the account just chosen
+                // by AccountSwitch; else to a new player.
                 if (!string.IsNullOrEmpty(request.SNSID))
                 {
                     account = m_all.Find(x => x.SNSID == request.SNSID);
                 }
-                if (null == account)
+                if (null == account && null != session.Account && (session.IsSwitched || string.IsNullOrEmpty(session.Account.SNSID)))
                 {
                     account = session.Account;
                 }
@@ -314,6 +330,7 @@ namespace Olympic.Server
                 session.IsUidSent = false;
             }
             session.Account = account;
+            session.IsSwitched = false;
             Refresh(account);
 
             SynchronizationNotify notify = Ok(new SynchronizationNotify());
@@ -346,9 +363,10 @@ namespace Olympic.Server
             notify.ClientReviewUrl = ClientReviewUrl;
             int version;
             notify.IsLowVersion = MinClientVersion > 0 && (!int.TryParse(request.Version, out version) || version < MinClientVersion);
-            notify.PromotionImageUrl = string.Empty;
-            notify.PromotionDownloadUrl = string.Empty;
-            notify.IsPromotionReward = account.IsPromotionReward;
+            notify.PromotionImageUrl = PromotionImageUrl;
+            notify.PromotionDownloadUrl = PromotionDownloadUrl;
+            // "IP" tells the client a reward waits to be claimed; the account's flag says it was received.
+            notify.IsPromotionReward = !string.IsNullOrEmpty(PromotionDownloadUrl) && !account.IsPromotionReward;
             return notify;
         }
 
@@ -402,6 +420,7 @@ namespace Olympic.Server
                 session.IsUidSent = false;
             }
             session.Account = chosen;
+            session.IsSwitched = true;
             return Ok(new AccountSwitchNotify());
         }
 

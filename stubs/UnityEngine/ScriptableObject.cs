@@ -18,6 +18,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            FillSerializedClasses(so);
             so.Call("Awake");
             so.Call("OnEnable");
             return so;
@@ -39,6 +40,27 @@ namespace UnityEngine
                 }
             }
             return null;
+        }
+
+        // Unity's serializer never leaves a serialized field of a [Serializable] class null.
+        private static void FillSerializedClasses(object obj)
+        {
+            for (Type t = obj.GetType(); t != null && t != typeof(ScriptableObject); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    bool serialized = f.IsPublic || f.GetCustomAttributes(typeof(SerializeField), true).Length > 0;
+                    if (serialized && !f.IsInitOnly && !f.IsNotSerialized && ft.IsClass && ft.IsSerializable && !ft.IsArray
+                        && !ft.IsAbstract && ft != typeof(string) && !typeof(Object).IsAssignableFrom(ft)
+                        && f.GetValue(obj) == null && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        object value = Activator.CreateInstance(ft);
+                        FillSerializedClasses(value);
+                        f.SetValue(obj, value);
+                    }
+                }
+            }
         }
 
         private void Call(string method)

@@ -224,11 +224,10 @@ public class LoginTests : IDisposable
         snsAccount.User.Pebble = 555;
         snsAccount.Games[eSport.Archery].Medal.Gold = 7;
 
-        // Later, after a logout and a restart, the player plays as a new guest and links Facebook.
+        // After a logout the player plays as a new guest, then links Facebook.
         FacebookManager.Instance.CallFBLogout();
         SelleDorClientManager.Instance.RequestLogoutSNS();
         RunUntil(() => false, 100);
-        PointClientAt(m_server.Url);
         Assert.True(LoginGuest());
         m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
         GameAccount guestAccount = ServerAccount();

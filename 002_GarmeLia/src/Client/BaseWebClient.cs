@@ -189,11 +189,13 @@ namespace GarmeLia.Client
             {
                 OnRequestTimeOut(ex, requestInfo);
                 requestInfo = null;
+                allDone.Set();
             }
             catch (Exception ex)
             {
                 OnException(ex);
                 requestInfo = null;
+                allDone.Set();
             }
         }
 
@@ -269,6 +271,7 @@ namespace GarmeLia.Client
 
                 if (!isResendCookie)
                 {
+                    response.Close();
                     cookieContainer = GetCookieContainer();
                     requestInfo.IsReSend = true;
                     return;
