@@ -575,9 +575,8 @@ public class PacketManager : MonoBehaviour
     {
         if ( false == IsNetworkConnection() ) return;
         
-        // The demand request sets OnStaminaGift, not a demand event, so a StaminaDemand reply
-        // reaches OnRequestingStamina only if it is wired up somewhere else.
-        WebClientManager.Instance.EventDelegate.OnStaminaGift = OnSendStamina;
+        // The StaminaDemand reply is dispatched to OnStaminaDemand.
+        WebClientManager.Instance.EventDelegate.OnStaminaDemand = OnRequestingStamina;
 
         StaminaDemandRequest staminaDemandReq = new StaminaDemandRequest();
 		staminaDemandReq.Friends = new List<long>();

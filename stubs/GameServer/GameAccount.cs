@@ -35,6 +35,11 @@ namespace Olympic.Server
         public bool IsBlocked = false;
 
         /// <summary>
+        /// A ranking result waits to be shown (Synchronization "IR"); RankResult clears it.
+        /// </summary>
+        public bool HasRankResult = false;
+
+        /// <summary>
         /// Stamina and the time the next point started to regenerate from.
         /// </summary>
         public int Stamina;

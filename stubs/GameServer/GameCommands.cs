@@ -342,7 +342,7 @@ namespace Olympic.Server
             notify.Pebble = account.User.Pebble;
             notify.RemainRewardCenterTimeTS = Seconds(account.User.RewardCenterCooltime);
             notify.Medal = SimpleMedalOf(account);
-            notify.IsResult = false;
+            notify.IsResult = account.HasRankResult;
             notify.IsMail = account.Mails.Count > 0;
             notify.IsNewbie = account.IsNewbie;
             notify.Items = account.Items.ConvertAll(CopyItem);
@@ -841,6 +841,7 @@ namespace Olympic.Server
         private RankResultNotify RankResult(GameSession session, RankResultRequest request)
         {
             GameAccount account = session.Account;
+            account.HasRankResult = false;
             RankResultNotify notify = Ok(new RankResultNotify());
             notify.RankResult = new RankResult();
             notify.RankResult.UID = account.UID;
@@ -1102,7 +1103,10 @@ namespace Olympic.Server
             return (0 < sent) ? Ok(notify) : Fail(notify, eError.NotFound_Friend);
         }
 
-        private void AddMail(GameAccount to, GameAccount from, eMailTab tab, eMailType type, eItemType itemType, int itemKey, int amount)
+        /// <summary>
+        /// Puts a mail in the player's mailbox (from another player, or from the game when from is null).
+        /// </summary>
+        public void AddMail(GameAccount to, GameAccount from, eMailTab tab, eMailType type, eItemType itemType, int itemKey, int amount)
         {
             MailboxMemberData mail = new MailboxMemberData();
             mail.MailNo = m_nextMailNo++;

@@ -1,12 +1,13 @@
 // Login jobs (L3, J3–J8) through the program's own classes as the program joins them: PacketManager →
 // WebClientManager → the game server stand-in (started here on a free loopback port), and LoginManager →
-// the SelleDor and Facebook stand-ins, with the frame loop driven while the code waits.
+// the SelleDor and Facebook stand-ins, with the frame loop driven while the code waits. The popups the login
+// opens (the account choice, the message box) come from prefabs that are not in the repo: the test builds
+// the panel as its prefab holds it, under the title scene's NGUI root, and taps its buttons as the player would.
 
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Olympic.Common;
 using Olympic.Server;
@@ -101,6 +102,66 @@ public class LoginTests : IDisposable
         return m_server.Commands.FindAccount(AccountManager.Instance.AccessToken);
     }
 
+    /// <summary>
+    /// The scene's NGUI root with its camera, under which the popup manager plays popups; made before
+    /// the popup manager wakes.
+    /// </summary>
+    private static void BuildUIRoot()
+    {
+        GameObject root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        GameObject camera = new GameObject("Camera");
+        camera.transform.parent = root.transform;
+        camera.AddComponent<UICamera>();
+    }
+
+    /// <summary>
+    /// A popup built as its prefab would be: each object or label the panel serializes is a child of the
+    /// field's name. It goes on the popup storage's shelf as the destroy-on-close panel PlayPopup asks for.
+    /// </summary>
+    private static T ShelvePanel<T>(string prefabName) where T : UIPopupPanel
+    {
+        GameObject go = new GameObject(prefabName);
+        go.SetActive(false);
+        T panel = go.AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        {
+            bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
+            if (serialized && field.FieldType == typeof(GameObject))
+            {
+                GameObject child = new GameObject(field.Name);
+                child.transform.parent = go.transform;
+                field.SetValue(panel, child);
+            }
+            else if (serialized && typeof(UIWidget).IsAssignableFrom(field.FieldType))
+            {
+                GameObject child = new GameObject(field.Name);
+                child.transform.parent = go.transform;
+                field.SetValue(panel, child.AddComponent(field.FieldType));
+            }
+        }
+        go.SetActive(true);
+
+        UIPopupStorage storage = UIPopupPanelManager.Instance.GetComponentInChildren<UIPopupStorage>();
+        panel.isDestroy = false;
+        storage.Push(panel);
+        panel.isDestroy = true;
+        return panel;
+    }
+
+    /// <summary>
+    /// A tap on one of the panel's buttons: NGUI sends OnClick to the touched object.
+    /// </summary>
+    private static void Click(UIPopupPanel panel, string buttonName)
+    {
+        panel.transform.Find(buttonName).gameObject.SendMessage("OnClick");
+    }
+
+    private static string LabelText(UIPopupPanel panel, string labelName)
+    {
+        return panel.transform.Find(labelName).GetComponent<UILabel>().text;
+    }
+
     [Fact]
     public void L3_WebClientSendsAQueuedCommandAndItsNotifyHandlerGetsTheReply()
     {
@@ -138,13 +199,10 @@ public class LoginTests : IDisposable
         Assert.False(start.Result);
         Assert.Equal((int)eError.Lack_Stamina, start.ErrorCode);
 
-        // Where no server answers, the request ends in NetworkTimeout.
-        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
-        silent.Start();
+        // Where no server runs (a closed port), the refused request ends in NetworkTimeout.
         try
         {
-            PointClientAt("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
-            WebClientManager.Instance.TimeOutInterval = 500;
+            PointClientAt("http://127.0.0.1:" + GameServer.GetFreePort());
             WebClientManager.Instance.Command.WebView(new WebViewRequest());
 
             Assert.True(PumpWebClient(() => NetworkTimeout.IsRequest));
@@ -152,7 +210,6 @@ public class LoginTests : IDisposable
         }
         finally
         {
-            silent.Stop();
             NetworkTimeout.IsRequest = false;
         }
     }
@@ -215,6 +272,9 @@ public class LoginTests : IDisposable
     [Fact]
     public void J6_AnAccountConflictLoadsBothAccountsAndSwitchesToTheChosenOne()
     {
+        BuildUIRoot();
+        UIPopupPanelAccountChange popup = ShelvePanel<UIPopupPanelAccountChange>("PanelPopupAccountChange");
+
         // An SNS account that has played.
         SelleDorClientManager.Instance.RequestLogoutSNS();
         RunUntil(() => false, 100);
@@ -232,22 +292,28 @@ public class LoginTests : IDisposable
         m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
         GameAccount guestAccount = ServerAccount();
         Assert.NotSame(snsAccount, guestAccount);
+        guestAccount.User.Pebble = 321;
 
         bool done = false;
         LoginManager.Instance.LoginFacebook(() => done = true);
-        Assert.True(RunUntil(() => null != UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>()));
 
-        // Both accounts are loaded; the player picks the SNS one and closes the popup.
-        UIPopupPanelAccountChange popup = UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>();
-        RunUntil(() => false, 500);
-        Assert.Equal(SelleDorClientManager.Instance.tempSNSMemberID.ToString(), snsAccount.MemberID);
-        Assert.Equal(SelleDorClientManager.Instance.tempGuestMemberID.ToString(), guestAccount.MemberID);
-        UIPopupPanelAccountChange.SelectedAccount = eAccount.SNS;
-        SelleDorClientManager.Instance.tempMemberIDToSelect = SelleDorClientManager.Instance.tempSNSMemberID;
-        popup.Out();
+        // The publisher reports the conflict; the popup loads and shows both accounts.
+        Assert.True(RunUntil(() => "555" == LabelText(popup, "m_labelPebbleSNS")));
+        Assert.Same(popup, UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>());
+        Assert.Equal(snsAccount.MemberID, SelleDorClientManager.Instance.tempSNSMemberID.ToString());
+        Assert.Equal(guestAccount.MemberID, SelleDorClientManager.Instance.tempGuestMemberID.ToString());
+        Assert.Equal("321", LabelText(popup, "m_labelPebbleGuest"));
+        Assert.Equal("7", LabelText(popup, "m_labelMedalGoldSNS"));
+        Assert.False(done);
+
+        // The player picks the SNS account and presses OK.
+        Click(popup, "m_objSNSAccount");
+        Click(popup, "m_BtnOk");
 
         Assert.True(RunUntil(() => done));
+        Assert.Null(UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>());
         Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
+        Assert.Equal(snsAccount.MemberID, AccountManager.Instance.MemberID.ToString());
         Assert.Same(snsAccount, ServerAccount());
         Assert.Equal(555, AccountManager.Instance.m_Pebble);
     }
@@ -274,6 +340,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void J8_LowClientVersionStopsAtTheUpdatePromptAndABlockedUserQuits()
     {
+        BuildUIRoot();
         m_server.Commands.MinClientVersion = int.Parse(StoreInformation.Instance.ClientVersion) + 1;
         bool done = false;
         LoginManager.Instance.LoginGuest(() => done = true);
@@ -282,12 +349,18 @@ public class LoginTests : IDisposable
         Assert.False(done);
         Assert.Equal(0, AccountManager.Instance.QueueWebNoticeURL.Count);
 
-        // The same player, blocked, logs in again.
+        // The same player, blocked, logs in again: the message box tells so, and its OK quits.
+        UIPopupPanelMessageBox box = ShelvePanel<UIPopupPanelMessageBox>("PanelMsgBox");
         m_server.Commands.MinClientVersion = 0;
         ServerAccount().IsBlocked = true;
         done = false;
         LoginManager.Instance.LoginGuest(() => done = true);
-        Assert.True(RunUntil(() => EngineLoop.QuitRequested));
+        Assert.True(RunUntil(() => box == UIPopupPanelManager.GetPlayPopup("PanelMsgBox") && box.IsPlay));
+        Assert.True(box.btnCenterOk.activeSelf);
+        Assert.False(EngineLoop.QuitRequested);
+
+        Click(box, "btnCenterOk");
+        Assert.True(EngineLoop.QuitRequested);
         Assert.False(done);
     }
 }

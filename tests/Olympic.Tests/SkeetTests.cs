@@ -59,8 +59,9 @@ public class SkeetTests
             Assert.Equal(pigeons - 3, rounds.Bullet);
 
             // Every shot uses a bullet; once they are gone a pigeon in the sights stays whole.
-            while (rounds.IsRemainBullet())
+            for (int shot = 0; rounds.IsRemainBullet(); ++shot)
             {
+                Assert.True(shot < 100);
                 Tap(ground);
             }
             ClayTarget spared = WaitForPigeon(rounds);

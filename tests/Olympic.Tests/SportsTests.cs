@@ -195,8 +195,9 @@ public class SportsTests
             for (int quarter = 1; quarter <= 4; ++quarter)
             {
                 Assert.True(EngineLoop.RunUntil(() => game.basketBallRoundManager.IsEndGame, 400, 0.1f));
-                while (quarter == 4 && system.MySocer < system.OtherSocer)
+                for (int goals = 0; quarter == 4 && system.MySocer < system.OtherSocer; ++goals)
                 {
+                    Assert.True(goals < 100);
                     system.Goal(false, BasketBallDefine.GoalType.Normal);
                 }
                 NextPoint(game, result);
@@ -210,8 +211,9 @@ public class SportsTests
             // bracket.
             UIPopupPanel finish = Shelve(MakeNamedPanel("PanelHUDFinish"));
             Assert.True(EngineLoop.RunUntil(() => game.basketBallRoundManager.IsEndGame, 400, 0.1f));
-            while (system.MySocer <= system.OtherSocer)
+            for (int goals = 0; system.MySocer <= system.OtherSocer; ++goals)
             {
+                Assert.True(goals < 100);
                 system.Goal(false, BasketBallDefine.GoalType.Normal);
             }
             Assert.True(EngineLoop.RunUntil(() => finish.onCloseEvent != null, 10));

@@ -4,6 +4,8 @@
 // Only the calls the game makes are answered:
 // - guest, SNS, auto and member-choice login issue a member id and an access token (generated here and
 //   kept in memory for this run); logout ends the session;
+// - an SNS login by a guest while the SNS account already belongs to another member fails with result code
+//   109 and both member ids (the account conflict); member choice then logs in the chosen one;
 // - the publisher-policy check passes; the promotion banner shows nothing and reports its view closed;
 // - a purchase answers unpaid (the user-cancel code) unless a test's own call set NextPurchasePaid;
 //   FinishPurchase closes a paid purchase;
@@ -24,6 +26,7 @@ namespace SelleDor.Unity
         private const string ReceiverMethod = "OnEvent";
         private const string MainEventKey = "main";
         private const string RegPathFacebook = "FB";
+        private const int AccountConflictResultCode = 109;
 
         /// <summary>
         /// Set only by a test's own call: the next purchase answers paid, then the switch falls back to
@@ -71,6 +74,12 @@ namespace SelleDor.Unity
                     return null;
 
                 case "loginBySNS":
+                    if (null != m_current && m_current == m_guestMember && null != m_snsMember)
+                    {
+                        // The SNS account is another member's: the guest is not linked, the game chooses.
+                        LoginConflict(Arg(args, 0), m_guestMember, m_snsMember);
+                        return null;
+                    }
                     if (null == m_snsMember)
                     {
                         if (null != m_current && m_current == m_guestMember)
@@ -99,7 +108,15 @@ namespace SelleDor.Unity
                     return null;
 
                 case "loginByMemberChoice":
-                    Login(Arg(args, 0), ChosenMember(Convert.ToInt64(args[1])), true);
+                    Member chosen = ChosenMember(Convert.ToInt64(args[1]));
+                    if (chosen == m_guestMember && null != m_snsMember)
+                    {
+                        // The guest chosen in a conflict takes over the SNS link.
+                        chosen.regPath = m_snsMember.regPath;
+                        m_snsMember = chosen;
+                        m_guestMember = null;
+                    }
+                    Login(Arg(args, 0), chosen, true);
                     return null;
 
                 case "logoutWithSNS":
@@ -187,6 +204,20 @@ namespace SelleDor.Unity
             value.Add("access_token", member.accessToken);
 
             Send(callbackKey, "onLogin", Response((int)Constants.ResponseCode.SUCCESS, value));
+        }
+
+        // The SNS login failure of an account conflict: the game reads result_code and the error params.
+        private static void LoginConflict(string callbackKey, Member guest, Member sns)
+        {
+            Dictionary<string, object> errorParams = new Dictionary<string, object>();
+            errorParams.Add("anonymous_member_id", guest.id);
+            errorParams.Add("sns_member_id", sns.id);
+
+            Dictionary<string, object> value = new Dictionary<string, object>();
+            value.Add("result_code", AccountConflictResultCode);
+            value.Add("error_params", errorParams);
+
+            Send(callbackKey, "onLoginFail", Response((int)Constants.ResponseCode.LOGIC_FAIL, value));
         }
 
         private static void Purchase(string storeProductId)
