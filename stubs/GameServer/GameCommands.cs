@@ -466,7 +466,8 @@ namespace Olympic.Server
             GameAccount account = session.Account;
             account.SNSFriends = (null != request.FriendIDs) ? new List<string>(request.FriendIDs) : new List<string>();
             account.SNSName = request.Name ?? string.Empty;
-            account.SNSImageUrl = request.ImageUrl ?? string.Empty;
+            // Picture URLs are handed out only when they point at this machine (e.g. not the SNS's own).
+            account.SNSImageUrl = (request.ImageUrl != null && request.ImageUrl.StartsWith("http://127.0.0.1")) ? request.ImageUrl : string.Empty;
             return Ok(new FacebookRefreshNotify());
         }
 

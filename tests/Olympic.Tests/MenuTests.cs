@@ -341,8 +341,9 @@ public class MenuTests : IDisposable
         Assert.True(AccountManager.Instance.m_isMail);
         Assert.Equal(account.User.Pebble, AccountManager.Instance.m_Pebble);
 
-        // The package expands through bt_shop_package (300 pebbles, 5 stamina, 3 of each boost); its
-        // popup is a prefab, missing here, so the reply stops after the grants, as it would in Unity.
+        // The package expands through bt_shop_package (300 pebbles, 5 stamina, 3 of each boost). Its
+        // popup (UIPopupPanelPackagePopup) is a prefab that is not in the repo, so the reply's handler
+        // stops at the popup, after the grants and before the callback, as in Unity without the prefab.
         MailboxMemberData package = MailBoxManager.Instance.SystemMailList[0];
         MailBoxManager.Instance.RegisterDeleteMail(eMailTab.System, package.MailNo);
         PacketManager.Instance.RequestMailboxReceive(new List<long> { package.MailNo });
