@@ -1,7 +1,6 @@
 // Sport rules that rest on the in-game helpers, through the sport's own classes: the basketball
 // throw (J17) takes its force from DragHelper's released drag in BasketBallPicker.
 
-using Olympic.Common;
 using UnityEngine;
 using Xunit;
 
@@ -11,11 +10,9 @@ public class InGameHelperTests
     public void BasketballThrow_UpwardDrag_ThrowsWithForceFromDrag()
     {
         EngineLoop.Reset();
-        GameData.Instance.CurrentGame = eSport.Basketball;
-
         try
         {
-            BasketBallMainGame game = BuildBasketballGame();
+            BasketBallMainGame game = SportsTests.BuildBasketball();
             BasketBall ball = game.basketBallManager.GetComponentInChildren<BasketBall>(true);
 
             // Initialisation runs one frame after Awake; play is then started directly, as the HUD
@@ -48,69 +45,5 @@ public class InGameHelperTests
         {
             EngineLoop.Reset();
         }
-    }
-
-    // The basketball scene's root with the parts the throw goes through; the root stays inactive
-    // until wired, so every Awake sees its fields.
-    private static BasketBallMainGame BuildBasketballGame()
-    {
-        GameObject root = new GameObject("BasketBallMainGame");
-        root.SetActive(false);
-
-        Camera gameCamera = AddChild<Camera>(root, "MainCamera");
-        gameCamera.gameObject.tag = "MainCamera";
-        BasketBallCamera basketBallCamera = gameCamera.gameObject.AddComponent<BasketBallCamera>();
-        Camera uiCamera = AddChild<Camera>(root, "UiCamera2D");
-
-        FeverSystem fever = root.AddComponent<FeverSystem>();
-        fever.oneAddPoint = new float[] { 1f, 1f };
-        fever.feverTerm = new float[] { 0f, 10f };
-        fever.decreaseGaugeInSecond = new float[] { 0f, 1f };
-
-        BasketBallGameSystem system = root.AddComponent<BasketBallGameSystem>();
-        system.feverSystem = fever;
-
-        BasketBallManager manager = AddChild<BasketBallManager>(root, "BasketBallManager");
-        manager.basketBallCamera = basketBallCamera;
-
-        GameObject ballObject = new GameObject("BasketBall");
-        ballObject.transform.parent = manager.transform;
-        ballObject.AddComponent<Rigidbody>();
-        BasketBall ball = ballObject.AddComponent<BasketBall>();
-        ball.parentTransform = manager.transform;
-        ball.objectBall = new GameObject("Ball");
-        ball.objectBall.transform.parent = ballObject.transform;
-
-        BasketBallPicker picker = AddChild<BasketBallPicker>(root, "BasketBallPicker");
-        picker.basketBallManager = manager;
-        picker.gameCamera = gameCamera;
-        picker.uiCamera = uiCamera;
-
-        BasketBallHoopStand hoopStand = AddChild<BasketBallHoopStand>(root, "BasketBallHoopStand");
-        hoopStand.moveObject = new GameObject("Move");
-        hoopStand.moveObject.transform.parent = hoopStand.transform;
-        hoopStand.ringObject = new GameObject("Ring");
-        hoopStand.ringObject.transform.parent = hoopStand.moveObject.transform;
-
-        BasketBallMainGame game = root.AddComponent<BasketBallMainGame>();
-        game.gameSystem = system;
-        game.gameCamera = basketBallCamera;
-        game.basketBallManager = manager;
-        game.basketBallPicker = picker;
-        game.basketBallHoopStand = hoopStand;
-        game.basketBallRoundManager = AddChild<BasketBallRoundManager>(root, "BasketBallRoundManager");
-        game.basketBallCamera = basketBallCamera;
-        game.basketBallBackground = AddChild<BasketBallBackground>(root, "BasketBallBackground");
-
-        root.SetActive(true);
-        return game;
-    }
-
-    // Parented before the component is added, so its Awake waits for the root.
-    private static T AddChild<T>(GameObject parent, string name) where T : Component
-    {
-        GameObject child = new GameObject(name);
-        child.transform.parent = parent.transform;
-        return child.AddComponent<T>();
     }
 }

@@ -6,7 +6,6 @@
 
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using System.Threading;
 using Olympic.Common;
@@ -14,60 +13,8 @@ using Olympic.Server;
 using UnityEngine;
 using Xunit;
 
-public class LoginTests : IDisposable
+public class LoginTests : ServerTestBase
 {
-    private readonly GameServer m_server;
-    private readonly string m_dataFolder;
-
-    public LoginTests()
-    {
-        EngineLoop.Reset();
-        m_dataFolder = Path.Combine(Path.Combine(Path.GetTempPath(), "OlympicTests"), Guid.NewGuid().ToString("N"));
-        EngineLoop.DataFolder = m_dataFolder;
-        NetworkTimeout.IsRequest = false;
-
-        m_server = new GameServer(GameServer.GetFreePort());
-        m_server.Start();
-        PointClientAt(m_server.Url);
-    }
-
-    public void Dispose()
-    {
-        m_server.Stop();
-        EngineLoop.Reset();
-        if (Directory.Exists(m_dataFolder))
-        {
-            Directory.Delete(m_dataFolder, true);
-        }
-    }
-
-    /// <summary>
-    /// What Splash does at start: a new web client (a new session) on the server's URL.
-    /// </summary>
-    private static void PointClientAt(string url)
-    {
-        WebClientManager.ReassignInstance();
-        WebClientManager.Instance.GameServeURL = url;
-        WebClientManager.Instance.SetUrl(WebClientManager.Instance.GameServeURL + "/HandlingMsg.aspx");
-    }
-
-    /// <summary>
-    /// Runs frames until the condition holds; the server answers in real time, so frames are paced.
-    /// </summary>
-    private static bool RunUntil(Func<bool> condition, int milliseconds = 15000)
-    {
-        DateTime end = DateTime.UtcNow.AddMilliseconds(milliseconds);
-        while (DateTime.UtcNow < end)
-        {
-            if (EngineLoop.RunUntil(condition, 10))
-            {
-                return true;
-            }
-            Thread.Sleep(5);
-        }
-        return condition();
-    }
-
     /// <summary>
     /// Pumps the web client alone, as PacketManager.Update does each frame.
     /// </summary>
@@ -80,26 +27,6 @@ public class LoginTests : IDisposable
             Thread.Sleep(5);
         }
         return condition();
-    }
-
-    private bool LoginGuest()
-    {
-        bool done = false;
-        LoginManager.Instance.LoginGuest(() => done = true);
-        return RunUntil(() => done);
-    }
-
-    private bool LoginFacebook()
-    {
-        FacebookManager.Instance.CallFBInit();
-        bool done = false;
-        LoginManager.Instance.LoginFacebook(() => done = true);
-        return RunUntil(() => done);
-    }
-
-    private GameAccount ServerAccount()
-    {
-        return m_server.Commands.FindAccount(AccountManager.Instance.AccessToken);
     }
 
     /// <summary>
@@ -217,9 +144,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void J3_GuestLoginFillsTheAccountFromTheServerAndCallsBack()
     {
-        Assert.True(LoginGuest());
-
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginGuest();
         Assert.NotNull(account);
         Assert.Equal(eAccount.Guest, AccountManager.Instance.AccountPlatform);
         Assert.Equal(account.User.Nickname, AccountManager.Instance.m_playerName);
@@ -238,13 +163,8 @@ public class LoginTests : IDisposable
     [Fact]
     public void J4_FacebookLoginEndsWithAnSnsAccountAndTheFriendListSent()
     {
-        // A publisher session left by another login is closed first, as the SNS button follows a logout.
-        SelleDorClientManager.Instance.RequestLogoutSNS();
-        RunUntil(() => false, 100);
+        GameAccount account = LoginFacebook();
 
-        Assert.True(LoginFacebook());
-
-        GameAccount account = ServerAccount();
         Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
         Assert.Equal(FacebookManager.Instance.UserId, account.SNSID);
         Assert.Equal(FacebookManager.Instance.nickName, account.SNSName);
@@ -253,10 +173,7 @@ public class LoginTests : IDisposable
     [Fact]
     public void J5_AutoLoginWithTheStoredSnsAccountLogsInAgainAndRefreshesTheFriends()
     {
-        SelleDorClientManager.Instance.RequestLogoutSNS();
-        RunUntil(() => false, 100);
-        Assert.True(LoginFacebook());
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginFacebook();
         account.SNSName = string.Empty;
         Assert.True(AccountManager.Instance.HasAccessToken);
 
@@ -276,11 +193,8 @@ public class LoginTests : IDisposable
         UIPopupPanelAccountChange popup = ShelvePanel<UIPopupPanelAccountChange>("PanelPopupAccountChange");
 
         // An SNS account that has played.
-        SelleDorClientManager.Instance.RequestLogoutSNS();
-        RunUntil(() => false, 100);
-        Assert.True(LoginFacebook());
+        GameAccount snsAccount = LoginFacebook();
         m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
-        GameAccount snsAccount = ServerAccount();
         snsAccount.User.Pebble = 555;
         snsAccount.Games[eSport.Archery].Medal.Gold = 7;
 
@@ -288,9 +202,8 @@ public class LoginTests : IDisposable
         FacebookManager.Instance.CallFBLogout();
         SelleDorClientManager.Instance.RequestLogoutSNS();
         RunUntil(() => false, 100);
-        Assert.True(LoginGuest());
+        GameAccount guestAccount = LoginGuest();
         m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
-        GameAccount guestAccount = ServerAccount();
         Assert.NotSame(snsAccount, guestAccount);
         guestAccount.User.Pebble = 321;
 
@@ -326,9 +239,7 @@ public class LoginTests : IDisposable
         SelleDor.Unity.PPFacadeStandIn.Register();
         new AndroidJavaObject(SelleDor.Unity.PPFacadeStandIn.JavaClassName).Call("setAdvertisePolicy", true, false);
 
-        Assert.True(LoginGuest());
-
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginGuest();
         Assert.True(AccountManager.Instance.CheckedPublish);
         Assert.True(OptionManager.Instance.IsPush);
         Assert.False(OptionManager.Instance.IsNightPush);

@@ -6,105 +6,21 @@
 
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Threading;
 using GarmeLia.Common;
 using Olympic.Common;
 using Olympic.Server;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests : ServerTestBase
 {
-    private readonly GameServer m_server;
-    private readonly string m_dataFolder;
-
     public MenuTests()
     {
-        EngineLoop.Reset();
-        m_dataFolder = Path.Combine(Path.Combine(Path.GetTempPath(), "OlympicTests"), Guid.NewGuid().ToString("N"));
-        EngineLoop.DataFolder = m_dataFolder;
-        NetworkTimeout.IsRequest = false;
         // A new run starts with an empty mailbox manager (a plain singleton that outlives EngineLoop.Reset).
         MailBoxManager.Instance.DeleteClear();
-
-        m_server = new GameServer(GameServer.GetFreePort());
-        m_server.Start();
-
-        // What Splash does at start: a new web client (a new session) on the server's URL.
-        WebClientManager.ReassignInstance();
-        WebClientManager.Instance.GameServeURL = m_server.Url;
-        WebClientManager.Instance.SetUrl(WebClientManager.Instance.GameServeURL + "/HandlingMsg.aspx");
-    }
-
-    public void Dispose()
-    {
-        m_server.Stop();
-        EngineLoop.Reset();
-        if (Directory.Exists(m_dataFolder))
-        {
-            Directory.Delete(m_dataFolder, true);
-        }
     }
 
     #region helpers
-    /// <summary>
-    /// Runs frames until the condition holds, at most 3000 rounds of 10 frames; the server answers in
-    /// real time, so the rounds are paced.
-    /// </summary>
-    private static bool RunUntil(Func<bool> condition, float deltaTime = 1f / 60f)
-    {
-        for (int round = 0; round < 3000; ++round)
-        {
-            if (EngineLoop.RunUntil(condition, 10, deltaTime))
-            {
-                return true;
-            }
-            Thread.Sleep(5);
-        }
-        return condition();
-    }
-
-    /// <summary>
-    /// As a screen does: sets PacketManager's one-shot ResponseCallback, sends, and waits for the reply.
-    /// </summary>
-    private static T Request<T>(Action send, Action<BaseNotify> onReply = null) where T : BaseNotify
-    {
-        BaseNotify reply = null;
-        PacketManager.Instance.ResponseCallback = notify =>
-        {
-            reply = notify;
-            if (null != onReply)
-            {
-                onReply(notify);
-            }
-        };
-        send();
-        Assert.True(RunUntil(() => null != reply), "no reply reached the ResponseCallback");
-        Assert.IsAssignableFrom<T>(reply);
-        return (T)reply;
-    }
-
-    private GameAccount LoginGuest()
-    {
-        bool done = false;
-        LoginManager.Instance.LoginGuest(() => done = true);
-        Assert.True(RunUntil(() => done));
-        return m_server.Commands.FindAccount(AccountManager.Instance.AccessToken);
-    }
-
-    private GameAccount LoginFacebook()
-    {
-        // A publisher session left by another login is closed first, as the SNS button follows a logout.
-        SelleDorClientManager.Instance.RequestLogoutSNS();
-        EngineLoop.Run(100);
-        FacebookManager.Instance.CallFBInit();
-        bool done = false;
-        LoginManager.Instance.LoginFacebook(() => done = true);
-        Assert.True(RunUntil(() => done));
-        return m_server.Commands.FindAccount(AccountManager.Instance.AccessToken);
-    }
-
     /// <summary>
     /// Another player on the server, with a Facebook id, a country and points in one sport.
     /// </summary>

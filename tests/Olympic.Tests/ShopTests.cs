@@ -2,13 +2,11 @@
 // asset that is not in the repo, so each test makes the calls the screen makes: PacketManager →
 // WebClientManager → the game server stand-in (started here on a free loopback port),
 // SelleDorClientManager → the publisher SDK stand-in, and the managers the screens read, with the frame
-// loop driven (a bounded number of frames) while the code waits.
+// loop driven (for a bounded time) while the code waits.
 
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Threading;
 using GarmeLia.Common;
 using Olympic.Common;
 using Olympic.Server;
@@ -16,87 +14,26 @@ using SelleDor.Unity;
 using UnityEngine;
 using Xunit;
 
-public class ShopTests : IDisposable
+public class ShopTests : ServerTestBase
 {
     private const string LocalPushClass = "com.neowizgames.activity.LocalPush";
-
-    private readonly GameServer m_server;
-    private readonly string m_dataFolder;
 
     // The calls the game makes on the publisher SDK's native side, e.g. "finishPurchase(<id>,<pay id>)".
     private readonly List<string> m_sdkCalls = new List<string>();
 
     public ShopTests()
     {
-        EngineLoop.Reset();
-        m_dataFolder = Path.Combine(Path.Combine(Path.GetTempPath(), "OlympicTests"), Guid.NewGuid().ToString("N"));
-        EngineLoop.DataFolder = m_dataFolder;
-        NetworkTimeout.IsRequest = false;
         PurchaseManager.Instance.ClearPolling();
-
-        m_server = new GameServer(GameServer.GetFreePort());
-        m_server.Start();
-
-        // What Splash does at start: a new web client on the server's URL.
-        WebClientManager.ReassignInstance();
-        WebClientManager.Instance.GameServeURL = m_server.Url;
-        WebClientManager.Instance.SetUrl(WebClientManager.Instance.GameServeURL + "/HandlingMsg.aspx");
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        m_server.Stop();
         PPFacadeStandIn.Register();
         EngineLoop.RegisterJavaClass(LocalPushClass, (method, args) => null);
-        EngineLoop.Reset();
-        if (Directory.Exists(m_dataFolder))
-        {
-            Directory.Delete(m_dataFolder, true);
-        }
+        base.Dispose();
     }
 
     // ---------------------------------------------------------------- helpers
-
-    /// <summary>
-    /// Runs frames until the condition holds, at most 30000 frames; the server answers in real time,
-    /// so the frames are paced.
-    /// </summary>
-    private static bool RunUntil(Func<bool> condition)
-    {
-        for (int i = 0; i < 3000; ++i)
-        {
-            if (EngineLoop.RunUntil(condition, 10))
-            {
-                return true;
-            }
-            Thread.Sleep(5);
-        }
-        return condition();
-    }
-
-    /// <summary>
-    /// A screen's request: the one-shot PacketManager.ResponseCallback, then the PacketManager call.
-    /// </summary>
-    private static BaseNotify Request(Action send)
-    {
-        BaseNotify reply = null;
-        PacketManager.Instance.ResponseCallback = notify => reply = notify;
-        send();
-        Assert.True(RunUntil(() => null != reply));
-        return reply;
-    }
-
-    private static bool LoginGuest()
-    {
-        bool done = false;
-        LoginManager.Instance.LoginGuest(() => done = true);
-        return RunUntil(() => done);
-    }
-
-    private GameAccount ServerAccount()
-    {
-        return m_server.Commands.FindAccount(AccountManager.Instance.AccessToken);
-    }
 
     /// <summary>
     /// One match won with gold, as a sport scene reports it.
@@ -104,7 +41,7 @@ public class ShopTests : IDisposable
     private static GameFinishNotify PlayGold(eSport sport)
     {
         Assert.True(Request(() => PacketManager.Instance.GameStart(sport)).Result);
-        GameFinishNotify finish = (GameFinishNotify)Request(() => PacketManager.Instance.GameFinish(eMedal.Gold, 0.5f));
+        GameFinishNotify finish = Request<GameFinishNotify>(() => PacketManager.Instance.GameFinish(eMedal.Gold, 0.5f));
         Assert.True(finish.Result);
         return finish;
     }
@@ -147,9 +84,8 @@ public class ShopTests : IDisposable
     [Fact]
     public void J33_PebblesGrantNothingUnpaidAndArriveByMailOncePaidAndFinished()
     {
-        Assert.True(LoginGuest());
+        GameAccount account = LoginGuest();
         WatchPublisherSdk();
-        GameAccount account = ServerAccount();
         int pebble = account.User.Pebble;
         BaseCommon.BaseShop shop = TableManager.Instance.ShopTable.GetPebbleList(eStore.Android)[0];
 
@@ -197,9 +133,7 @@ public class ShopTests : IDisposable
         GameObject.Find("SelleDor").SendMessage("OnEvent", "main|onRetryPurchase|" + MiniJSON.Json.Serialize(message));
         Assert.Equal(1, PurchaseManager.Instance.PollingCount);
 
-        Assert.True(LoginGuest());
-
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginGuest();
         MailboxMemberData mail = Assert.Single(account.Mails);
         Assert.Equal(eItemType.Cash, mail.ItemType);
         Assert.Equal(shop.Amount, mail.Amount);
@@ -211,8 +145,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void J34_StaminaBoughtWithPebblesCostsTheTablePriceAndComesByMail()
     {
-        Assert.True(LoginGuest());
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginGuest();
         List<BaseCommon.BaseShop> packs = TableManager.Instance.ShopTable.GetStaminaList();
         int pebble = AccountManager.Instance.m_Pebble;
 
@@ -239,8 +172,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void J36_EquipmentLevelUpRaisesTheLevelForItsPriceAndIsRefusedWithoutPebbles()
     {
-        Assert.True(LoginGuest());
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginGuest();
         int pebble = account.User.Pebble;
         BaseCommon.BaseEquip level2 = TableManager.Instance.BaseEquips.Find(x => x.SportKey == (int)eSport.Archery && x.Level == 2);
 
@@ -263,8 +195,7 @@ public class ShopTests : IDisposable
     {
         OptionManager.Instance.SetChanceStartItem(false);
         OptionManager.Instance.SetChanceUpItem(false);
-        Assert.True(LoginGuest());
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginGuest();
         BaseCommon.BaseConsumableitem chanceStart = TableManager.Instance.BaseConsumableitems.Find(x => x.Effect.Equals("Chance Start"));
         int pebble = AccountManager.Instance.m_Pebble;
         int owned = EquipManager.Instance.GetConsumableItemData(eConsumableItem.ChanceStart).Amount;
@@ -281,7 +212,7 @@ public class ShopTests : IDisposable
         OptionManager.Instance.Save();
 
         // ... and GameStart sends it: the server spends one.
-        GameStartNotify start = (GameStartNotify)Request(() => PacketManager.Instance.GameStart(eSport.Tennis));
+        GameStartNotify start = Request<GameStartNotify>(() => PacketManager.Instance.GameStart(eSport.Tennis));
         Assert.Equal(eConsumableItem.ChanceStart, Assert.Single(start.UsedItems).ItemKey);
         Assert.Equal(owned, account.Item(eConsumableItem.ChanceStart).Amount);
 
@@ -298,12 +229,12 @@ public class ShopTests : IDisposable
     [Fact]
     public void J38_ProfileLoadShowsTheBestScoresAndTheTicketFlags()
     {
-        Assert.True(LoginGuest());
+        LoginGuest();
         GameFinishNotify finish = PlayGold(eSport.Archery);
         ServerAccount().User.NicknameTicket = 1;
 
         // The top bar's profile button.
-        ProfileLoadNotify profile = (ProfileLoadNotify)Request(PacketManager.Instance.RequestProfileLoad);
+        ProfileLoadNotify profile = Request<ProfileLoadNotify>(PacketManager.Instance.RequestProfileLoad);
 
         Assert.True(profile.Result);
         Assert.True(finish.Offset.After > 0);
@@ -316,7 +247,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void J39_PushConsentGoesToTheServerAndSoundAndLanguageAreSavedAndReadBack()
     {
-        Assert.True(LoginGuest());
+        LoginGuest();
         int language = OptionManager.Instance.LanguageIndex;
         OptionManager.Instance.SetPush(true);
         OptionManager.Instance.SetNightPush(true);
@@ -356,7 +287,7 @@ public class ShopTests : IDisposable
     public void J41_CrossPromotionRewardIsOneStaminaByMailClaimedOnce()
     {
         m_server.Commands.PromotionDownloadUrl = m_server.Url + "/promotion";
-        Assert.True(LoginGuest());
+        LoginGuest();
         // The select-sport badge and the link the promotion popup opens.
         Assert.True(PluginAppsflyerManager.Instance.IsReward);
         Assert.Equal(m_server.Commands.PromotionDownloadUrl, PluginAppsflyerManager.Instance.DownloadUrl);
@@ -379,7 +310,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void J42_WebEventsOpenAfterWebViewWithThePlayersTokenAndAreHiddenOnTheReviewServer()
     {
-        Assert.True(LoginGuest());
+        LoginGuest();
 
         // BtnWebEvents: WebView, then the events page with the player's access token.
         Assert.True(Request(PacketManager.Instance.RequestWebview).Result);
@@ -395,7 +326,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void J43_TheReviewPromptNeedsThreeGoldStagesTodayAndIsNotShownTwiceADay()
     {
-        Assert.True(LoginGuest());
+        LoginGuest();
         SportRankingDataManager.Instance.m_boolGoldMedalAcquired = false;
         PlayGold(eSport.Archery);
         PlayGold(eSport.Tennis);
@@ -481,8 +412,7 @@ public class ShopTests : IDisposable
     [Fact]
     public void J46_TheTopBarsStaminaCountsDownFromTheServersTimerAndRegenerates()
     {
-        Assert.True(LoginGuest());
-        GameAccount account = ServerAccount();
+        GameAccount account = LoginGuest();
         StaminaData stamina = AccountManager.Instance.StaminaData;
         int recovery = (int)stamina.StaminaRecoveryTime;
 

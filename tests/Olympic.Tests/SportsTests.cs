@@ -11,77 +11,79 @@ using Olympic.Common;
 using UnityEngine;
 using Xunit;
 
-public class SportsTests
+public class SportsTests : IDisposable
 {
+    public SportsTests()
+    {
+        EngineLoop.Reset();
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+    }
+
     // ---------------------------------------------------------------- J19 table tennis
 
     [Fact]
     public void TableTennis_PointGoesToLastHitter_DeuceAndMatchPointAtFinishScore()
     {
-        EngineLoop.Reset();
-        try
-        {
-            TableMaingame game = BuildTableTennis();
-            TableBall ball = TableBall.Instance;
-            TableGameSystem system = TableGameSystem.Instance;
-            UIPopupPanelHUDTournament hud = StartMatch(game, () => TableLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
-            UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
+        TableMaingame game = BuildTableTennis();
+        TableBall ball = TableBall.Instance;
+        TableGameSystem system = TableGameSystem.Instance;
+        UIPopupPanelHUDTournament hud = StartMatch(game, () => TableLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
+        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
 
-            // A rally: the player hits, the AI returns it and the player misses: the AI hit last.
-            Vector3 start, end;
-            ball.GetNextBallPosition(0.5f, out start, out end);
-            ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
-            EngineLoop.RunUntil(() => ball.Time01(system.CurrentTime) >= 0.9f, 300);
-            ball.Play(start, end, 1, false);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-            Assert.Equal(new[] { 0, 1 }, system.Score);
+        // A rally: the player hits, the AI returns it and the player misses: the AI hit last.
+        Vector3 start, end;
+        ball.GetNextBallPosition(0.5f, out start, out end);
+        ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
+        EngineLoop.RunUntil(() => ball.Time01(system.CurrentTime) >= 0.9f, 300);
+        ball.Play(start, end, 1, false);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
+        Assert.Equal(new[] { 0, 1 }, system.Score);
 
-            // The result popup closes into the next point; the player's shot that nobody returns
-            // is the player's point.
-            NextPoint(game, result);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
-            ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-            Assert.Equal(new[] { 1, 1 }, system.Score);
+        // The result popup closes into the next point; the player's shot that nobody returns
+        // is the player's point.
+        NextPoint(game, result);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
+        ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
+        Assert.Equal(new[] { 1, 1 }, system.Score);
 
-            // finishScore 5: one short of it is match point, level there is deuce, and from deuce
-            // one point ahead is match point again.
-            system.PlayPoint(0);
-            system.PlayPoint(0);
-            system.PlayPoint(1);
-            system.PlayPoint(1);
-            Assert.False(system.IsMatchPoint);
-            system.PlayPoint(1);
-            Assert.True(system.IsMatchPoint);
-            system.PlayPoint(0);
-            Assert.True(system.IsDeuce);
-            Assert.False(system.IsMatchPoint);
-            system.PlayPoint(1);
-            Assert.True(system.IsMatchPoint);
-            Assert.False(system.IsFinishGame);
+        // finishScore 5: one short of it is match point, level there is deuce, and from deuce
+        // one point ahead is match point again.
+        system.PlayPoint(0);
+        system.PlayPoint(0);
+        system.PlayPoint(1);
+        system.PlayPoint(1);
+        Assert.False(system.IsMatchPoint);
+        system.PlayPoint(1);
+        Assert.True(system.IsMatchPoint);
+        system.PlayPoint(0);
+        Assert.True(system.IsDeuce);
+        Assert.False(system.IsMatchPoint);
+        system.PlayPoint(1);
+        Assert.True(system.IsMatchPoint);
+        Assert.False(system.IsFinishGame);
 
-            // Ready shows the match point banner before play; the player's point makes it 5-5,
-            // and the next Ready shows the deuce banner.
-            NextPoint(game, result);
-            Assert.True(hud.msgMatchPoint.activeSelf);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-            ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-            Assert.Equal(new[] { 5, 5 }, system.Score);
-            NextPoint(game, result);
-            Assert.True(hud.msgDeuce.activeSelf);
+        // Ready shows the match point banner before play; the player's point makes it 5-5,
+        // and the next Ready shows the deuce banner.
+        NextPoint(game, result);
+        Assert.True(hud.msgMatchPoint.activeSelf);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
+        ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
+        Assert.Equal(new[] { 5, 5 }, system.Score);
+        NextPoint(game, result);
+        Assert.True(hud.msgDeuce.activeSelf);
 
-            // From deuce a two-point lead wins.
-            system.PlayPoint(0);
-            system.PlayPoint(0);
-            Assert.True(system.IsFinishGame);
-            Assert.True(system.Winner[0]);
-        }
-        finally
-        {
-            EngineLoop.Reset();
-        }
+        // From deuce a two-point lead wins.
+        system.PlayPoint(0);
+        system.PlayPoint(0);
+        Assert.True(system.IsFinishGame);
+        Assert.True(system.Winner[0]);
     }
 
     // ---------------------------------------------------------------- J20 tennis
@@ -89,78 +91,70 @@ public class SportsTests
     [Fact]
     public void Tennis_MissedServeAndBallOut_ScoreRunsToGameThroughDeuceAndAdvantage()
     {
-        EngineLoop.Reset();
-        try
+        TennisMainGame game = BuildTennis();
+        TennisBall ball = TennisBall.Instance;
+        TennisGameSystem system = TennisGameSystem.Instance;
+        TennisEnemy player = FindCourt(TennisDefine.CourtType.A);
+        TennisEnemy server = FindCourt(TennisDefine.CourtType.B);
+        GameObject serverCharacter = GiveCharacter(server);
+        TennisDefine.CourtType outCourt = TennisDefine.CourtType.Count;
+
+        StartMatch(game, () => TennisLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
+        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
+
+        // Court B serves (the character's animation events toss and hit); the player does not
+        // swipe, the serve bounces twice in court A: the server's point.
+        Serve(serverCharacter);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 600));
+        Assert.Same(server, ball.Owner);
+        Assert.Equal(new[] { TennisDefine.Point.Love, TennisDefine.Point.Fifteen }, system.Score);
+
+        // Next point: the player returns the serve, as TennisEnemy.DragShot plays a swipe, but
+        // beyond court B's baseline: out, so the point goes to court B.
+        NextPoint(game, result);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
+        ball.onEventOut += court => outCourt = court;
+        Serve(serverCharacter);
+        Assert.True(EngineLoop.RunUntil(() => ball.IsNetOver, 300));
+        Vector3 from = ball._position;
+        Vector3 to = new Vector3(0f, 0f, 16f);
+        ball.Owner = player;
+        ball.IsCheckTarget = true;
+        ball.Settings(new[] { from, new Vector3(0f, 3f, (from.z + to.z) * 0.5f), to }, 0f, player.court.GetAttackArea(player.courtType), 1f);
+        ball.Play(false, true);
+        Assert.True(ball.IsOut);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 600));
+        Assert.Equal(TennisDefine.CourtType.B, outCourt);
+        Assert.Same(server, ball.Owner);
+        Assert.Equal(new[] { TennisDefine.Point.Love, TennisDefine.Point.Thirty }, system.Score);
+
+        // The score, as the finish handler keeps it: forty-thirty, deuce, advantage, deuce,
+        // advantage and game.
+        system.PlayPoint(TennisDefine.CourtType.A);
+        system.PlayPoint(TennisDefine.CourtType.A);
+        system.PlayPoint(TennisDefine.CourtType.A);
+        Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Thirty }, system.Score);
+        system.PlayPoint(TennisDefine.CourtType.B);
+        Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Forty }, system.Score);
+        system.PlayPoint(TennisDefine.CourtType.A);
+        Assert.Equal(new[] { TennisDefine.Point.Advantage, TennisDefine.Point.Forty }, system.Score);
+        system.PlayPoint(TennisDefine.CourtType.B);
+        Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Forty }, system.Score);
+        system.PlayPoint(TennisDefine.CourtType.B);
+        Assert.Equal(TennisDefine.Point.Advantage, system.Score[1]);
+        Assert.False(system.IsFinishGame);
+        system.PlayPoint(TennisDefine.CourtType.B);
+        Assert.Equal(TennisDefine.Point.Win, system.Score[1]);
+        Assert.True(system.IsFinishGame);
+
+        // A game from love: fifteen, thirty, forty, game.
+        system.ResetPoint();
+        TennisDefine.Point[] expected = { TennisDefine.Point.Fifteen, TennisDefine.Point.Thirty, TennisDefine.Point.Forty, TennisDefine.Point.Win };
+        foreach (TennisDefine.Point point in expected)
         {
-            TennisMainGame game = BuildTennis();
-            TennisBall ball = TennisBall.Instance;
-            TennisGameSystem system = TennisGameSystem.Instance;
-            TennisEnemy player = FindCourt(TennisDefine.CourtType.A);
-            TennisEnemy server = FindCourt(TennisDefine.CourtType.B);
-            GameObject serverCharacter = GiveCharacter(server);
-            TennisDefine.CourtType outCourt = TennisDefine.CourtType.Count;
-
-            StartMatch(game, () => TennisLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
-            UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
-
-            // Court B serves (the character's animation events toss and hit); the player does not
-            // swipe, the serve bounces twice in court A: the server's point.
-            Serve(serverCharacter);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 600));
-            Assert.Same(server, ball.Owner);
-            Assert.Equal(new[] { TennisDefine.Point.Love, TennisDefine.Point.Fifteen }, system.Score);
-
-            // Next point: the player returns the serve, as TennisEnemy.DragShot plays a swipe, but
-            // beyond court B's baseline: out, so the point goes to court B.
-            NextPoint(game, result);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
-            ball.onEventOut += court => outCourt = court;
-            Serve(serverCharacter);
-            Assert.True(EngineLoop.RunUntil(() => ball.IsNetOver, 300));
-            Vector3 from = ball._position;
-            Vector3 to = new Vector3(0f, 0f, 16f);
-            ball.Owner = player;
-            ball.IsCheckTarget = true;
-            ball.Settings(new[] { from, new Vector3(0f, 3f, (from.z + to.z) * 0.5f), to }, 0f, player.court.GetAttackArea(player.courtType), 1f);
-            ball.Play(false, true);
-            Assert.True(ball.IsOut);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 600));
-            Assert.Equal(TennisDefine.CourtType.B, outCourt);
-            Assert.Same(server, ball.Owner);
-            Assert.Equal(new[] { TennisDefine.Point.Love, TennisDefine.Point.Thirty }, system.Score);
-
-            // The score, as the finish handler keeps it: forty-thirty, deuce, advantage, deuce,
-            // advantage and game.
             system.PlayPoint(TennisDefine.CourtType.A);
-            system.PlayPoint(TennisDefine.CourtType.A);
-            system.PlayPoint(TennisDefine.CourtType.A);
-            Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Thirty }, system.Score);
-            system.PlayPoint(TennisDefine.CourtType.B);
-            Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Forty }, system.Score);
-            system.PlayPoint(TennisDefine.CourtType.A);
-            Assert.Equal(new[] { TennisDefine.Point.Advantage, TennisDefine.Point.Forty }, system.Score);
-            system.PlayPoint(TennisDefine.CourtType.B);
-            Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Forty }, system.Score);
-            system.PlayPoint(TennisDefine.CourtType.B);
-            Assert.Equal(TennisDefine.Point.Advantage, system.Score[1]);
-            Assert.False(system.IsFinishGame);
-            system.PlayPoint(TennisDefine.CourtType.B);
-            Assert.Equal(TennisDefine.Point.Win, system.Score[1]);
-            Assert.True(system.IsFinishGame);
-
-            // A game from love: fifteen, thirty, forty, game.
-            system.ResetPoint();
-            TennisDefine.Point[] expected = { TennisDefine.Point.Fifteen, TennisDefine.Point.Thirty, TennisDefine.Point.Forty, TennisDefine.Point.Win };
-            foreach (TennisDefine.Point point in expected)
-            {
-                system.PlayPoint(TennisDefine.CourtType.A);
-                Assert.Equal(point, system.Score[0]);
-            }
-        }
-        finally
-        {
-            EngineLoop.Reset();
+            Assert.Equal(point, system.Score[0]);
         }
     }
 
@@ -169,63 +163,55 @@ public class SportsTests
     [Fact]
     public void Basketball_GoalAndNoGoal_FourQuartersThenOvertimeOnATie()
     {
-        EngineLoop.Reset();
-        try
+        BasketBallMainGame game = BuildBasketball();
+        BasketBallGameSystem system = BasketBallGameSystem.Instance;
+        UIPopupPanelHUDTournament hud = StartMatch(game, () => BasketBallAISystem.Instance.NextGame());
+        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
+        int misses = 0;
+        system.AddEvent_Miss(() => ++misses);
+
+        // The quarter banner starts play. A goal scores and adds to the fever gauge; a miss
+        // breaks the combo and leaves the score.
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
+        system.Goal(false, BasketBallDefine.GoalType.Clean);
+        Assert.Equal(1, system.MySocer);
+        Assert.Equal(1f, system.GameScore);
+        Assert.True(system.FeverGauge > 0f);
+        system.NoGoal(false);
+        Assert.Equal(1, misses);
+        Assert.Equal(0, system.Combo);
+        Assert.Equal(1, system.MySocer);
+
+        // Four 15-second quarters; level after the fourth, overtime follows.
+        for (int quarter = 1; quarter <= 4; ++quarter)
         {
-            BasketBallMainGame game = BuildBasketball();
-            BasketBallGameSystem system = BasketBallGameSystem.Instance;
-            UIPopupPanelHUDTournament hud = StartMatch(game, () => BasketBallAISystem.Instance.NextGame());
-            UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-            int misses = 0;
-            system.AddEvent_Miss(() => ++misses);
-
-            // The quarter banner starts play. A goal scores and adds to the fever gauge; a miss
-            // breaks the combo and leaves the score.
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-            system.Goal(false, BasketBallDefine.GoalType.Clean);
-            Assert.Equal(1, system.MySocer);
-            Assert.Equal(1f, system.GameScore);
-            Assert.True(system.FeverGauge > 0f);
-            system.NoGoal(false);
-            Assert.Equal(1, misses);
-            Assert.Equal(0, system.Combo);
-            Assert.Equal(1, system.MySocer);
-
-            // Four 15-second quarters; level after the fourth, overtime follows.
-            for (int quarter = 1; quarter <= 4; ++quarter)
-            {
-                Assert.True(EngineLoop.RunUntil(() => game.basketBallRoundManager.IsEndGame, 400, 0.1f));
-                for (int goals = 0; quarter == 4 && system.MySocer < system.OtherSocer; ++goals)
-                {
-                    Assert.True(goals < 100);
-                    system.Goal(false, BasketBallDefine.GoalType.Normal);
-                }
-                NextPoint(game, result);
-                Assert.Equal(quarter, game.basketBallRoundManager.RoundCount);
-                Assert.True(quarter < 4 ? hud.msgQuarter.activeSelf : hud.msgOverTime.activeSelf);
-                Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200, 0.1f));
-            }
-            Assert.Equal(system.MySocer, system.OtherSocer);
-
-            // Ahead at the end of overtime: the match is over and the finish banner leads to the
-            // bracket.
-            UIPopupPanel finish = Shelve(MakeNamedPanel("PanelHUDFinish"));
             Assert.True(EngineLoop.RunUntil(() => game.basketBallRoundManager.IsEndGame, 400, 0.1f));
-            for (int goals = 0; system.MySocer <= system.OtherSocer; ++goals)
+            for (int goals = 0; quarter == 4 && system.MySocer < system.OtherSocer; ++goals)
             {
                 Assert.True(goals < 100);
                 system.Goal(false, BasketBallDefine.GoalType.Normal);
             }
-            Assert.True(EngineLoop.RunUntil(() => finish.onCloseEvent != null, 10));
-            Assert.Equal(GameBase.GameState.Finish, game.CurrGameState);
-            Shelve(result);
-            finish.onCloseEvent();
-            Assert.Equal(CommonDefine.TournamentType.Final, game.gameSystem.RankingSystem.TournamentType);
+            NextPoint(game, result);
+            Assert.Equal(quarter, game.basketBallRoundManager.RoundCount);
+            Assert.True(quarter < 4 ? hud.msgQuarter.activeSelf : hud.msgOverTime.activeSelf);
+            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200, 0.1f));
         }
-        finally
+        Assert.Equal(system.MySocer, system.OtherSocer);
+
+        // Ahead at the end of overtime: the match is over and the finish banner leads to the
+        // bracket.
+        UIPopupPanel finish = Shelve(MakeNamedPanel("PanelHUDFinish"));
+        Assert.True(EngineLoop.RunUntil(() => game.basketBallRoundManager.IsEndGame, 400, 0.1f));
+        for (int goals = 0; system.MySocer <= system.OtherSocer; ++goals)
         {
-            EngineLoop.Reset();
+            Assert.True(goals < 100);
+            system.Goal(false, BasketBallDefine.GoalType.Normal);
         }
+        Assert.True(EngineLoop.RunUntil(() => finish.onCloseEvent != null, 10));
+        Assert.Equal(GameBase.GameState.Finish, game.CurrGameState);
+        Shelve(result);
+        finish.onCloseEvent();
+        Assert.Equal(CommonDefine.TournamentType.Final, game.gameSystem.RankingSystem.TournamentType);
     }
 
     // ---------------------------------------------------------------- J18 soccer
@@ -233,56 +219,48 @@ public class SportsTests
     [Fact]
     public void Soccer_GoalAndMiss_TwoHalvesThenOvertimeOnATie()
     {
-        EngineLoop.Reset();
-        try
-        {
-            SoccerMainGame game = BuildSoccer();
-            SoccerGameSystem system = SoccerGameSystem.Instance;
-            UIPopupPanelHUDTournament hud = StartMatch(game, () => SoccerAISystem.Instance.NextGame());
-            UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-            int misses = 0;
-            system.AddEvent_Miss(() => ++misses);
+        SoccerMainGame game = BuildSoccer();
+        SoccerGameSystem system = SoccerGameSystem.Instance;
+        UIPopupPanelHUDTournament hud = StartMatch(game, () => SoccerAISystem.Instance.NextGame());
+        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
+        int misses = 0;
+        system.AddEvent_Miss(() => ++misses);
 
-            // The first-half banner starts a 45-minute clock; when it runs out (the play loop's
-            // NextRound finishes the half) the second half follows.
-            Assert.True(hud.msgFirstHalf.activeSelf);
-            Assert.Equal(45f, game.soccerRoundManager.GameTime);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-            game.FinishGame();
-            NextPoint(game, result);
-            Assert.True(hud.msgSecondHalf.activeSelf);
-            Assert.Equal(45f, game.soccerRoundManager.GameTime);
+        // The first-half banner starts a 45-minute clock; when it runs out (the play loop's
+        // NextRound finishes the half) the second half follows.
+        Assert.True(hud.msgFirstHalf.activeSelf);
+        Assert.Equal(45f, game.soccerRoundManager.GameTime);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
+        game.FinishGame();
+        NextPoint(game, result);
+        Assert.True(hud.msgSecondHalf.activeSelf);
+        Assert.Equal(45f, game.soccerRoundManager.GameTime);
 
-            // Level after the second half: 20 minutes of overtime.
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-            game.FinishGame();
-            NextPoint(game, result);
-            Assert.True(hud.msgOverTime.activeSelf);
-            Assert.Equal(20f, game.soccerRoundManager.GameTime);
+        // Level after the second half: 20 minutes of overtime.
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
+        game.FinishGame();
+        NextPoint(game, result);
+        Assert.True(hud.msgOverTime.activeSelf);
+        Assert.Equal(20f, game.soccerRoundManager.GameTime);
 
-            // A goal scores; a miss loses the perfect game and breaks the combo.
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-            system.Goal(Vector3.zero, SoccerDefine.GoalType.Default, false);
-            Assert.Equal(1, system.MyScoer);
-            Assert.Equal(1f, system.GameScore);
-            Assert.True(hud.msgGoal.activeSelf);
-            system.Miss();
-            Assert.Equal(1, misses);
-            Assert.Equal(0, system.Combo);
-            Assert.False(system.IsMyPerfect);
-            Assert.Equal(1, system.MyScoer);
+        // A goal scores; a miss loses the perfect game and breaks the combo.
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
+        system.Goal(Vector3.zero, SoccerDefine.GoalType.Default, false);
+        Assert.Equal(1, system.MyScoer);
+        Assert.Equal(1f, system.GameScore);
+        Assert.True(hud.msgGoal.activeSelf);
+        system.Miss();
+        Assert.Equal(1, misses);
+        Assert.Equal(0, system.Combo);
+        Assert.False(system.IsMyPerfect);
+        Assert.Equal(1, system.MyScoer);
 
-            // Ahead after overtime: the semifinal's scores go to the bracket and the result's close
-            // leads to the outro.
-            game.FinishGame();
-            Assert.Equal("OutroGame", AwaitResult(result).Method.Name);
-            Assert.Equal(CommonDefine.TournamentType.Final, game.gameSystem.RankingSystem.TournamentType);
-            Assert.Equal(0, system.MyScoer);
-        }
-        finally
-        {
-            EngineLoop.Reset();
-        }
+        // Ahead after overtime: the semifinal's scores go to the bracket and the result's close
+        // leads to the outro.
+        game.FinishGame();
+        Assert.Equal("OutroGame", AwaitResult(result).Method.Name);
+        Assert.Equal(CommonDefine.TournamentType.Final, game.gameSystem.RankingSystem.TournamentType);
+        Assert.Equal(0, system.MyScoer);
     }
 
     // ---------------------------------------------------------------- J22 tutorial, J23 pause
@@ -290,76 +268,60 @@ public class SportsTests
     [Fact]
     public void Tutorial_PlaysForFirstTwoMatchesOfEachSport()
     {
+        OptionManager.Instance.ClearTutotialAll();
+
+        // Three table tennis matches: the tutorial plays in the first two; the tutorial popup
+        // closes into the item view.
+        bool[] expected = { true, true, false };
+        foreach (bool isTutorial in expected)
+        {
+            TableMaingame game = BuildTableTennis();
+            EngineLoop.Run(2);
+            Assert.Equal(isTutorial, game.IsTutorial);
+            EngineLoop.Reset();
+        }
+
+        TableMaingame tutorialGame = BuildTableTennis();
+        EngineLoop.Run(2);
+        UIPopupPanel tutorial = Shelve(MakeNamedPanel(tutorialGame.playTutorialNames));
+        tutorialGame.TutorialGame();
+        Assert.False(tutorialGame.IsTutorial);
+        Assert.NotNull(tutorial.onCloseEvent);
         EngineLoop.Reset();
-        try
-        {
-            OptionManager.Instance.ClearTutotialAll();
 
-            // Three table tennis matches: the tutorial plays in the first two; the tutorial popup
-            // closes into the item view.
-            bool[] expected = { true, true, false };
-            foreach (bool isTutorial in expected)
-            {
-                TableMaingame game = BuildTableTennis();
-                EngineLoop.Run(2);
-                Assert.Equal(isTutorial, game.IsTutorial);
-                EngineLoop.Reset();
-            }
-
-            TableMaingame tutorialGame = BuildTableTennis();
-            EngineLoop.Run(2);
-            UIPopupPanel tutorial = Shelve(MakeNamedPanel(tutorialGame.playTutorialNames));
-            tutorialGame.TutorialGame();
-            Assert.False(tutorialGame.IsTutorial);
-            Assert.NotNull(tutorial.onCloseEvent);
-            EngineLoop.Reset();
-
-            // The count is per sport: the first basketball match still plays it.
-            BasketBallMainGame basketball = BuildBasketball();
-            EngineLoop.Run(2);
-            Assert.True(basketball.IsTutorial);
-        }
-        finally
-        {
-            EngineLoop.Reset();
-        }
+        // The count is per sport: the first basketball match still plays it.
+        BasketBallMainGame basketball = BuildBasketball();
+        EngineLoop.Run(2);
+        Assert.True(basketball.IsTutorial);
     }
 
     [Fact]
     public void Pause_StopsGameClockAndResumeGoesOn()
     {
-        EngineLoop.Reset();
-        try
-        {
-            TableMaingame game = BuildTableTennis();
-            TableBall ball = TableBall.Instance;
-            StartMatch(game, () => TableLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
-            ball.Play(ball.StartBallPosition, ball.GetReturnPosition(0.5f), 0, false);
-            EngineLoop.Run(10);
+        TableMaingame game = BuildTableTennis();
+        TableBall ball = TableBall.Instance;
+        StartMatch(game, () => TableLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
+        ball.Play(ball.StartBallPosition, ball.GetReturnPosition(0.5f), 0, false);
+        EngineLoop.Run(10);
 
-            // The HUD's pause button opens the pause menu: the clock and the ball stand still.
-            UIPopupPanelIngamePause pause = Shelve(MakePanel<UIPopupPanelIngamePause>());
-            game.gameSystem.PauseGame();
-            Assert.Equal(GameBase.GameState.Pause, game.CurrGameState);
-            float clock = game.CurrentTime;
-            Vector3 position = ball._position;
-            EngineLoop.Run(30);
-            Assert.Equal(clock, game.CurrentTime);
-            Assert.Equal(position, ball._position);
+        // The HUD's pause button opens the pause menu: the clock and the ball stand still.
+        UIPopupPanelIngamePause pause = Shelve(MakePanel<UIPopupPanelIngamePause>());
+        game.gameSystem.PauseGame();
+        Assert.Equal(GameBase.GameState.Pause, game.CurrGameState);
+        float clock = game.CurrentTime;
+        Vector3 position = ball._position;
+        EngineLoop.Run(30);
+        Assert.Equal(clock, game.CurrentTime);
+        Assert.Equal(position, ball._position);
 
-            // Back to the game: play goes on from there and the point is finished.
-            UIEventListener.Get(pause.BtnBackToGame).onClick(pause.BtnBackToGame);
-            Assert.Equal(GameBase.GameState.Play, game.CurrGameState);
-            EngineLoop.Run(5);
-            Assert.True(game.CurrentTime > clock);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-            Assert.Equal(1, TableGameSystem.Instance.Score[0]);
-        }
-        finally
-        {
-            EngineLoop.Reset();
-        }
+        // Back to the game: play goes on from there and the point is finished.
+        UIEventListener.Get(pause.BtnBackToGame).onClick(pause.BtnBackToGame);
+        Assert.Equal(GameBase.GameState.Play, game.CurrGameState);
+        EngineLoop.Run(5);
+        Assert.True(game.CurrentTime > clock);
+        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
+        Assert.Equal(1, TableGameSystem.Instance.Score[0]);
     }
 
     // ---------------------------------------------------------------- J24 medal
@@ -367,20 +329,12 @@ public class SportsTests
     [Fact]
     public void Bracket_GivesGoldSilverOrBronzeFromSemifinalAndFinalScores()
     {
-        EngineLoop.Reset();
-        try
-        {
-            // Semifinal won, final won: gold; semifinal won, final lost: silver; semifinal lost,
-            // consolation final won: bronze; and lost: no medal.
-            Assert.Equal(eMedal.Gold, PlayBracket(3, 1, CommonDefine.TournamentType.Final, 2, 0));
-            Assert.Equal(eMedal.Silver, PlayBracket(3, 1, CommonDefine.TournamentType.Final, 1, 4));
-            Assert.Equal(eMedal.Bronze, PlayBracket(0, 2, CommonDefine.TournamentType.ConsolationFinal, 5, 3));
-            Assert.Equal(eMedal.None, PlayBracket(0, 2, CommonDefine.TournamentType.ConsolationFinal, 1, 3));
-        }
-        finally
-        {
-            EngineLoop.Reset();
-        }
+        // Semifinal won, final won: gold; semifinal won, final lost: silver; semifinal lost,
+        // consolation final won: bronze; and lost: no medal.
+        Assert.Equal(eMedal.Gold, PlayBracket(3, 1, CommonDefine.TournamentType.Final, 2, 0));
+        Assert.Equal(eMedal.Silver, PlayBracket(3, 1, CommonDefine.TournamentType.Final, 1, 4));
+        Assert.Equal(eMedal.Bronze, PlayBracket(0, 2, CommonDefine.TournamentType.ConsolationFinal, 5, 3));
+        Assert.Equal(eMedal.None, PlayBracket(0, 2, CommonDefine.TournamentType.ConsolationFinal, 1, 3));
     }
 
     // The four players and the bracket as a main game's OnInitGame sets them up, then the scores
@@ -564,7 +518,9 @@ public class SportsTests
         return game;
     }
 
-    private static BasketBallMainGame BuildBasketball()
+    // The basketball scene's root with its parts; the root stays inactive until wired, so every Awake
+    // sees its fields. The in-game helper test throws in it too.
+    internal static BasketBallMainGame BuildBasketball()
     {
         GameData.Instance.CurrentGame = eSport.Basketball;
         GameObject root = new GameObject("BasketBallMainGame");
