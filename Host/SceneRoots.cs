@@ -1,7 +1,8 @@
 // The start (not part of the game): the scenes as Unity would load them. Each scene name (a value of the
 // game's SceneManager.Scene) is registered with the engine stand-in together with what builds its root
-// objects: the scene's root script and blank placeholder objects for the art its fields point at. The
-// scenes and prefabs themselves are engine assets that are not in the repo.
+// objects: the scene's root script, blank placeholder objects for the art its fields point at (see
+// PrefabBuilder), and the NGUI root whose camera the popups play under, with the popups the scene holds.
+// The scenes and prefabs themselves are engine assets that are not in the repo.
 using System;
 using UnityEngine;
 
@@ -17,9 +18,9 @@ namespace Olympic.Host
             EngineLoop.RegisterScene("Splash", BuildSplash);
             EngineLoop.RegisterScene("Title", BuildTitle);
             EngineLoop.RegisterScene("MainMenu", BuildMainMenu);
-            EngineLoop.RegisterScene("EndGame", () => Activate(Root("EndGame", "EndGame")));
+            EngineLoop.RegisterScene("EndGame", () => Activate(UIRoot(), Root("EndGame", "EndGame")));
             EngineLoop.RegisterScene("Loading", BuildLoading);
-            EngineLoop.RegisterScene("LoadingSports", () => Activate(Root("LoadingSports", "LoadingSports")));
+            EngineLoop.RegisterScene("LoadingSports", BuildLoadingSports);
             RegisterSport("Archery", "ArcheryMainGame");
             RegisterSport("Basketball", "BasketBallMainGame");
             RegisterSport("ClayShooting", "ClayMaingame");
@@ -30,7 +31,7 @@ namespace Olympic.Host
 
         private static void RegisterSport(string sceneName, string rootScript)
         {
-            EngineLoop.RegisterScene(sceneName, () => Activate(Root(sceneName, rootScript)));
+            EngineLoop.RegisterScene(sceneName, () => Activate(UIRoot(), Root(sceneName, rootScript)));
         }
 
         // The publisher and developer logos (and the "powered by" one) in front of a white camera.
@@ -52,32 +53,56 @@ namespace Olympic.Host
         private static void BuildTitle()
         {
             GameObject root = Root("Title", null);
-            Title title = root.AddComponent<Title>();
-            title.bgaPlayer = Child(root, "BGAPlayer").AddComponent<BGAPlayer>();
-            Activate(root);
+            PrefabBuilder.Build(root, typeof(Title));
+            Activate(UIRoot(), root);
         }
 
+        // The menu's back sky, top bar and navigation are panels of the scene, under its UI camera.
         private static void BuildMainMenu()
         {
             GameObject root = Root("MainMenu", null);
+            GameObject ui = UIRoot();
+            Transform camera = ui.transform.GetChild(0);
             Mainmenu menu = root.AddComponent<Mainmenu>();
-            menu.bgaPlayer = Child(root, "BGAPlayer").AddComponent<BGAPlayer>();
-            menu.uiPopupPanelBack = Child(root, "UIPopupPanelBack").AddComponent<UIPopupPanelBack>();
+            menu.uiPopupPanelBack = ScenePopup<UIPopupPanelBack>(camera, "PanelBack");
+            menu.uiPopupPanelTopBar = ScenePopup<UIPopupPanelTopBar>(camera, "PanelTop");
+            menu.uiPopupPanelNavi = ScenePopup<UIPopupPanelNavi>(camera, "PanelNavi");
+            PrefabBuilder.Fill(menu, root, 0);
+            Activate(ui, root);
+        }
 
-            UIPopupPanelTopBar topBar = Child(root, "UIPopupPanelTopBar").AddComponent<UIPopupPanelTopBar>();
-            topBar.btnProfile = Child(topBar.gameObject, "btnProfile");
-            topBar.btnStamina = Child(topBar.gameObject, "btnStamina");
-            topBar.btnPebble = Child(topBar.gameObject, "btnPebble");
-            menu.uiPopupPanelTopBar = topBar;
+        // The sports-ready panel plays in the loading scene while the sport loads.
+        private static void BuildLoadingSports()
+        {
+            GameObject ui = UIRoot();
+            ScenePopup<UIPopupPanelSportsReady>(ui.transform.GetChild(0), "PanelSportsReady");
+            Activate(ui, Root("LoadingSports", "LoadingSports"));
+        }
 
-            UIPopupPanelNavi navi = Child(root, "UIPopupPanelNavi").AddComponent<UIPopupPanelNavi>();
-            navi.btnHome = Child(navi.gameObject, "btnHome");
-            navi.btnMailBox = Child(navi.gameObject, "btnMailBox");
-            navi.btnRewardCenter = Child(navi.gameObject, "btnRewardCenter");
-            navi.btnRanking = Child(navi.gameObject, "btnRanking");
-            navi.btnEquipments = Child(navi.gameObject, "btnEquipments");
-            menu.uiPopupPanelNavi = navi;
-            Activate(root);
+        /// <summary>
+        /// The scene's NGUI root and its camera on the UI layer, which the popup manager plays popups under.
+        /// </summary>
+        public static GameObject UIRoot()
+        {
+            GameObject root = new GameObject("UI Root");
+            root.SetActive(false);
+            root.layer = PrefabBuilder.UILayer;
+            root.AddComponent<UIRoot>();
+            GameObject camera = PrefabBuilder.Child(root, "Camera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<UICamera>();
+            return root;
+        }
+
+        /// <summary>
+        /// A popup that the scene holds under its UI camera, built as a popup prefab is.
+        /// </summary>
+        public static T ScenePopup<T>(Transform camera, string name) where T : UIPopupPanel
+        {
+            GameObject go = PrefabBuilder.Child(camera.gameObject, name);
+            T panel = (T)PrefabBuilder.Build(go, typeof(T));
+            PrefabBuilder.Panel(panel);
+            return panel;
         }
 
         private static void BuildLoading()
@@ -117,9 +142,13 @@ namespace Olympic.Host
             return child;
         }
 
-        private static void Activate(GameObject root)
+        // The UI root first, so that a script's Awake finds the popup camera, as in a loaded scene.
+        public static void Activate(params GameObject[] roots)
         {
-            root.SetActive(true);
+            foreach (GameObject root in roots)
+            {
+                root.SetActive(true);
+            }
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine: the legacy Animation component, clips and per-clip states on the game
 // clock; nothing is posed (not the real engine). Clips come from assets, so without them Play returns false.
+// A clip's events (AnimationEvent: function name, time) are sent to the game object as the state's time
+// passes them; the frame loop advances every animation once a frame.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -15,11 +17,34 @@ namespace UnityEngine
         ClampForever = 8
     }
 
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
+        public string stringParameter { get; set; }
+        public float floatParameter { get; set; }
+        public int intParameter { get; set; }
+        public Object objectReferenceParameter { get; set; }
+    }
+
     public sealed class AnimationClip : Object
     {
+        private List<AnimationEvent> m_events = new List<AnimationEvent>();
+
         public AnimationClip()
         {
             name = string.Empty;
+        }
+
+        public AnimationEvent[] events
+        {
+            get { return m_events.ToArray(); }
+            set { m_events = new List<AnimationEvent>(value ?? new AnimationEvent[0]); }
+        }
+
+        public void AddEvent(AnimationEvent evt)
+        {
+            m_events.Add(evt);
         }
 
         public float length { get; set; }
@@ -108,18 +133,42 @@ namespace UnityEngine
         internal void Step(float dt)
         {
             if (!m_enabled) { return; }
+            float before = m_time;
             m_time += dt * m_speed;
             WrapMode wrap = EffectiveWrap;
-            if (wrap == WrapMode.Loop || wrap == WrapMode.PingPong) { return; }
+            if ((wrap == WrapMode.Loop || wrap == WrapMode.PingPong) && length > 0f && m_time >= length)
+            {
+                FireEvents(before, length, true);
+                m_time = m_time % length;
+                before = 0f;
+            }
+            if (wrap == WrapMode.Loop || wrap == WrapMode.PingPong) { FireEvents(before, m_time, false); return; }
             if (wrap == WrapMode.ClampForever)
             {
+                FireEvents(before, Mathf.Clamp(m_time, 0f, length), m_time >= length);
                 m_time = Mathf.Clamp(m_time, 0f, length);
                 return;
             }
-            if ((m_speed > 0f && m_time >= length) || (m_speed < 0f && m_time <= 0f))
+            bool end = (m_speed > 0f && m_time >= length) || (m_speed < 0f && m_time <= 0f);
+            FireEvents(before, m_time, end);
+            if (end)
             {
                 m_enabled = false;
                 m_time = 0f;
+            }
+        }
+
+        // Sends the events whose time lies in [from, to), or up to the clip's end when it ends.
+        private void FireEvents(float from, float to, bool end)
+        {
+            if (clip == null || to <= from) { return; }
+            foreach (AnimationEvent e in clip.events)
+            {
+                if (e.time >= from && (e.time < to || (end && e.time <= to)) && !string.IsNullOrEmpty(e.functionName))
+                {
+                    object arg = e.stringParameter;
+                    m_owner.gameObject.SendMessage(e.functionName, arg, SendMessageOptions.DontRequireReceiver);
+                }
             }
         }
 
@@ -128,6 +177,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour, IEnumerable
     {
+        private static readonly List<Animation> s_All = new List<Animation>();
         private List<AnimationState> m_states = new List<AnimationState>();
         private List<string> m_queue = new List<string>();
         private AnimationClip m_clip;
@@ -283,6 +333,28 @@ namespace UnityEngine
                 if (s.m_enabled) { return true; }
             }
             return false;
+        }
+
+        internal override void OnAttached()
+        {
+            s_All.Add(this);
+        }
+
+        internal override void TearDown()
+        {
+            s_All.Remove(this);
+            base.TearDown();
+        }
+
+        internal static void AdvanceAll()
+        {
+            foreach (Animation a in s_All.ToArray())
+            {
+                if (!a.m_Destroyed)
+                {
+                    a.Advance();
+                }
+            }
         }
 
         // Catches the states up with the game clock; nothing moves while the component is off.

@@ -93,6 +93,7 @@ namespace UnityEngine
                 }
             }
             RunInvokes();
+            Animation.AdvanceAll();
             WWW.WaitWhileBusy(deltaTime);
             RunCoroutines(CoroutinePhase.Update);
             foreach (MonoBehaviour mb in Running())
@@ -142,7 +143,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.Roots())
+            Resources.ClearPrefabAssets();
+            foreach (GameObject go in GameObject.Roots(true))
             {
                 go.DestroyNow();
             }
@@ -175,6 +177,13 @@ namespace UnityEngine
                 s_SceneOrder.Add(sceneName);
             }
             s_Scenes[sceneName] = buildRoots;
+        }
+
+        // A prefab that Resources.Load finds at this path (no extension): built on first load into an
+        // asset root named after the path's last part.
+        public static void RegisterPrefab(string path, Action<GameObject> build)
+        {
+            Resources.s_Prefabs[path] = build;
         }
 
         public static void RegisterJavaClass(string javaClassName, Func<string, object[], object> handler)

@@ -16,6 +16,9 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         internal bool m_LastActive;
         internal bool m_DontDestroyOnLoad;
+        // A prefab asset (Resources.Load): never active, so its scripts wake only in the copy that
+        // Instantiate makes; a scene change leaves it.
+        internal bool m_IsAsset;
 
         public GameObject() : this("New Game Object")
         {
@@ -96,7 +99,7 @@ namespace UnityEngine
         {
             get
             {
-                if (m_Destroyed || !m_ActiveSelf)
+                if (m_Destroyed || !m_ActiveSelf || m_IsAsset)
                 {
                     return false;
                 }
@@ -451,12 +454,12 @@ namespace UnityEngine
         }
 
         // Every root game object (for scene unload and Reset).
-        internal static List<GameObject> Roots()
+        internal static List<GameObject> Roots(bool withAssets = false)
         {
             List<GameObject> roots = new List<GameObject>();
             foreach (GameObject go in s_All)
             {
-                if (!go.m_Destroyed && (object)go.m_Transform.parent == null)
+                if (!go.m_Destroyed && (object)go.m_Transform.parent == null && (withAssets || !go.m_IsAsset))
                 {
                     roots.Add(go);
                 }

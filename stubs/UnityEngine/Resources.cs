@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Resources, TextAsset and AssetBundle (not the real engine).
-// Resources.Load finds text assets in EngineLoop.ResourcesFolder; any other asset is missing (null).
+// Resources.Load finds text assets in EngineLoop.ResourcesFolder and the prefabs registered with
+// EngineLoop.RegisterPrefab; any other asset is missing (null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -49,6 +50,8 @@ namespace UnityEngine
         private static readonly string[] s_TextExtensions =
             { ".txt", ".xml", ".bytes", ".json", ".csv", ".html", ".htm", ".yaml", ".fnt" };
         private static readonly Dictionary<string, TextAsset> s_Cache = new Dictionary<string, TextAsset>();
+        internal static readonly Dictionary<string, Action<GameObject>> s_Prefabs = new Dictionary<string, Action<GameObject>>();
+        private static readonly Dictionary<string, GameObject> s_PrefabAssets = new Dictionary<string, GameObject>();
 
         public static Object Load(string path)
         {
@@ -62,7 +65,16 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (string.IsNullOrEmpty(path) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+            if (string.IsNullOrEmpty(path))
+            {
+                return null;
+            }
+            string key = path.Replace('\\', '/').TrimStart('/');
+            if (s_Prefabs.ContainsKey(key) && systemTypeInstance.IsAssignableFrom(typeof(GameObject)))
+            {
+                return LoadPrefab(key);
+            }
+            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
             {
                 return null;
             }
@@ -101,6 +113,24 @@ namespace UnityEngine
                 }
             }
             return list.ToArray();
+        }
+
+        private static GameObject LoadPrefab(string key)
+        {
+            GameObject asset;
+            if (!s_PrefabAssets.TryGetValue(key, out asset) || asset == null)
+            {
+                asset = GameObject.CreateBare(key.Substring(key.LastIndexOf('/') + 1));
+                asset.m_IsAsset = true;
+                s_PrefabAssets[key] = asset;
+                s_Prefabs[key](asset);
+            }
+            return asset;
+        }
+
+        internal static void ClearPrefabAssets()
+        {
+            s_PrefabAssets.Clear();
         }
 
         private static TextAsset LoadFile(string file)

@@ -1,0 +1,78 @@
+// The start (not part of the game): the prefabs the jobs load, registered by their Resources paths as blank
+// placeholders (see PrefabBuilder): the popups of UIPopupResource's list under UI/PrefabsNew (the tutorials
+// under UI/PrefabsNew/Tutorial, where LoadResource looks next). What a popup's code needs beyond the generic
+// part (array lengths, named clips, list slots) is added here.
+using System;
+using UnityEngine;
+using static Olympic.Host.PrefabBuilder;
+
+namespace Olympic.Host
+{
+    public static class Prefabs
+    {
+        public static void Register()
+        {
+            Popup("PanelTop", typeof(UIPopupPanelTopBar));
+            Popup("PanelNavi", typeof(UIPopupPanelNavi));
+            Popup("PanelWebView", typeof(UIPopupPanelWebView));
+            Popup("PanelPause", typeof(UIPopupPanelIngamePause));
+            Popup("PanelMedalAward", typeof(UIPopupPanelMedalAward));
+            Popup("PanelMedalRanking", typeof(UIPopupPanelMedalRanking));
+            Popup("PanelSelectSport", typeof(UIPopupPanelSelectSport));
+            Popup("PanelEquipSelect", typeof(UIPopupPanelEquipSelet));
+            Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange));
+            Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect));
+            Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect));
+            Popup("PanelLevelChange", typeof(UIPopupPanelLevelChange));
+            Popup("PanelMsgItem", typeof(UIPopupPanelPackagePopup));
+            Popup("PanelPopupCredits", typeof(UIPopupPanelCredits));
+            Popup("PanelMsgStamina", typeof(UIPopupPanelMsgStamina));
+            Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
+            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult));
+            Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament));
+            Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P));
+            Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P));
+            Popup("PanelHUDInOutro4P3D", typeof(UIPopupPanelHUDInOutro4P3D));
+            Popup("PanelHUDSkeet", typeof(UIPopupPanelSkeetHUD));
+            Popup("PanelHUDSkeetResult", typeof(UIPopupPanelSkeetHUDResult));
+            Popup("PanelHUDInOutroSkeet", typeof(UIPopupPanelSkeetHUDInOutro));
+            Popup("PanelHUDFootball", typeof(UIPopupPanelFootballHUD));
+            Popup("PanelHUDArchery", typeof(UIPopupPanelArcheryHUD));
+            Popup("PanelHUDArcheryResult", typeof(UIPopupPanelArcheryHUDResult));
+            Popup("PanelHUDFinish", typeof(UIPopupPanel));
+            Popup("PanelEyecatchSport3D", typeof(UIPopupPanelEyecatch));
+            Popup("PanelWelcome3D", typeof(UIPopupPanelWelcome));
+            Popup("PanelMsgBox", typeof(UIPopupPanelMessageBox));
+            Popup("PanelMsgBoxQuit", typeof(UIPopupPanelMsgBoxQuit));
+            Popup("PanelLoading", typeof(UIPopupPanel));
+            Popup("PanelPaymentSuccess", typeof(UIPopupPanelPaymentSuccess));
+            Popup("Tutorial/PanelTutorial_BasketBall3D", typeof(UIPopupPanel));
+            Popup("Tutorial/PanelTutorial_Skeet3D", typeof(UIPopupPanel));
+            Popup("Tutorial/PanelTutorial_Football3D", typeof(UIPopupPanel));
+            Popup("Tutorial/PanelTutorial_Tennis3D", typeof(UIPopupPanel));
+            Popup("Tutorial/PanelTutorial_Archery3D", typeof(UIPopupPanel));
+            Popup("Tutorial/PanelTutorial_TableTennis3D", typeof(UIPopupPanel));
+            Popup("PanelPopupNation", typeof(UIPopupPanelNationCurrent));
+            // A row of four nations a slot.
+            Popup("PanelPopupNationSelect", typeof(UIPopupPanelNationSelect), c => Elements(Slot<UINationSelectSlotContent>(c, "uiWrapContentList"), "m_slotNation", 4));
+            Popup("PanelPopupAccountChange", typeof(UIPopupPanelAccountChange));
+            Popup("PanelPopupProfile", typeof(UIPopupPanelProfile));
+            Popup("PanelPopupProfileEdit", typeof(UIPopupPanelProfileEdit));
+            Popup("PanelPopupMsg", typeof(UIPopupPanelMsg));
+            Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
+            Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking));
+            Popup("PanelReward", typeof(UIPanelPopupRewardCenter));
+            Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina));
+            Popup("PanelPopupCP", typeof(UIPopupPanelCrossPromotion));
+            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem));
+            Popup("PanelPopupReview", typeof(UIPanelPopupReview));
+            Popup("PanelPopupBuy", typeof(UIPopupPanelBuy));
+            Popup("DummyPanelIngameLevelSelect", typeof(UIPopupPanelIngameLevelSelect));
+            Popup("PanelTitle", typeof(UIPopupPanelTitle));
+            Popup("PanelShop", typeof(UIPopupPanelShop), c => Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On"));
+            Popup("PanelMail", typeof(UIPopupPanelMailBox));
+            Popup("PanelPopupOption", typeof(UIPopupPanelOption));
+            Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking));
+        }
+    }
+}
