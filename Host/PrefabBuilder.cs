@@ -48,19 +48,21 @@ namespace Olympic.Host
         /// </summary>
         public static void Popup(string name, Type script, Action<Component> finish = null)
         {
-            Register("UI/PrefabsNew/" + name, script, component =>
+            EngineLoop.RegisterPrefab("UI/PrefabsNew/" + name, root =>
             {
+                Component component = root.AddComponent(script);
+                Panel(component as UIPopupPanel);
+                Fill(component, root, 0);
                 if (finish != null)
                 {
                     finish(component);
                 }
-                Panel(component as UIPopupPanel);
             });
         }
 
         /// <summary>
-        /// What every popup has: the UI layer, the NGUI panel that orders it, and in and out clips on
-        /// its animation (after the clips a prefab names first).
+        /// What every popup has: the UI layer, the NGUI panel that orders it, and on its own object the
+        /// animation with its in and out clips (so the clips' events reach the popup's script).
         /// </summary>
         public static void Panel(UIPopupPanel panel)
         {
@@ -73,10 +75,15 @@ namespace Olympic.Host
             {
                 panel.gameObject.AddComponent<UIPanel>();
             }
-            if (panel.animationObject != null)
+            if (panel.animationObject == null)
             {
-                panel.inAnimationName = panel.inAnimationName ?? "In";
-                panel.outAnimationName = panel.outAnimationName ?? "Out";
+                panel.animationObject = panel.gameObject.AddComponent<Animation>();
+                panel.inAnimationName = "In";
+                panel.outAnimationName = "Out";
+                for (int i = 0; i < OrderedClips; i++)
+                {
+                    Clips(panel.animationObject, "Clip" + i);
+                }
                 Clips(panel.animationObject, "In", "Out");
             }
         }

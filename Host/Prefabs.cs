@@ -40,11 +40,20 @@ namespace Olympic.Host
             Popup("PanelHUDArchery", typeof(UIPopupPanelArcheryHUD));
             Popup("PanelHUDArcheryResult", typeof(UIPopupPanelArcheryHUDResult));
             Popup("PanelHUDFinish", typeof(UIPopupPanel));
-            Popup("PanelEyecatchSport3D", typeof(UIPopupPanelEyecatch));
+            // The sport starts when the eyecatch's in clip ends.
+            Popup("PanelEyecatchSport3D", typeof(UIPopupPanelEyecatch), c => Clip(((UIPopupPanel)c).animationObject, "In", 1.5f, "OnEyecatchFinish", 1.5f));
             Popup("PanelWelcome3D", typeof(UIPopupPanelWelcome));
             Popup("PanelMsgBox", typeof(UIPopupPanelMessageBox));
             Popup("PanelMsgBoxQuit", typeof(UIPopupPanelMsgBoxQuit));
             Popup("PanelLoading", typeof(UIPopupPanel));
+            // It finds its character sprite and speech label by name, and waits out its default clip.
+            Popup("PanelSportsReady", typeof(UIPopupPanelSportsReady), c =>
+            {
+                Child<UISprite>(c.gameObject, "SpriteNPC_Character");
+                Child<UILabel>(c.gameObject, "Label");
+                Animation animation = c.GetComponent<Animation>();
+                animation.clip = animation.GetClip("Clip0");
+            });
             Popup("PanelPaymentSuccess", typeof(UIPopupPanelPaymentSuccess));
             Popup("Tutorial/PanelTutorial_BasketBall3D", typeof(UIPopupPanel));
             Popup("Tutorial/PanelTutorial_Skeet3D", typeof(UIPopupPanel));
@@ -73,6 +82,14 @@ namespace Olympic.Host
             Popup("PanelMail", typeof(UIPopupPanelMailBox));
             Popup("PanelPopupOption", typeof(UIPopupPanelOption));
             Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking));
+
+            // Each sport's characters and what its popups need beyond the above.
+            ArcheryScene.RegisterPrefabs();
+            BasketballScene.RegisterPrefabs();
+            ClayShootingScene.RegisterPrefabs();
+            SoccerScene.RegisterPrefabs();
+            TableTennisScene.RegisterPrefabs();
+            TennisScene.RegisterPrefabs();
         }
     }
 }

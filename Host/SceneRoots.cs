@@ -20,18 +20,13 @@ namespace Olympic.Host
             EngineLoop.RegisterScene("MainMenu", BuildMainMenu);
             EngineLoop.RegisterScene("EndGame", () => Activate(UIRoot(), Root("EndGame", "EndGame")));
             EngineLoop.RegisterScene("Loading", BuildLoading);
-            EngineLoop.RegisterScene("LoadingSports", BuildLoadingSports);
-            RegisterSport("Archery", "ArcheryMainGame");
-            RegisterSport("Basketball", "BasketBallMainGame");
-            RegisterSport("ClayShooting", "ClayMaingame");
-            RegisterSport("Soccer", "SoccerMainGame");
-            RegisterSport("TableTennis", "TableMaingame");
-            RegisterSport("Tennis", "TennisMainGame");
-        }
-
-        private static void RegisterSport(string sceneName, string rootScript)
-        {
-            EngineLoop.RegisterScene(sceneName, () => Activate(UIRoot(), Root(sceneName, rootScript)));
+            EngineLoop.RegisterScene("LoadingSports", () => Activate(UIRoot(), Root("LoadingSports", "LoadingSports")));
+            EngineLoop.RegisterScene("Archery", ArcheryScene.Build);
+            EngineLoop.RegisterScene("Basketball", BasketballScene.Build);
+            EngineLoop.RegisterScene("ClayShooting", ClayShootingScene.Build);
+            EngineLoop.RegisterScene("Soccer", SoccerScene.Build);
+            EngineLoop.RegisterScene("TableTennis", TableTennisScene.Build);
+            EngineLoop.RegisterScene("Tennis", TennisScene.Build);
         }
 
         // The publisher and developer logos (and the "powered by" one) in front of a white camera.
@@ -71,14 +66,6 @@ namespace Olympic.Host
             Activate(ui, root);
         }
 
-        // The sports-ready panel plays in the loading scene while the sport loads.
-        private static void BuildLoadingSports()
-        {
-            GameObject ui = UIRoot();
-            ScenePopup<UIPopupPanelSportsReady>(ui.transform.GetChild(0), "PanelSportsReady");
-            Activate(ui, Root("LoadingSports", "LoadingSports"));
-        }
-
         /// <summary>
         /// The scene's NGUI root and its camera on the UI layer, which the popup manager plays popups under.
         /// </summary>
@@ -100,8 +87,9 @@ namespace Olympic.Host
         public static T ScenePopup<T>(Transform camera, string name) where T : UIPopupPanel
         {
             GameObject go = PrefabBuilder.Child(camera.gameObject, name);
-            T panel = (T)PrefabBuilder.Build(go, typeof(T));
+            T panel = go.AddComponent<T>();
             PrefabBuilder.Panel(panel);
+            PrefabBuilder.Fill(panel, go, 0);
             return panel;
         }
 
@@ -116,7 +104,7 @@ namespace Olympic.Host
         // A scene root, inactive while it is put together (Unity wakes a scene's scripts once the scene
         // is loaded whole). With a script name, the root carries that script of the game assembly; a
         // script that is not in the build is reported as Unity reports a missing script.
-        private static GameObject Root(string name, string rootScript)
+        public static GameObject Root(string name, string rootScript)
         {
             GameObject root = new GameObject(name);
             root.SetActive(false);

@@ -162,6 +162,7 @@ public class UIPopupResource : MonoBehaviourObject
         AddResource("PanelMsgBoxQuit", typeof(UIPopupPanelMsgBoxQuit));
 
         AddResource("PanelLoading", typeof(UIPopupPanel));
+        AddResource("PanelSportsReady", typeof(UIPopupPanelSportsReady));
         AddResource("PanelPaymentSuccess", typeof(UIPopupPanelPaymentSuccess));
 
         AddResource("PanelTutorial_BasketBall3D", typeof(UIPopupPanel));

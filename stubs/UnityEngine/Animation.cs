@@ -115,6 +115,11 @@ namespace UnityEngine
             set
             {
                 m_owner.Advance();
+                // Moving a playing clip on by hand passes its events too.
+                if (m_enabled && value > m_time)
+                {
+                    FireEvents(m_time, value, value >= length);
+                }
                 m_time = value;
             }
         }

@@ -1,11 +1,13 @@
-// The set-up the login, menu and shop tests share: a fresh engine and data folder, the game server stand-in
-// on a free loopback port with the web client pointed at it (as Splash does), the frame loop driven while
-// the code waits for the server, and the screens' login and request calls.
+// The set-up the login, menu, shop and sports tests share: a fresh engine and data folder, the scenes and
+// prefabs the Host registers, the game server stand-in on a free loopback port with the web client pointed
+// at it (as Splash does), the player's commands as the Host takes them, and the frame loop driven while the
+// code waits for the server.
 
 using System;
 using System.IO;
 using System.Threading;
 using GarmeLia.Common;
+using Olympic.Host;
 using Olympic.Server;
 using UnityEngine;
 using Xunit;
@@ -14,6 +16,8 @@ public abstract class ServerTestBase : IDisposable
 {
     protected readonly GameServer m_server;
     private readonly string m_dataFolder;
+    private readonly StringWriter m_output = new StringWriter();
+    private readonly Commands m_player;
 
     protected ServerTestBase()
     {
@@ -21,6 +25,9 @@ public abstract class ServerTestBase : IDisposable
         m_dataFolder = Path.Combine(Path.Combine(Path.GetTempPath(), "OlympicTests"), Guid.NewGuid().ToString("N"));
         EngineLoop.DataFolder = m_dataFolder;
         NetworkTimeout.IsRequest = false;
+        SceneRoots.Register();
+        Prefabs.Register();
+        m_player = new Commands(m_output);
 
         m_server = new GameServer(GameServer.GetFreePort());
         m_server.Start();
@@ -45,6 +52,50 @@ public abstract class ServerTestBase : IDisposable
         WebClientManager.ReassignInstance();
         WebClientManager.Instance.GameServeURL = url;
         WebClientManager.Instance.SetUrl(WebClientManager.Instance.GameServeURL + "/HandlingMsg.aspx");
+    }
+
+    /// <summary>
+    /// The player's commands, as the Host takes them from standard input (tap, type, drag, back, wait,
+    /// screen): each runs, then the frames go on while it is not done.
+    /// </summary>
+    protected void Do(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            m_player.Execute(line);
+            while (m_player.IsBusy)
+            {
+                m_player.BeforeFrame(1f / 60f);
+                EngineLoop.Frame(1f / 60f);
+                Thread.Sleep(1);
+            }
+            EngineLoop.Frame(1f / 60f);
+        }
+    }
+
+    /// <summary>What the screen command prints now.</summary>
+    protected static string Screen()
+    {
+        return Commands.Screen();
+    }
+
+    /// <summary>What the commands printed (their complaints: nothing to tap, ...).</summary>
+    protected string Output
+    {
+        get { return m_output.ToString(); }
+    }
+
+    /// <summary>The open popup of that type, if one is open.</summary>
+    protected static T Open<T>() where T : UIPopupPanel
+    {
+        foreach (UIPopupPanel panel in Commands.OpenPopups())
+        {
+            if (panel is T)
+            {
+                return (T)panel;
+            }
+        }
+        return null;
     }
 
     /// <summary>
