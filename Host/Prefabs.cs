@@ -29,8 +29,24 @@ namespace Olympic.Host
             Popup("PanelMsgStamina", typeof(UIPopupPanelMsgStamina));
             Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
             Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult));
-            Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament));
-            Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P));
+            // The player and the rival on the scoreboard, up to two boost icons; the hurry-up banner
+            // plays its clip as long as it shows.
+            Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament), c =>
+            {
+                Elements(c, "players", 2);
+                Elements(c, "spriteItem", 2);
+                Animation hurryUp = Get<GameObject>(c, "msgHurryUp").AddComponent<Animation>();
+                hurryUp.clip = Clip(hurryUp, "HurryUp", 5f);
+            });
+            // The bracket's four players; the stage's cheer, a clip a sport.
+            Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P), c =>
+            {
+                Elements(c, "slots", 4);
+                Component audio = Build(c.gameObject, typeof(UIPopupPanelActiveSportAudio));
+                Elements(audio, "audioSemiFinal", 6);
+                Elements(audio, "audioFinal", 6);
+                Elements(audio, "audio3rd", 6);
+            });
             Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P));
             Popup("PanelHUDInOutro4P3D", typeof(UIPopupPanelHUDInOutro4P3D));
             Popup("PanelHUDSkeet", typeof(UIPopupPanelSkeetHUD));

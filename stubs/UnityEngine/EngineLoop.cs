@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the frame loop (not the real engine). The Host and the tests drive it:
-// one Frame() runs Start for new scripts, FixedUpdate, Update, Invokes, coroutines, LateUpdate,
-// end-of-frame coroutines, deferred Destroy and a pending scene load, advancing Time.
+// one Frame() runs Start for new scripts, FixedUpdate and the physics step, Update, Invokes, coroutines,
+// LateUpdate, end-of-frame coroutines, deferred Destroy and a pending scene load, advancing Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -82,6 +82,7 @@ namespace UnityEngine
                         mb.CallMessage(mb.Methods.FixedUpdate);
                     }
                 }
+                PhysicsWorld.Step(Time.fixedDeltaTime);
                 Time.s_InFixedUpdate = false;
             }
 
@@ -160,6 +161,7 @@ namespace UnityEngine
             s_AsyncLoads.Clear();
             s_PendingScene = null;
             s_FixedAccumulator = 0f;
+            PhysicsWorld.Reset();
             QuitRequested = false;
             s_QuitSent = false;
             LoadedScene = string.Empty;

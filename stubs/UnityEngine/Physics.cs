@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: Physics, colliders and Rigidbody. There is no physics engine: raycasts hit
-// nothing and bodies only keep their state and the plain velocity arithmetic (not the real engine).
+// Stand-in for the Unity engine: Physics, colliders and Rigidbody (not the real engine). A plain world steps
+// in the fixed update (PhysicsWorld): bodies fly under gravity, box and sphere colliders take rays and
+// triggers; other colliders have no shape and are never hit.
 namespace UnityEngine
 {
     public enum ForceMode
@@ -40,29 +41,39 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
         public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Raycast(ray, out hitInfo, maxDistance, layerMask);
         }
 
+        // The nearest hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = new RaycastHit();
-            return false;
+            RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
+            foreach (RaycastHit hit in hits)
+            {
+                if ((object)hitInfo.collider == null || hit.distance < hitInfo.distance)
+                {
+                    hitInfo = hit;
+                }
+            }
+            return hits.Length > 0;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return new RaycastHit[0];
+            return PhysicsWorld.RaycastAll(ray, maxDistance, layerMask);
         }
 
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -83,6 +94,14 @@ namespace UnityEngine
         public float distance { get { return m_distance; } set { m_distance = value; } }
         public Collider collider { get { return m_collider; } }
         public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
+
+        internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance)
+        {
+            m_collider = collider;
+            m_point = point;
+            m_normal = normal;
+            m_distance = distance;
+        }
     }
 
     public class Collision
@@ -102,6 +121,95 @@ namespace UnityEngine
 
         public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
         public bool isTrigger { get; set; }
+
+        // The point of the shape nearest to a world point (the point itself inside it); false for a
+        // collider without a shape.
+        internal virtual bool ClosestPoint(Vector3 point, out Vector3 closest)
+        {
+            closest = point;
+            return false;
+        }
+
+        // Where a ray from outside enters the shape.
+        internal virtual bool Raycast(Ray ray, float maxDistance, out float distance)
+        {
+            distance = 0f;
+            return false;
+        }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+
+        internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+
+        internal float WorldRadius
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+            }
+        }
+
+        internal override bool ClosestPoint(Vector3 point, out Vector3 closest)
+        {
+            Vector3 d = point - WorldCenter;
+            closest = d.magnitude <= WorldRadius ? point : WorldCenter + d.normalized * WorldRadius;
+            return true;
+        }
+
+        internal override bool Raycast(Ray ray, float maxDistance, out float distance)
+        {
+            Vector3 m = ray.origin - WorldCenter;
+            float b = Vector3.Dot(m, ray.direction);
+            float c = m.sqrMagnitude - WorldRadius * WorldRadius;
+            float disc = b * b - c;
+            distance = -b - Mathf.Sqrt(Mathf.Max(disc, 0f));
+            return c > 0f && disc >= 0f && distance >= 0f && distance <= maxDistance;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal override bool ClosestPoint(Vector3 point, out Vector3 closest)
+        {
+            Vector3 p = transform.InverseTransformPoint(point) - center;
+            Vector3 h = size * 0.5f;
+            p = new Vector3(Mathf.Clamp(p.x, -h.x, h.x), Mathf.Clamp(p.y, -h.y, h.y), Mathf.Clamp(p.z, -h.z, h.z));
+            closest = transform.TransformPoint(p + center);
+            return true;
+        }
+
+        // Slabs in the box's own space; the ray's parameter stays the world distance there.
+        internal override bool Raycast(Ray ray, float maxDistance, out float distance)
+        {
+            Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
+            Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
+            Vector3 h = size * 0.5f;
+            float near = 0f;
+            float far = maxDistance;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Mathf.Abs(d[i]) < 1e-8f)
+                {
+                    if (Mathf.Abs(o[i]) > h[i]) { distance = 0f; return false; }
+                    continue;
+                }
+                float t1 = (-h[i] - o[i]) / d[i];
+                float t2 = (h[i] - o[i]) / d[i];
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+            }
+            distance = near;
+            // A ray that starts inside the box does not hit it.
+            return near <= far && near > 0f;
+        }
     }
 
     public class Collider2D : Behaviour
@@ -117,6 +225,7 @@ namespace UnityEngine
     {
         private Vector3 m_velocity;
         private Vector3 m_angularVelocity;
+        private Vector3 m_pending;
         private bool m_sleeping;
 
         public float mass { get; set; } = 1f;
@@ -145,12 +254,27 @@ namespace UnityEngine
             }
         }
 
-        // The velocity change the force gives in one physics step (Force, Acceleration) or at once.
+        // The velocity change the force gives in one physics step (Force, Acceleration) or at once,
+        // applied at the next step under the constraints of that time.
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) { return; }
-            m_velocity += Mask(VelocityChange(force, mode), (int)constraints);
+            m_pending += VelocityChange(force, mode);
             m_sleeping = false;
+        }
+
+        // One fixed step: the forces added and gravity change the velocity, which moves the body
+        // (frozen axes stand still).
+        internal void Step(float dt)
+        {
+            if (isKinematic || m_sleeping)
+            {
+                m_pending = Vector3.zero;
+                return;
+            }
+            m_velocity = Mask(m_velocity + m_pending + (useGravity ? Physics.gravity * dt : Vector3.zero), (int)constraints);
+            m_pending = Vector3.zero;
+            transform.position += m_velocity * dt;
         }
 
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
@@ -164,6 +288,7 @@ namespace UnityEngine
 
         public void Sleep()
         {
+            m_pending = Vector3.zero;
             m_velocity = Vector3.zero;
             m_angularVelocity = Vector3.zero;
             m_sleeping = true;

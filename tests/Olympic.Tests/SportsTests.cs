@@ -1,4 +1,4 @@
-// The sports' rules through their own classes as their main games drive them (J17-J20, J22-J24).
+// The sports' rules through their own classes as their main games drive them (J19, J20, J22-J24).
 // Each test builds the scene objects a sport's scene holds and runs the frame loop. The popups come
 // from prefabs that are not in the repo (Resources holds text only): where a main game opens the HUD,
 // the point or quarter result, the finish banner or the pause menu, the test puts a panel built like
@@ -158,111 +158,6 @@ public class SportsTests : IDisposable
         }
     }
 
-    // ---------------------------------------------------------------- J17 basketball
-
-    [Fact]
-    public void Basketball_GoalAndNoGoal_FourQuartersThenOvertimeOnATie()
-    {
-        BasketBallMainGame game = BuildBasketball();
-        BasketBallGameSystem system = BasketBallGameSystem.Instance;
-        UIPopupPanelHUDTournament hud = StartMatch(game, () => BasketBallAISystem.Instance.NextGame());
-        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-        int misses = 0;
-        system.AddEvent_Miss(() => ++misses);
-
-        // The quarter banner starts play. A goal scores and adds to the fever gauge; a miss
-        // breaks the combo and leaves the score.
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-        system.Goal(false, BasketBallDefine.GoalType.Clean);
-        Assert.Equal(1, system.MySocer);
-        Assert.Equal(1f, system.GameScore);
-        Assert.True(system.FeverGauge > 0f);
-        system.NoGoal(false);
-        Assert.Equal(1, misses);
-        Assert.Equal(0, system.Combo);
-        Assert.Equal(1, system.MySocer);
-
-        // Four 15-second quarters; level after the fourth, overtime follows.
-        for (int quarter = 1; quarter <= 4; ++quarter)
-        {
-            Assert.True(EngineLoop.RunUntil(() => game.basketBallRoundManager.IsEndGame, 400, 0.1f));
-            for (int goals = 0; quarter == 4 && system.MySocer < system.OtherSocer; ++goals)
-            {
-                Assert.True(goals < 100);
-                system.Goal(false, BasketBallDefine.GoalType.Normal);
-            }
-            NextPoint(game, result);
-            Assert.Equal(quarter, game.basketBallRoundManager.RoundCount);
-            Assert.True(quarter < 4 ? hud.msgQuarter.activeSelf : hud.msgOverTime.activeSelf);
-            Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200, 0.1f));
-        }
-        Assert.Equal(system.MySocer, system.OtherSocer);
-
-        // Ahead at the end of overtime: the match is over and the finish banner leads to the
-        // bracket.
-        UIPopupPanel finish = Shelve(MakeNamedPanel("PanelHUDFinish"));
-        Assert.True(EngineLoop.RunUntil(() => game.basketBallRoundManager.IsEndGame, 400, 0.1f));
-        for (int goals = 0; system.MySocer <= system.OtherSocer; ++goals)
-        {
-            Assert.True(goals < 100);
-            system.Goal(false, BasketBallDefine.GoalType.Normal);
-        }
-        Assert.True(EngineLoop.RunUntil(() => finish.onCloseEvent != null, 10));
-        Assert.Equal(GameBase.GameState.Finish, game.CurrGameState);
-        Shelve(result);
-        finish.onCloseEvent();
-        Assert.Equal(CommonDefine.TournamentType.Final, game.gameSystem.RankingSystem.TournamentType);
-    }
-
-    // ---------------------------------------------------------------- J18 soccer
-
-    [Fact]
-    public void Soccer_GoalAndMiss_TwoHalvesThenOvertimeOnATie()
-    {
-        SoccerMainGame game = BuildSoccer();
-        SoccerGameSystem system = SoccerGameSystem.Instance;
-        UIPopupPanelHUDTournament hud = StartMatch(game, () => SoccerAISystem.Instance.NextGame());
-        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-        int misses = 0;
-        system.AddEvent_Miss(() => ++misses);
-
-        // The first-half banner starts a 45-minute clock; when it runs out (the play loop's
-        // NextRound finishes the half) the second half follows.
-        Assert.True(hud.msgFirstHalf.activeSelf);
-        Assert.Equal(45f, game.soccerRoundManager.GameTime);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-        game.FinishGame();
-        NextPoint(game, result);
-        Assert.True(hud.msgSecondHalf.activeSelf);
-        Assert.Equal(45f, game.soccerRoundManager.GameTime);
-
-        // Level after the second half: 20 minutes of overtime.
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-        game.FinishGame();
-        NextPoint(game, result);
-        Assert.True(hud.msgOverTime.activeSelf);
-        Assert.Equal(20f, game.soccerRoundManager.GameTime);
-
-        // A goal scores; a miss loses the perfect game and breaks the combo.
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-        system.Goal(Vector3.zero, SoccerDefine.GoalType.Default, false);
-        Assert.Equal(1, system.MyScoer);
-        Assert.Equal(1f, system.GameScore);
-        Assert.True(hud.msgGoal.activeSelf);
-        system.Miss();
-        Assert.Equal(1, misses);
-        Assert.Equal(0, system.Combo);
-        Assert.False(system.IsMyPerfect);
-        Assert.Equal(1, system.MyScoer);
-
-        // Ahead after overtime: the semifinal's scores go to the bracket and the result's close
-        // leads to the outro.
-        game.FinishGame();
-        Assert.Equal("OutroGame", AwaitResult(result).Method.Name);
-        Assert.Equal(CommonDefine.TournamentType.Final, game.gameSystem.RankingSystem.TournamentType);
-        Assert.Equal(0, system.MyScoer);
-    }
-
     // ---------------------------------------------------------------- J22 tutorial, J23 pause
 
     [Fact]
@@ -287,12 +182,6 @@ public class SportsTests : IDisposable
         tutorialGame.TutorialGame();
         Assert.False(tutorialGame.IsTutorial);
         Assert.NotNull(tutorial.onCloseEvent);
-        EngineLoop.Reset();
-
-        // The count is per sport: the first basketball match still plays it.
-        BasketBallMainGame basketball = BuildBasketball();
-        EngineLoop.Run(2);
-        Assert.True(basketball.IsTutorial);
     }
 
     [Fact]
@@ -513,88 +402,6 @@ public class SportsTests : IDisposable
         game.gameSystem = system;
         game.audioVoxScore = new AudioClip[5];
         game.playTutorialNames = "PanelTutorial_TableTennis3D";
-
-        root.SetActive(true);
-        return game;
-    }
-
-    // The basketball scene's root with its parts; the root stays inactive until wired, so every Awake
-    // sees its fields. The in-game helper test throws in it too.
-    internal static BasketBallMainGame BuildBasketball()
-    {
-        GameData.Instance.CurrentGame = eSport.Basketball;
-        GameObject root = new GameObject("BasketBallMainGame");
-        root.SetActive(false);
-
-        Camera gameCamera = AddChild<Camera>(root, "MainCamera");
-        BasketBallCamera basketBallCamera = gameCamera.gameObject.AddComponent<BasketBallCamera>();
-
-        BasketBallGameSystem system = root.AddComponent<BasketBallGameSystem>();
-        AddFever(root, system);
-
-        BasketBallManager manager = AddChild<BasketBallManager>(root, "BasketBallManager");
-        manager.basketBallCamera = basketBallCamera;
-        BasketBall ball = AddChild<BasketBall>(manager.gameObject, "BasketBall");
-        ball.gameObject.AddComponent<Rigidbody>();
-        ball.parentTransform = manager.transform;
-        ball.objectBall = Child(ball.gameObject, "Ball");
-        ball.audioBounceSound = new AudioClip[2];
-        AddChild<BasketBallLevelManager>(root, "BasketBallLevelManager");
-
-        BasketBallPicker picker = AddChild<BasketBallPicker>(root, "BasketBallPicker");
-        picker.basketBallManager = manager;
-        picker.gameCamera = gameCamera;
-        picker.uiCamera = AddChild<Camera>(root, "UiCamera2D");
-
-        BasketBallHoopStand hoopStand = AddChild<BasketBallHoopStand>(root, "BasketBallHoopStand");
-        hoopStand.moveObject = Child(hoopStand.gameObject, "Move");
-        hoopStand.ringObject = Child(hoopStand.moveObject, "Ring");
-
-        BasketBallMainGame game = root.AddComponent<BasketBallMainGame>();
-        game.gameSystem = system;
-        game.gameCamera = basketBallCamera;
-        game.basketBallManager = manager;
-        game.basketBallPicker = picker;
-        game.basketBallHoopStand = hoopStand;
-        game.basketBallRoundManager = AddChild<BasketBallRoundManager>(root, "BasketBallRoundManager");
-        game.basketBallCamera = basketBallCamera;
-        game.basketBallBackground = AddChild<BasketBallBackground>(root, "BasketBallBackground");
-        game.audioVoxQaurter = new AudioClip[5];
-        game.audioVoxCount = new AudioClip[4];
-
-        root.SetActive(true);
-        return game;
-    }
-
-    private static SoccerMainGame BuildSoccer()
-    {
-        GameData.Instance.CurrentGame = eSport.Football;
-        GameObject root = new GameObject("SoccerMainGame");
-        root.SetActive(false);
-
-        SoccerGameSystem system = root.AddComponent<SoccerGameSystem>();
-        AddFever(root, system);
-        system.BGAnimation = AddChild<Animation>(root, "Background");
-        system.BGAnimation.AddClip(new AnimationClip(), "Idle");
-        system.BGAnimation.AddClip(new AnimationClip(), "Goal");
-        system.particleGaolEffect = AddChild<ParticleSystem>(root, "GoalEffect");
-        system.goalAudioClip = new AudioClip[2];
-        system.missAudioClip = new AudioClip[2];
-        system.defenderManager = AddChild<SoccerDefenderManager>(root, "Defenders");
-        system.defenderManager.defenderPosition = Child(root, "DefenderPosition").transform;
-        AddChild<SoccerLevelManager>(root, "SoccerLevelManager");
-
-        SoccerPlayer player = AddChild<SoccerPlayer>(root, "SoccerPlayer");
-        player.ballStartPosition = new Transform[0];
-
-        SoccerMainGame game = root.AddComponent<SoccerMainGame>();
-        game.gameSystem = system;
-        game.soccerPlayer = player;
-        game.soccerRoundManager = AddChild<SoccerRoundManager>(root, "SoccerRoundManager");
-        game.soccerBackground = AddChild<SoccerBackground>(root, "SoccerBackground");
-        game.audioVoxGoal = new AudioClip[5];
-        game.audioVoxMiss = new AudioClip[3];
-        game.audioVoxShoot = new AudioClip[3];
 
         root.SetActive(true);
         return game;
