@@ -28,9 +28,9 @@ namespace Olympic.Host
             Popup("PanelPopupCredits", typeof(UIPopupPanelCredits));
             Popup("PanelMsgStamina", typeof(UIPopupPanelMsgStamina));
             Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
-            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult));
-            // The player and the rival on the scoreboard, up to two boost icons; the hurry-up banner
-            // plays its clip as long as it shows.
+            // The player and the rival on the scoreboard (and on the period's result), up to two boost
+            // icons; the hurry-up banner plays its clip as long as it shows.
+            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult), c => Elements(c, "players", 2));
             Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament), c =>
             {
                 Elements(c, "players", 2);

@@ -96,10 +96,10 @@ public class SportsTests : IDisposable
         TennisGameSystem system = TennisGameSystem.Instance;
         TennisEnemy player = FindCourt(TennisDefine.CourtType.A);
         TennisEnemy server = FindCourt(TennisDefine.CourtType.B);
-        GameObject serverCharacter = GiveCharacter(server);
         TennisDefine.CourtType outCourt = TennisDefine.CourtType.Count;
 
         StartMatch(game, () => TennisLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
+        GameObject serverCharacter = GiveCharacter(server);
         UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
         Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
 
