@@ -83,6 +83,7 @@ namespace UnityEngine
             if (into < 0f && !body.isKinematic)
             {
                 body.velocity = velocity - normal * into;
+                body.transform.position += normal * (sphere.WorldRadius - (center - closest).magnitude);
             }
             if (!was)
             {
