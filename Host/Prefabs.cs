@@ -83,6 +83,9 @@ namespace Olympic.Host
             Popup("PanelPopupOption", typeof(UIPopupPanelOption));
             Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking));
 
+            // The blank portrait that profile pictures start as, read for its size.
+            EngineLoop.RegisterAsset("UI/Textures/Temp_Profile/IconUser", () => new Texture2D(128, 128));
+
             // Each sport's characters and what its popups need beyond the above.
             ArcheryScene.RegisterPrefabs();
             BasketballScene.RegisterPrefabs();

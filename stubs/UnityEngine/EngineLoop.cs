@@ -186,6 +186,13 @@ namespace UnityEngine
             Resources.s_Prefabs[path] = build;
         }
 
+        // Another asset that Resources.Load finds at this path (a blank texture the code reads, ...):
+        // made on first load.
+        public static void RegisterAsset(string path, Func<Object> create)
+        {
+            Resources.s_Assets[path] = create;
+        }
+
         public static void RegisterJavaClass(string javaClassName, Func<string, object[], object> handler)
         {
             s_JavaClasses[javaClassName] = handler;

@@ -52,6 +52,8 @@ namespace UnityEngine
         private static readonly Dictionary<string, TextAsset> s_Cache = new Dictionary<string, TextAsset>();
         internal static readonly Dictionary<string, Action<GameObject>> s_Prefabs = new Dictionary<string, Action<GameObject>>();
         private static readonly Dictionary<string, GameObject> s_PrefabAssets = new Dictionary<string, GameObject>();
+        internal static readonly Dictionary<string, Func<Object>> s_Assets = new Dictionary<string, Func<Object>>();
+        private static readonly Dictionary<string, Object> s_LoadedAssets = new Dictionary<string, Object>();
 
         public static Object Load(string path)
         {
@@ -73,6 +75,17 @@ namespace UnityEngine
             if (s_Prefabs.ContainsKey(key) && systemTypeInstance.IsAssignableFrom(typeof(GameObject)))
             {
                 return LoadPrefab(key);
+            }
+            if (s_Assets.ContainsKey(key))
+            {
+                Object loaded;
+                if (!s_LoadedAssets.TryGetValue(key, out loaded) || loaded == null)
+                {
+                    loaded = s_Assets[key]();
+                    loaded.name = key.Substring(key.LastIndexOf('/') + 1);
+                    s_LoadedAssets[key] = loaded;
+                }
+                return systemTypeInstance.IsInstanceOfType(loaded) ? loaded : null;
             }
             if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
             {
@@ -130,6 +143,7 @@ namespace UnityEngine
 
         internal static void ClearPrefabAssets()
         {
+            s_LoadedAssets.Clear();
             s_PrefabAssets.Clear();
         }
 

@@ -43,7 +43,6 @@ public class FBResult
 public static class FB
 {
     private static readonly System.Random m_random = new System.Random();
-    private static string m_deviceUserId = null;
 
     public static bool IsInitialized { get; private set; }
     public static bool IsLoggedIn { get; private set; }
@@ -67,18 +66,20 @@ public static class FB
     }
 
     /// <summary>
-    /// The permission scope is granted as asked. The device keeps one Facebook user for the run; each
-    /// login issues a new access token.
+    /// The permission scope is granted as asked. The device keeps one Facebook user (the Facebook app's
+    /// account, in a file beside the game's data, so it outlives a reinstall of the game); each login
+    /// issues a new access token.
     /// </summary>
     public static void Login(string scope = "", FacebookDelegate callback = null)
     {
         Answer(() =>
         {
-            if (null == m_deviceUserId)
+            string file = System.IO.Path.Combine(EngineLoop.DataFolder, "FacebookApp.txt");
+            if (!System.IO.File.Exists(file))
             {
-                m_deviceUserId = (100000000000000L + m_random.Next(1, int.MaxValue)).ToString();
+                System.IO.File.WriteAllText(file, (100000000000000L + m_random.Next(1, int.MaxValue)).ToString());
             }
-            UserId = m_deviceUserId;
+            UserId = System.IO.File.ReadAllText(file).Trim();
             AccessToken = Guid.NewGuid().ToString("N");
             IsLoggedIn = true;
 

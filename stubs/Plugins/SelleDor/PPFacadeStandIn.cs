@@ -3,7 +3,10 @@
 // with UnitySendMessage("SelleDor", "OnEvent", "<callback key>|<method>|<json>") in a later frame.
 // Only the calls the game makes are answered:
 // - guest, SNS, auto and member-choice login issue a member id and an access token (generated here and
-//   kept in memory for this run); logout ends the session;
+//   kept, as the SDK keeps its session on the device, in a file under Application.persistentDataPath, so
+//   the next launch's auto login goes on with the same member and token); the member the device's
+//   Facebook account belongs to is the publisher's record, kept beside the game's data (in
+//   EngineLoop.DataFolder), so it outlives a reinstall of the game; logout ends the session;
 // - an SNS login by a guest while the SNS account already belongs to another member fails with result code
 //   109 and both member ids (the account conflict); member choice then logs in the chosen one;
 // - the publisher-policy check passes; the promotion banner shows nothing and reports its view closed;
@@ -48,6 +51,7 @@ namespace SelleDor.Unity
         private static bool m_adTermAgreed = false;
         private static bool m_adNightTermAgreed = false;
         private static readonly List<string> m_unfinishedPurchases = new List<string>();
+        private static string m_loadedFrom = null;
 
         /// <summary>
         /// Puts the stand-in behind the Java class name. Called from PPEventHandler's static constructor;
@@ -59,6 +63,14 @@ namespace SelleDor.Unity
         }
 
         private static object OnCall(string method, object[] args)
+        {
+            Load();
+            object result = Answer(method, args);
+            Save();
+            return result;
+        }
+
+        private static object Answer(string method, object[] args)
         {
             switch (method)
             {
@@ -161,6 +173,80 @@ namespace SelleDor.Unity
                     // initialize, setProperties, openTermsAndPolicy and the rest have nothing to answer.
                     return null;
             }
+        }
+
+        // The session the SDK keeps on the device: a line for the guest (id, reg path, token), one for the
+        // one logged in, then the consent flags and the unfinished purchases. The SNS member is the
+        // publisher's record of the device's Facebook account.
+        private static string SessionFile
+        {
+            get { return System.IO.Path.Combine(Application.persistentDataPath, "SelleDorSession.txt"); }
+        }
+
+        private static string SnsMemberFile
+        {
+            get { return System.IO.Path.Combine(EngineLoop.DataFolder, "PublisherSnsMember.txt"); }
+        }
+
+        private static void Load()
+        {
+            string file = SessionFile;
+            if (file == m_loadedFrom)
+            {
+                return;
+            }
+            m_loadedFrom = file;
+            m_guestMember = m_snsMember = m_current = null;
+            m_adTermAgreed = m_adNightTermAgreed = false;
+            m_unfinishedPurchases.Clear();
+            if (System.IO.File.Exists(SnsMemberFile))
+            {
+                m_snsMember = ReadMember(System.IO.File.ReadAllText(SnsMemberFile).Trim());
+            }
+            if (!System.IO.File.Exists(file))
+            {
+                return;
+            }
+            string[] lines = System.IO.File.ReadAllLines(file);
+            m_guestMember = ReadMember(lines[0]);
+            m_current = "guest" == lines[1] ? m_guestMember : ("sns" == lines[1] ? m_snsMember : null);
+            m_adTermAgreed = "True" == lines[2];
+            m_adNightTermAgreed = "True" == lines[3];
+            for (int i = 4; i < lines.Length; i++)
+            {
+                m_unfinishedPurchases.Add(lines[i]);
+            }
+        }
+
+        private static void Save()
+        {
+            List<string> lines = new List<string>();
+            lines.Add(WriteMember(m_guestMember));
+            lines.Add(null == m_current ? string.Empty : (m_current == m_guestMember ? "guest" : (m_current == m_snsMember ? "sns" : string.Empty)));
+            lines.Add(m_adTermAgreed.ToString());
+            lines.Add(m_adNightTermAgreed.ToString());
+            lines.AddRange(m_unfinishedPurchases);
+            System.IO.File.WriteAllLines(SessionFile, lines.ToArray());
+            System.IO.File.WriteAllText(SnsMemberFile, WriteMember(m_snsMember));
+        }
+
+        private static Member ReadMember(string line)
+        {
+            string[] parts = line.Split('|');
+            if (parts.Length < 3)
+            {
+                return null;
+            }
+            Member member = new Member();
+            member.id = int.Parse(parts[0]);
+            member.regPath = parts[1];
+            member.accessToken = string.IsNullOrEmpty(parts[2]) ? null : parts[2];
+            return member;
+        }
+
+        private static string WriteMember(Member member)
+        {
+            return null == member ? string.Empty : member.id + "|" + member.regPath + "|" + member.accessToken;
         }
 
         private static Member NewMember(string regPath)
