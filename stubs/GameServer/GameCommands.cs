@@ -244,7 +244,9 @@ namespace Olympic.Server
             }
             else if (needsLogin && null == session.Account)
             {
-                notify = Fail(new TNotify(), eError.NotFound_User);
+                // A session whose member this server does not know (it lost its state): the member is
+                // not found, and the client goes back to the title to log in again.
+                notify = Fail(new TNotify(), eError.DB_Notfound_Member);
             }
             else
             {
