@@ -155,6 +155,19 @@ namespace Olympic.Host
         }
 
         /// <summary>
+        /// Gives an array field its length and each element the inspector values set here.
+        /// </summary>
+        public static void Each<T>(object target, string fieldName, int length, Action<T, int> setUp)
+        {
+            Elements(target, fieldName, length);
+            T[] array = Get<T[]>(target, fieldName);
+            for (int i = 0; i < array.Length; i++)
+            {
+                setUp(array[i], i);
+            }
+        }
+
+        /// <summary>
         /// Sets a serialized field, as the prefab's inspector holds it.
         /// </summary>
         public static void Set(object target, string fieldName, object value)

@@ -81,7 +81,18 @@ namespace Olympic.Host
             Popup("PanelShop", typeof(UIPopupPanelShop), c => Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On"));
             Popup("PanelMail", typeof(UIPopupPanelMailBox));
             Popup("PanelPopupOption", typeof(UIPopupPanelOption));
-            Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking));
+            // Four tabs, the three top rankers above the list, and the sport carousel: all sports, then
+            // each sport, each with its slide clips.
+            Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking), c =>
+            {
+                Slot<UIFriendRankingListSlotContent>(c, "uiWrapContentList");
+                Each<UICustomAnimationObject>(c, "m_animObject", 4, (tab, i) => tab.tab = (ERankTab)i);
+                Elements(c, "m_TopRanker", 3);
+                Each<GameObject>(c, "sportObject", 7, (sport, i) => Clips(sport.AddComponent<Animation>(),
+                    "RankingListContinetIdle1", "RankingListContinetIdle2", "RankingListContinetIdle3", "RankingListContinetIdle4",
+                    "RankingListContinetNext1", "RankingListContinetNext2", "RankingListContinetNext3", "RankingListContinetNext4",
+                    "RankingListContinetPrev1", "RankingListContinetPrev2", "RankingListContinetPrev3", "RankingListContinetPrev4"));
+            });
 
             // The blank portrait that profile pictures start as, read for its size.
             EngineLoop.RegisterAsset("UI/Textures/Temp_Profile/IconUser", () => new Texture2D(128, 128));

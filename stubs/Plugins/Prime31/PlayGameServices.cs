@@ -81,9 +81,10 @@ namespace Prime31
             NativeCallbackPump.Post(() => GPGManager.OnAuthenticationSucceeded(playerId));
         }
 
+        // The achievements view, which this stand-in shows as a line in the log.
         public static void showAchievements()
         {
-            Log("showAchievements: " + m_achievements.Count + " recorded");
+            Debug.Log("[PlayGameServices] achievements view: " + m_achievements.Count + " recorded");
         }
 
         public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
