@@ -79,7 +79,13 @@ namespace Olympic.Host
             Popup("DummyPanelIngameLevelSelect", typeof(UIPopupPanelIngameLevelSelect));
             Popup("PanelTitle", typeof(UIPopupPanelTitle));
             Popup("PanelShop", typeof(UIPopupPanelShop), c => Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On"));
-            Popup("PanelMail", typeof(UIPopupPanelMailBox));
+            // The system and friend tabs each list their mail.
+            Popup("PanelMail", typeof(UIPopupPanelMailBox), c =>
+            {
+                Clips(Get<Animation>(c, "animationTab"), "MailTab1Idle", "MailTab2Idle", "MailTab1On", "MailTab2On");
+                Slot<UIMailBoxSystemSlot>(Get<UIMailBoxSystem>(c, "uiShopSystem"), "uiWrapContentsList");
+                Elements(Slot<UIMailBoxFriendSlot>(Get<UIMailBoxFriend>(c, "uiShopFriend"), "uiWrapContentsList"), "textureProfiles", 3);
+            });
             Popup("PanelPopupOption", typeof(UIPopupPanelOption));
             // Four tabs, the three top rankers above the list, and the sport carousel: all sports, then
             // each sport, each with its slide clips.
