@@ -73,12 +73,21 @@ namespace Olympic.Host
             Popup("PanelReward", typeof(UIPanelPopupRewardCenter));
             Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina));
             Popup("PanelPopupCP", typeof(UIPopupPanelCrossPromotion));
-            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem));
+            // A slot for each sport's equipment.
+            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Elements(c, "arrObjectSlotContent", 6));
             Popup("PanelPopupReview", typeof(UIPanelPopupReview));
             Popup("PanelPopupBuy", typeof(UIPopupPanelBuy));
             Popup("DummyPanelIngameLevelSelect", typeof(UIPopupPanelIngameLevelSelect));
             Popup("PanelTitle", typeof(UIPopupPanelTitle));
-            Popup("PanelShop", typeof(UIPopupPanelShop), c => Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On"));
+            // Its two tabs: the pebble packs above the list of packages, and the stamina packs.
+            Popup("PanelShop", typeof(UIPopupPanelShop), c =>
+            {
+                Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On");
+                UIShopPebble pebble = Get<UIShopPebble>(c, "uiShopPebble");
+                Elements(pebble, "pebbleSlot", 3);
+                Slot<UIShopPackageSlot>(pebble, "uiWrapContentsList");
+                Elements(Get<UIShopStamina>(c, "uiShopStamina"), "slots", 2);
+            });
             // The system and friend tabs each list their mail.
             Popup("PanelMail", typeof(UIPopupPanelMailBox), c =>
             {
