@@ -8,6 +8,8 @@
 //   drag X1 Y1 X2 Y2 S  a finger down at (X1, Y1) (pixels, origin bottom left), moved evenly to (X2, Y2) over
 //                       S seconds of frames, then lifted
 //   back                the Android back key for one frame
+//   home S              the home key: the app goes to the background for S seconds of real time (no
+//                       frames run), then comes back
 //   wait S              the frames go on; the next line is read after S seconds
 //   screen              prints the open popups, top first: their labels, sliders and the names one can tap
 //   quit                Application.Quit
@@ -72,6 +74,11 @@ namespace Olympic.Host
                     case "back":
                         Input.SetKey(KeyCode.Escape, true);
                         m_backDown = true;
+                        break;
+                    case "home":
+                        EngineLoop.ApplicationPause(true);
+                        System.Threading.Thread.Sleep(TimeSpan.FromSeconds(Number(words[1])));
+                        EngineLoop.ApplicationPause(false);
                         break;
                     case "wait":
                         m_wait = Number(words[1]);

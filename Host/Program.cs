@@ -17,6 +17,7 @@ namespace Olympic.Host
         {
             SceneRoots.Register();
             Prefabs.Register();
+            LocalPushStandIn.Register();
             Application.LoadLevel("Splash");
 
             Commands commands = new Commands(System.Console.Out);

@@ -42,6 +42,9 @@ namespace Olympic.Host
             splash.developed = Child(root, "developed");
             splash.orientation = ScreenOrientation.Portrait;
             splash.delayTime = 1.5f;
+
+            // The persistent service that schedules the reminders when the app goes to the background.
+            new GameObject("BackGroundService").AddComponent<BackGroundService>();
             Activate(root);
         }
 

@@ -120,6 +120,13 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // The app goes to the background (true) or comes back (false): OnApplicationPause to every
+        // running script, as the player's home key and return give it.
+        public static void ApplicationPause(bool paused)
+        {
+            SendToAll(s => s.OnApplicationPause, paused);
+        }
+
         public static void Run(int frames, float deltaTime = 1f / 60f)
         {
             for (int i = 0; i < frames; i++)

@@ -241,6 +241,7 @@ namespace UnityEngine
             public MethodInfo OnDisable;
             public MethodInfo OnDestroy;
             public MethodInfo OnApplicationQuit;
+            public MethodInfo OnApplicationPause;
             public MethodInfo OnLevelWasLoaded;
         }
 
@@ -262,6 +263,7 @@ namespace UnityEngine
                 set.OnDisable = Find(type, "OnDisable", Type.EmptyTypes);
                 set.OnDestroy = Find(type, "OnDestroy", Type.EmptyTypes);
                 set.OnApplicationQuit = Find(type, "OnApplicationQuit", Type.EmptyTypes);
+                set.OnApplicationPause = Find(type, "OnApplicationPause", new Type[] { typeof(bool) });
                 set.OnLevelWasLoaded = Find(type, "OnLevelWasLoaded", new Type[] { typeof(int) });
                 s_Sets[type] = set;
             }

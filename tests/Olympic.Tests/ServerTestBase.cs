@@ -27,6 +27,7 @@ public abstract class ServerTestBase : IDisposable
         NetworkTimeout.IsRequest = false;
         SceneRoots.Register();
         Prefabs.Register();
+        LocalPushStandIn.Register();
         m_player = new Commands(m_output);
 
         m_server = new GameServer(GameServer.GetFreePort());
