@@ -129,6 +129,11 @@ namespace Olympic.Host
                     {
                         field.SetValue(target, Activator.CreateInstance(field.FieldType));
                     }
+                    else if (IsSerializableStruct(field.FieldType))
+                    {
+                        Fill(value, Child(owner, field.Name), depth + 1);
+                        field.SetValue(target, value);
+                    }
                     else if (IsEmpty(value))
                     {
                         object part = Make(field.FieldType, field.Name, owner, depth);
@@ -246,7 +251,7 @@ namespace Olympic.Host
             Type element = array.GetType().GetElementType();
             for (int i = 0; i < array.Length; i++)
             {
-                if (IsEmpty(array.GetValue(i)))
+                if (IsEmpty(array.GetValue(i)) || IsSerializableStruct(element))
                 {
                     array.SetValue(Make(element, name + i, owner, depth), i);
                 }
@@ -289,7 +294,7 @@ namespace Olympic.Host
                 }
                 return component;
             }
-            if (typeof(UnityEngine.Object).IsAssignableFrom(type) || depth >= MaxDepth || !IsSerializableClass(type))
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type) || depth >= MaxDepth || !(IsSerializableClass(type) || IsSerializableStruct(type)))
             {
                 return null;
             }
@@ -336,6 +341,12 @@ namespace Olympic.Host
         {
             return t.IsClass && t.IsSerializable && !t.IsGenericType && t != typeof(string)
                 && !typeof(IEnumerable).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
+        // A [Serializable] struct of the game's (not a number, an enum or an engine value type).
+        private static bool IsSerializableStruct(Type t)
+        {
+            return t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsSerializable && t.Assembly == typeof(UIPopupPanel).Assembly;
         }
 
         private static FieldInfo Field(Type type, string name)

@@ -21,7 +21,8 @@ namespace Olympic.Host
             Popup("PanelSelectSport", typeof(UIPopupPanelSelectSport));
             Popup("PanelEquipSelect", typeof(UIPopupPanelEquipSelet));
             Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange));
-            Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect));
+            // A button for each language, in the order of CommonDefine.LanguageType.
+            Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect), c => Elements(c, "languageButton", (int)CommonDefine.LanguageType.Count));
             Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect));
             Popup("PanelLevelChange", typeof(UIPopupPanelLevelChange));
             Popup("PanelMsgItem", typeof(UIPopupPanelPackagePopup));
@@ -65,7 +66,8 @@ namespace Olympic.Host
             // A row of four nations a slot.
             Popup("PanelPopupNationSelect", typeof(UIPopupPanelNationSelect), c => Elements(Slot<UINationSelectSlotContent>(c, "uiWrapContentList"), "m_slotNation", 4));
             Popup("PanelPopupAccountChange", typeof(UIPopupPanelAccountChange));
-            Popup("PanelPopupProfile", typeof(UIPopupPanelProfile));
+            // A best-score row for each sport.
+            Popup("PanelPopupProfile", typeof(UIPopupPanelProfile), c => Elements(c, "slots", 6));
             Popup("PanelPopupProfileEdit", typeof(UIPopupPanelProfileEdit));
             Popup("PanelPopupMsg", typeof(UIPopupPanelMsg));
             Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
