@@ -73,7 +73,8 @@ namespace Olympic.Host
             Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
             Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking));
             Popup("PanelReward", typeof(UIPanelPopupRewardCenter));
-            Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina));
+            // Rows of three friends.
+            Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina), c => Elements(Slot<UIFriendListWrapSlot>(c, "uiWrapContentList"), "m_arrChildContents", 3));
             Popup("PanelPopupCP", typeof(UIPopupPanelCrossPromotion));
             // A slot for each sport's equipment.
             Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Elements(c, "arrObjectSlotContent", 6));

@@ -23,7 +23,9 @@ public abstract class ServerTestBase : IDisposable
     {
         EngineLoop.Reset();
         m_dataFolder = Path.Combine(Path.Combine(Path.GetTempPath(), "OlympicTests"), Guid.NewGuid().ToString("N"));
-        EngineLoop.DataFolder = m_dataFolder;
+        // The device's data folder; beside it, what the machine's other devices share (their
+        // Facebook users).
+        EngineLoop.DataFolder = Path.Combine(m_dataFolder, "Device");
         NetworkTimeout.IsRequest = false;
         SceneRoots.Register();
         Prefabs.Register();

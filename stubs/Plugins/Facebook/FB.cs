@@ -2,8 +2,10 @@
 // delegates and constants, written from their callers (FacebookManager, UIPopupPanelWorldRanking), called
 // members only. Nothing leaves this machine: Init and Login succeed, Login issues a generated user id and
 // access token, and the Graph calls are answered with small JSON built from this stand-in's own state
-// (the logged-in user's id and name, empty friend lists, empty picture URLs). Dialogs (AppRequest, Feed)
-// answer as sent to the recipients given. Every callback arrives in a later frame, as the SDK's do.
+// (the logged-in user's id and name, empty picture URLs). The Facebook users who logged in through this
+// stand-in beside the same data folders (another data folder is another device) are all friends, with the
+// game installed; nobody is left to invite. Dialogs (AppRequest, Feed) answer as sent to the recipients
+// given. Every callback arrives in a later frame, as the SDK's do.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -80,6 +82,10 @@ public static class FB
                 System.IO.File.WriteAllText(file, (100000000000000L + m_random.Next(1, int.MaxValue)).ToString());
             }
             UserId = System.IO.File.ReadAllText(file).Trim();
+            if (!Users().Contains(UserId))
+            {
+                System.IO.File.AppendAllText(WorldFile, UserId + System.Environment.NewLine);
+            }
             AccessToken = Guid.NewGuid().ToString("N");
             IsLoggedIn = true;
 
@@ -174,8 +180,8 @@ public static class FB
         int first = (segments.Length > 1 && segments[0].StartsWith("v")) ? 1 : 0;   // "v2.6/me/..." names an API version
         if (segments.Length > first + 1)
         {
-            // me/friends, me/invitable_friends, <id>/taggable_friends ...: nobody in the list.
-            node.Add("data", new List<object>());
+            // me/friends: the other users; me/invitable_friends and the rest: nobody.
+            node.Add("data", "friends" == segments[first + 1] ? Friends() : new List<object>());
             return node;
         }
 
@@ -194,10 +200,45 @@ public static class FB
         if (fields.Contains("friends"))
         {
             Dictionary<string, object> friends = new Dictionary<string, object>();
-            friends.Add("data", new List<object>());
+            friends.Add("data", fields.Contains("taggable_friends") ? new List<object>() : Friends());
             node.Add(fields.Contains("taggable_friends") ? "taggable_friends" : "friends", friends);
         }
         return node;
+    }
+
+    // The Facebook users of this machine's devices: a line each, beside the data folders.
+    private static string WorldFile
+    {
+        get { return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(EngineLoop.DataFolder.TrimEnd('/', '\\')), "FacebookUsers.txt"); }
+    }
+
+    private static List<string> Users()
+    {
+        return System.IO.File.Exists(WorldFile) ? new List<string>(System.IO.File.ReadAllLines(WorldFile)) : new List<string>();
+    }
+
+    private static List<object> Friends()
+    {
+        List<object> friends = new List<object>();
+        foreach (string id in Users())
+        {
+            if (id.Length == 0 || id == UserId)
+            {
+                continue;
+            }
+            Dictionary<string, object> pictureData = new Dictionary<string, object>();
+            pictureData.Add("is_silhouette", true);
+            pictureData.Add("url", string.Empty);
+            Dictionary<string, object> picture = new Dictionary<string, object>();
+            picture.Add("data", pictureData);
+            Dictionary<string, object> friend = new Dictionary<string, object>();
+            friend.Add("id", id);
+            friend.Add("name", FirstName + " " + id);
+            friend.Add("installed", true);
+            friend.Add("picture", picture);
+            friends.Add(friend);
+        }
+        return friends;
     }
 
     private static string NewObjectId()
