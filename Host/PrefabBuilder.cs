@@ -312,7 +312,9 @@ namespace Olympic.Host
 
         private static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+            // A field hidden from the inspector keeps its default in a prefab or scene.
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)
+                || f.GetCustomAttributes(typeof(HideInInspector), true).Length > 0)
             {
                 return false;
             }

@@ -30,7 +30,12 @@ namespace Olympic.Host
             Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
             Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult));
             Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament));
-            Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P));
+            // The bracket of four, and the calls it plays for the stage.
+            Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P), c =>
+            {
+                Elements(c, "slots", IngameRankingSystem.TOTAL_PLAYER_COUNT);
+                SportAudio(c);
+            });
             Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P));
             Popup("PanelHUDInOutro4P3D", typeof(UIPopupPanelHUDInOutro4P3D));
             Popup("PanelHUDSkeet", typeof(UIPopupPanelSkeetHUD));
@@ -90,6 +95,18 @@ namespace Olympic.Host
             SoccerScene.RegisterPrefabs();
             TableTennisScene.RegisterPrefabs();
             TennisScene.RegisterPrefabs();
+        }
+
+        /// <summary>
+        /// A stage call of each sport (the clips are indexed by sport) that an intro popup plays.
+        /// </summary>
+        public static void SportAudio(Component popup)
+        {
+            UIPopupPanelActiveSportAudio audio = popup.gameObject.AddComponent<UIPopupPanelActiveSportAudio>();
+            int sports = System.Enum.GetValues(typeof(Olympic.Common.eSport)).Length;
+            Elements(audio, "audio3rd", sports);
+            Elements(audio, "audioFinal", sports);
+            Elements(audio, "audioSemiFinal", sports);
         }
     }
 }

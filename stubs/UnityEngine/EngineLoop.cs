@@ -143,7 +143,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // A fresh engine holds no prefabs until the Host (or a test) registers them again.
             Resources.ClearPrefabAssets();
+            Resources.s_Prefabs.Clear();
             foreach (GameObject go in GameObject.Roots(true))
             {
                 go.DestroyNow();

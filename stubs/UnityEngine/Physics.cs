@@ -1,5 +1,8 @@
-// Stand-in for the Unity engine: Physics, colliders and Rigidbody. There is no physics engine: raycasts hit
-// nothing and bodies only keep their state and the plain velocity arithmetic (not the real engine).
+// Stand-in for the Unity engine: Physics, colliders and Rigidbody. There is no physics engine: raycasts meet
+// only box colliders (the shape the scenes' targets hold) and bodies only keep their state and the plain
+// velocity arithmetic (not the real engine).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum ForceMode
@@ -40,29 +43,46 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return false;
+            return Cast(new Ray(origin, direction), maxDistance, layerMask).Count > 0;
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
         public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return false;
+            return Cast(ray, maxDistance, layerMask).Count > 0;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            List<RaycastHit> hits = Cast(ray, maxDistance, layerMask);
+            hitInfo = hits.Count > 0 ? hits[0] : new RaycastHit();
+            return hits.Count > 0;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return new RaycastHit[0];
+            return Cast(ray, maxDistance, layerMask).ToArray();
+        }
+
+        // The enabled box colliders of active objects on the mask's layers that the ray enters within
+        // maxDistance, nearest first.
+        private static List<RaycastHit> Cast(Ray ray, float maxDistance, int layerMask)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+            {
+                RaycastHit hit;
+                if (box.enabled && (layerMask & (1 << box.gameObject.layer)) != 0 && box.Intersect(ray, out hit) && hit.distance <= maxDistance)
+                {
+                    hits.Add(hit);
+                }
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits;
         }
 
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -76,7 +96,7 @@ namespace UnityEngine
         private Vector3 m_point;
         private Vector3 m_normal;
         private float m_distance;
-        private Collider m_collider;
+        internal Collider m_collider;
 
         public Vector3 point { get { return m_point; } set { m_point = value; } }
         public Vector3 normal { get { return m_normal; } set { m_normal = value; } }
@@ -102,6 +122,47 @@ namespace UnityEngine
 
         public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
         public bool isTrigger { get; set; }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+
+        // Where the ray enters the box (in the box's own space, so turned and scaled with it); a ray
+        // that starts inside meets nothing, as in Unity.
+        internal bool Intersect(Ray ray, out RaycastHit hit)
+        {
+            hit = new RaycastHit();
+            Transform t = transform;
+            Vector3 origin = t.InverseTransformPoint(ray.origin) - center;
+            Vector3 direction = t.InverseTransformPoint(ray.origin + ray.direction) - t.InverseTransformPoint(ray.origin);
+            float near = 0f;
+            float far = float.MaxValue;
+            int face = -1;
+            for (int i = 0; i < 3; i++)
+            {
+                float half = size[i] * 0.5f;
+                if (Mathf.Abs(direction[i]) < 1e-9f)
+                {
+                    if (Mathf.Abs(origin[i]) > half) { return false; }
+                    continue;
+                }
+                float enter = (-Mathf.Sign(direction[i]) * half - origin[i]) / direction[i];
+                float exit = (Mathf.Sign(direction[i]) * half - origin[i]) / direction[i];
+                if (enter > near) { near = enter; face = i; }
+                far = Mathf.Min(far, exit);
+                if (near > far) { return false; }
+            }
+            if (face < 0) { return false; }
+            Vector3 normal = Vector3.zero;
+            normal[face] = -Mathf.Sign(direction[face]);
+            hit.point = ray.GetPoint(near);
+            hit.normal = t.TransformDirection(normal).normalized;
+            hit.distance = near;
+            hit.m_collider = this;
+            return true;
+        }
     }
 
     public class Collider2D : Behaviour
