@@ -141,6 +141,8 @@ public class ClayMaingame : GameBase
         {
             m_panelHUD = UIPopupPanelManager.PlayPopup<UIPopupPanelSkeetHUD>(PopupAttribute.None);
             m_panelHUD.Init(gameSystem);
+            // Shown at once (its In waits a frame), as the station banner's coroutine runs on it.
+            m_panelHUD.SetActive(true);
         }
 
         m_panelHUD.Settings(gameSystem.RankingSystem.GetTournament(m_gameState), m_gameState,
