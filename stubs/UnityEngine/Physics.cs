@@ -135,8 +135,9 @@ namespace UnityEngine
         {
             hit = new RaycastHit();
             Transform t = transform;
-            Vector3 origin = t.InverseTransformPoint(ray.origin) - center;
-            Vector3 direction = t.InverseTransformPoint(ray.origin + ray.direction) - t.InverseTransformPoint(ray.origin);
+            Vector3 start = t.InverseTransformPoint(ray.origin);
+            Vector3 direction = t.InverseTransformPoint(ray.origin + ray.direction) - start;
+            Vector3 origin = start - center;
             float near = 0f;
             float far = float.MaxValue;
             int face = -1;
