@@ -129,6 +129,11 @@ namespace Olympic.Host
                     {
                         field.SetValue(target, Activator.CreateInstance(field.FieldType));
                     }
+                    else if (IsSerializableStruct(field.FieldType))
+                    {
+                        Fill(value, Child(owner, field.Name), depth + 1);
+                        field.SetValue(target, value);
+                    }
                     else if (IsEmpty(value))
                     {
                         object part = Make(field.FieldType, field.Name, owner, depth);
@@ -152,6 +157,19 @@ namespace Olympic.Host
             GameObject owner = ((Component)target).gameObject;
             FillArray(array, fieldName, owner, 1);
             field.SetValue(target, array);
+        }
+
+        /// <summary>
+        /// Gives an array field its length and each element the inspector values set here.
+        /// </summary>
+        public static void Each<T>(object target, string fieldName, int length, Action<T, int> setUp)
+        {
+            Elements(target, fieldName, length);
+            T[] array = Get<T[]>(target, fieldName);
+            for (int i = 0; i < array.Length; i++)
+            {
+                setUp(array[i], i);
+            }
         }
 
         /// <summary>
@@ -233,7 +251,7 @@ namespace Olympic.Host
             Type element = array.GetType().GetElementType();
             for (int i = 0; i < array.Length; i++)
             {
-                if (IsEmpty(array.GetValue(i)))
+                if (IsEmpty(array.GetValue(i)) || IsSerializableStruct(element))
                 {
                     array.SetValue(Make(element, name + i, owner, depth), i);
                 }
@@ -276,7 +294,7 @@ namespace Olympic.Host
                 }
                 return component;
             }
-            if (typeof(UnityEngine.Object).IsAssignableFrom(type) || depth >= MaxDepth || !IsSerializableClass(type))
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type) || depth >= MaxDepth || !(IsSerializableClass(type) || IsSerializableStruct(type)))
             {
                 return null;
             }
@@ -312,7 +330,9 @@ namespace Olympic.Host
 
         private static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+            // A field hidden from the inspector keeps its default in a prefab or scene.
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)
+                || f.GetCustomAttributes(typeof(HideInInspector), true).Length > 0)
             {
                 return false;
             }
@@ -323,6 +343,12 @@ namespace Olympic.Host
         {
             return t.IsClass && t.IsSerializable && !t.IsGenericType && t != typeof(string)
                 && !typeof(IEnumerable).IsAssignableFrom(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
+        // A [Serializable] struct of the game's (not a number, an enum or an engine value type).
+        private static bool IsSerializableStruct(Type t)
+        {
+            return t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsSerializable && t.Assembly == typeof(UIPopupPanel).Assembly;
         }
 
         private static FieldInfo Field(Type type, string name)

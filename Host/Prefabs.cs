@@ -21,7 +21,8 @@ namespace Olympic.Host
             Popup("PanelSelectSport", typeof(UIPopupPanelSelectSport));
             Popup("PanelEquipSelect", typeof(UIPopupPanelEquipSelet));
             Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange));
-            Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect));
+            // A button for each language, in the order of CommonDefine.LanguageType.
+            Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect), c => Elements(c, "languageButton", (int)CommonDefine.LanguageType.Count));
             Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect));
             Popup("PanelLevelChange", typeof(UIPopupPanelLevelChange));
             Popup("PanelMsgItem", typeof(UIPopupPanelPackagePopup));
@@ -38,14 +39,11 @@ namespace Olympic.Host
                 Animation hurryUp = Get<GameObject>(c, "msgHurryUp").AddComponent<Animation>();
                 hurryUp.clip = Clip(hurryUp, "HurryUp", 5f);
             });
-            // The bracket's four players; the stage's cheer, a clip a sport.
+            // The bracket of four, and the calls it plays for the stage.
             Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P), c =>
             {
-                Elements(c, "slots", 4);
-                Component audio = Build(c.gameObject, typeof(UIPopupPanelActiveSportAudio));
-                Elements(audio, "audioSemiFinal", 6);
-                Elements(audio, "audioFinal", 6);
-                Elements(audio, "audio3rd", 6);
+                Elements(c, "slots", IngameRankingSystem.TOTAL_PLAYER_COUNT);
+                SportAudio(c);
             });
             Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P));
             Popup("PanelHUDInOutro4P3D", typeof(UIPopupPanelHUDInOutro4P3D));
@@ -81,23 +79,54 @@ namespace Olympic.Host
             // A row of four nations a slot.
             Popup("PanelPopupNationSelect", typeof(UIPopupPanelNationSelect), c => Elements(Slot<UINationSelectSlotContent>(c, "uiWrapContentList"), "m_slotNation", 4));
             Popup("PanelPopupAccountChange", typeof(UIPopupPanelAccountChange));
-            Popup("PanelPopupProfile", typeof(UIPopupPanelProfile));
+            // A best-score row for each sport.
+            Popup("PanelPopupProfile", typeof(UIPopupPanelProfile), c => Elements(c, "slots", 6));
             Popup("PanelPopupProfileEdit", typeof(UIPopupPanelProfileEdit));
             Popup("PanelPopupMsg", typeof(UIPopupPanelMsg));
             Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
             Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking));
             Popup("PanelReward", typeof(UIPanelPopupRewardCenter));
-            Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina));
+            // Rows of three friends.
+            Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina), c => Elements(Slot<UIFriendListWrapSlot>(c, "uiWrapContentList"), "m_arrChildContents", 3));
             Popup("PanelPopupCP", typeof(UIPopupPanelCrossPromotion));
-            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem));
+            // A slot for each sport's equipment.
+            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Elements(c, "arrObjectSlotContent", 6));
             Popup("PanelPopupReview", typeof(UIPanelPopupReview));
             Popup("PanelPopupBuy", typeof(UIPopupPanelBuy));
             Popup("DummyPanelIngameLevelSelect", typeof(UIPopupPanelIngameLevelSelect));
             Popup("PanelTitle", typeof(UIPopupPanelTitle));
-            Popup("PanelShop", typeof(UIPopupPanelShop), c => Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On"));
-            Popup("PanelMail", typeof(UIPopupPanelMailBox));
+            // Its two tabs: the pebble packs above the list of packages, and the stamina packs.
+            Popup("PanelShop", typeof(UIPopupPanelShop), c =>
+            {
+                Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On");
+                UIShopPebble pebble = Get<UIShopPebble>(c, "uiShopPebble");
+                Elements(pebble, "pebbleSlot", 3);
+                Slot<UIShopPackageSlot>(pebble, "uiWrapContentsList");
+                Elements(Get<UIShopStamina>(c, "uiShopStamina"), "slots", 2);
+            });
+            // The system and friend tabs each list their mail.
+            Popup("PanelMail", typeof(UIPopupPanelMailBox), c =>
+            {
+                Clips(Get<Animation>(c, "animationTab"), "MailTab1Idle", "MailTab2Idle", "MailTab1On", "MailTab2On");
+                Slot<UIMailBoxSystemSlot>(Get<UIMailBoxSystem>(c, "uiShopSystem"), "uiWrapContentsList");
+                Elements(Slot<UIMailBoxFriendSlot>(Get<UIMailBoxFriend>(c, "uiShopFriend"), "uiWrapContentsList"), "textureProfiles", 3);
+            });
             Popup("PanelPopupOption", typeof(UIPopupPanelOption));
-            Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking));
+            // Four tabs, the three top rankers above the list, and the sport carousel: all sports, then
+            // each sport, each with its slide clips.
+            Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking), c =>
+            {
+                Slot<UIFriendRankingListSlotContent>(c, "uiWrapContentList");
+                Each<UICustomAnimationObject>(c, "m_animObject", 4, (tab, i) => tab.tab = (ERankTab)i);
+                Elements(c, "m_TopRanker", 3);
+                Each<GameObject>(c, "sportObject", 7, (sport, i) => Clips(sport.AddComponent<Animation>(),
+                    "RankingListContinetIdle1", "RankingListContinetIdle2", "RankingListContinetIdle3", "RankingListContinetIdle4",
+                    "RankingListContinetNext1", "RankingListContinetNext2", "RankingListContinetNext3", "RankingListContinetNext4",
+                    "RankingListContinetPrev1", "RankingListContinetPrev2", "RankingListContinetPrev3", "RankingListContinetPrev4"));
+            });
+
+            // The blank portrait that profile pictures start as, read for its size.
+            EngineLoop.RegisterAsset("UI/Textures/Temp_Profile/IconUser", () => new Texture2D(128, 128));
 
             // Each sport's characters and what its popups need beyond the above.
             ArcheryScene.RegisterPrefabs();
@@ -106,6 +135,18 @@ namespace Olympic.Host
             SoccerScene.RegisterPrefabs();
             TableTennisScene.RegisterPrefabs();
             TennisScene.RegisterPrefabs();
+        }
+
+        /// <summary>
+        /// A stage call of each sport (the clips are indexed by sport) that an intro popup plays.
+        /// </summary>
+        public static void SportAudio(Component popup)
+        {
+            UIPopupPanelActiveSportAudio audio = popup.gameObject.AddComponent<UIPopupPanelActiveSportAudio>();
+            int sports = System.Enum.GetValues(typeof(Olympic.Common.eSport)).Length;
+            Elements(audio, "audio3rd", sports);
+            Elements(audio, "audioFinal", sports);
+            Elements(audio, "audioSemiFinal", sports);
         }
     }
 }

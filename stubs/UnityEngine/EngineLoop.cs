@@ -121,6 +121,13 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // The app goes to the background (true) or comes back (false): OnApplicationPause to every
+        // running script, as the player's home key and return give it.
+        public static void ApplicationPause(bool paused)
+        {
+            SendToAll(s => s.OnApplicationPause, paused);
+        }
+
         public static void Run(int frames, float deltaTime = 1f / 60f)
         {
             for (int i = 0; i < frames; i++)
@@ -144,7 +151,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // A fresh engine holds no prefabs until the Host (or a test) registers them again.
             Resources.ClearPrefabAssets();
+            Resources.s_Prefabs.Clear();
             foreach (GameObject go in GameObject.Roots(true))
             {
                 go.DestroyNow();
@@ -186,6 +195,13 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, Action<GameObject> build)
         {
             Resources.s_Prefabs[path] = build;
+        }
+
+        // Another asset that Resources.Load finds at this path (a blank texture the code reads, ...):
+        // made on first load.
+        public static void RegisterAsset(string path, Func<Object> create)
+        {
+            Resources.s_Assets[path] = create;
         }
 
         public static void RegisterJavaClass(string javaClassName, Func<string, object[], object> handler)

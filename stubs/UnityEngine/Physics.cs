@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: Physics, colliders and Rigidbody (not the real engine). A plain world steps
-// in the fixed update (PhysicsWorld): bodies fly under gravity, box and sphere colliders take rays and
-// triggers; other colliders have no shape and are never hit.
+// Stand-in for the Unity engine: Physics, colliders and Rigidbody (not the real engine). There is no physics
+// engine, only a plain step (PhysicsWorld): raycasts meet only box colliders (the shape the scenes' targets
+// hold), bodies fly under gravity, and a body's sphere collider meets box colliders as trigger or contact.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum ForceMode
@@ -41,8 +43,7 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            RaycastHit hitInfo;
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
+            return Cast(new Ray(origin, direction), maxDistance, layerMask).Count > 0;
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -52,28 +53,36 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            RaycastHit hitInfo;
-            return Raycast(ray, out hitInfo, maxDistance, layerMask);
+            return Cast(ray, maxDistance, layerMask).Count > 0;
         }
 
-        // The nearest hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            hitInfo = new RaycastHit();
-            RaycastHit[] hits = RaycastAll(ray, maxDistance, layerMask);
-            foreach (RaycastHit hit in hits)
-            {
-                if ((object)hitInfo.collider == null || hit.distance < hitInfo.distance)
-                {
-                    hitInfo = hit;
-                }
-            }
-            return hits.Length > 0;
+            List<RaycastHit> hits = Cast(ray, maxDistance, layerMask);
+            hitInfo = hits.Count > 0 ? hits[0] : new RaycastHit();
+            return hits.Count > 0;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return PhysicsWorld.RaycastAll(ray, maxDistance, layerMask);
+            return Cast(ray, maxDistance, layerMask).ToArray();
+        }
+
+        // The enabled box colliders of active objects on the mask's layers that the ray enters within
+        // maxDistance, nearest first.
+        private static List<RaycastHit> Cast(Ray ray, float maxDistance, int layerMask)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+            {
+                RaycastHit hit;
+                if (box.enabled && (layerMask & (1 << box.gameObject.layer)) != 0 && box.Intersect(ray, out hit) && hit.distance <= maxDistance)
+                {
+                    hits.Add(hit);
+                }
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits;
         }
 
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -87,21 +96,13 @@ namespace UnityEngine
         private Vector3 m_point;
         private Vector3 m_normal;
         private float m_distance;
-        private Collider m_collider;
+        internal Collider m_collider;
 
         public Vector3 point { get { return m_point; } set { m_point = value; } }
         public Vector3 normal { get { return m_normal; } set { m_normal = value; } }
         public float distance { get { return m_distance; } set { m_distance = value; } }
         public Collider collider { get { return m_collider; } }
         public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
-
-        internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance)
-        {
-            m_collider = collider;
-            m_point = point;
-            m_normal = normal;
-            m_distance = distance;
-        }
     }
 
     public class Collision
@@ -121,21 +122,6 @@ namespace UnityEngine
 
         public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
         public bool isTrigger { get; set; }
-
-        // The point of the shape nearest to a world point (the point itself inside it); false for a
-        // collider without a shape.
-        internal virtual bool ClosestPoint(Vector3 point, out Vector3 closest)
-        {
-            closest = point;
-            return false;
-        }
-
-        // Where a ray from outside enters the shape.
-        internal virtual bool Raycast(Ray ray, float maxDistance, out float distance)
-        {
-            distance = 0f;
-            return false;
-        }
     }
 
     public class SphereCollider : Collider
@@ -153,23 +139,6 @@ namespace UnityEngine
                 return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
             }
         }
-
-        internal override bool ClosestPoint(Vector3 point, out Vector3 closest)
-        {
-            Vector3 d = point - WorldCenter;
-            closest = d.magnitude <= WorldRadius ? point : WorldCenter + d.normalized * WorldRadius;
-            return true;
-        }
-
-        internal override bool Raycast(Ray ray, float maxDistance, out float distance)
-        {
-            Vector3 m = ray.origin - WorldCenter;
-            float b = Vector3.Dot(m, ray.direction);
-            float c = m.sqrMagnitude - WorldRadius * WorldRadius;
-            float disc = b * b - c;
-            distance = -b - Mathf.Sqrt(Mathf.Max(disc, 0f));
-            return c > 0f && disc >= 0f && distance >= 0f && distance <= maxDistance;
-        }
     }
 
     public class BoxCollider : Collider
@@ -177,38 +146,49 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        internal override bool ClosestPoint(Vector3 point, out Vector3 closest)
+        // The point of the box nearest to a world point (the point itself inside it).
+        internal Vector3 ClosestPoint(Vector3 point)
         {
             Vector3 p = transform.InverseTransformPoint(point) - center;
             Vector3 h = size * 0.5f;
             p = new Vector3(Mathf.Clamp(p.x, -h.x, h.x), Mathf.Clamp(p.y, -h.y, h.y), Mathf.Clamp(p.z, -h.z, h.z));
-            closest = transform.TransformPoint(p + center);
-            return true;
+            return transform.TransformPoint(p + center);
         }
 
-        // Slabs in the box's own space; the ray's parameter stays the world distance there.
-        internal override bool Raycast(Ray ray, float maxDistance, out float distance)
+        // Where the ray enters the box (in the box's own space, so turned and scaled with it); a ray
+        // that starts inside meets nothing, as in Unity.
+        internal bool Intersect(Ray ray, out RaycastHit hit)
         {
-            Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
-            Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
-            Vector3 h = size * 0.5f;
+            hit = new RaycastHit();
+            Transform t = transform;
+            Vector3 start = t.InverseTransformPoint(ray.origin);
+            Vector3 direction = t.InverseTransformPoint(ray.origin + ray.direction) - start;
+            Vector3 origin = start - center;
             float near = 0f;
-            float far = maxDistance;
+            float far = float.MaxValue;
+            int face = -1;
             for (int i = 0; i < 3; i++)
             {
-                if (Mathf.Abs(d[i]) < 1e-8f)
+                float half = size[i] * 0.5f;
+                if (Mathf.Abs(direction[i]) < 1e-9f)
                 {
-                    if (Mathf.Abs(o[i]) > h[i]) { distance = 0f; return false; }
+                    if (Mathf.Abs(origin[i]) > half) { return false; }
                     continue;
                 }
-                float t1 = (-h[i] - o[i]) / d[i];
-                float t2 = (h[i] - o[i]) / d[i];
-                near = Mathf.Max(near, Mathf.Min(t1, t2));
-                far = Mathf.Min(far, Mathf.Max(t1, t2));
+                float enter = (-Mathf.Sign(direction[i]) * half - origin[i]) / direction[i];
+                float exit = (Mathf.Sign(direction[i]) * half - origin[i]) / direction[i];
+                if (enter > near) { near = enter; face = i; }
+                far = Mathf.Min(far, exit);
+                if (near > far) { return false; }
             }
-            distance = near;
-            // A ray that starts inside the box does not hit it.
-            return near <= far && near > 0f;
+            if (face < 0) { return false; }
+            Vector3 normal = Vector3.zero;
+            normal[face] = -Mathf.Sign(direction[face]);
+            hit.point = ray.GetPoint(near);
+            hit.normal = t.TransformDirection(normal).normalized;
+            hit.distance = near;
+            hit.m_collider = this;
+            return true;
         }
     }
 

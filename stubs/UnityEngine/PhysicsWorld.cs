@@ -1,7 +1,7 @@
-// Stand-in for the Unity engine: the physics step and the ray queries over the box and sphere colliders of
-// the active objects (not the real engine). A body's sphere colliders meet the other shapes: with a
-// trigger, both objects get OnTriggerEnter, OnTriggerStay and OnTriggerExit; two solid ones get
-// OnCollisionEnter once, and the body stops moving into the other (no bounce, no friction, no spin).
+// Stand-in for the Unity engine: the physics step over the active objects (not the real engine). Bodies fly
+// under gravity; a body's sphere colliders meet the box colliders: with a trigger, both objects get
+// OnTriggerEnter, OnTriggerStay and OnTriggerExit; two solid ones get OnCollisionEnter once, and the body
+// stops moving into the box and is set back onto its surface (no bounce, no friction, no spin).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,23 +10,16 @@ namespace UnityEngine
     {
         private static Dictionary<long, Collider[]> s_touching = new Dictionary<long, Collider[]>();
 
-        internal static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-        {
-            List<RaycastHit> hits = new List<RaycastHit>();
-            foreach (Collider c in Colliders())
-            {
-                float distance;
-                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, maxDistance, out distance))
-                {
-                    hits.Add(new RaycastHit(c, ray.GetPoint(distance), -ray.direction, distance));
-                }
-            }
-            return hits.ToArray();
-        }
-
         internal static void Step(float dt)
         {
-            List<Collider> colliders = Colliders();
+            List<BoxCollider> boxes = new List<BoxCollider>();
+            foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+            {
+                if (box.enabled)
+                {
+                    boxes.Add(box);
+                }
+            }
             Dictionary<long, Collider[]> touching = new Dictionary<long, Collider[]>();
             foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
             {
@@ -37,9 +30,9 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    foreach (Collider other in colliders)
+                    foreach (BoxCollider box in boxes)
                     {
-                        Meet(body, sphere, other, touching);
+                        Meet(body, sphere, box, touching);
                     }
                 }
             }
@@ -55,20 +48,15 @@ namespace UnityEngine
             s_touching = touching;
         }
 
-        private static void Meet(Rigidbody body, SphereCollider sphere, Collider other, Dictionary<long, Collider[]> touching)
+        private static void Meet(Rigidbody body, SphereCollider sphere, BoxCollider other, Dictionary<long, Collider[]> touching)
         {
             Vector3 center = sphere.WorldCenter;
-            Vector3 closest;
-            if (other.gameObject == body.gameObject || !other.ClosestPoint(center, out closest)
-                || (center - closest).magnitude > sphere.WorldRadius)
+            Vector3 closest = other.ClosestPoint(center);
+            if (other.gameObject == body.gameObject || (center - closest).magnitude > sphere.WorldRadius)
             {
                 return;
             }
             long key = Key(sphere, other);
-            if (touching.ContainsKey(key))
-            {
-                return;
-            }
             touching[key] = new Collider[] { sphere, other };
             bool was = s_touching.ContainsKey(key);
             if (sphere.isTrigger || other.isTrigger)
@@ -102,19 +90,6 @@ namespace UnityEngine
         {
             a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
             b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
-        }
-
-        private static List<Collider> Colliders()
-        {
-            List<Collider> list = new List<Collider>();
-            foreach (Collider c in Object.FindObjectsOfType<Collider>())
-            {
-                if (c.enabled)
-                {
-                    list.Add(c);
-                }
-            }
-            return list;
         }
 
         private static bool IsLive(Collider c)
