@@ -32,6 +32,8 @@ namespace Olympic.Host
             eye.AddComponent<Animation>();
             SoccerCamera camera = eye.AddComponent<SoccerCamera>();
 
+            // By kick (and level): the keeper's share of random dives; the spots a kick may be taken
+            // from (the middle one for the first kicks at level 1); defenders on.
             SoccerLevelManager level = Child(root, "SoccerLevelManager").AddComponent<SoccerLevelManager>();
             level.m_keeperRandomActionRatio = new float[] { 0.5f, 0.45f, 0.4f, 0.35f, 0.3f };
             level.rangeShotPosition = new int[] { 1, 1, 1, 1, 1, 2, 2, 3, 3, 4 };
