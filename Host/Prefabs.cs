@@ -29,8 +29,16 @@ namespace Olympic.Host
             Popup("PanelPopupCredits", typeof(UIPopupPanelCredits));
             Popup("PanelMsgStamina", typeof(UIPopupPanelMsgStamina));
             Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
-            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult));
-            Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament));
+            // The player and the rival on the scoreboard (and on the period's result), up to two boost
+            // icons; the hurry-up banner plays its clip as long as it shows.
+            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult), c => Elements(c, "players", 2));
+            Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament), c =>
+            {
+                Elements(c, "players", 2);
+                Elements(c, "spriteItem", 2);
+                Animation hurryUp = Get<GameObject>(c, "msgHurryUp").AddComponent<Animation>();
+                hurryUp.clip = Clip(hurryUp, "HurryUp", 5f);
+            });
             // The bracket of four, and the calls it plays for the stage.
             Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P), c =>
             {

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine: Physics, colliders and Rigidbody. There is no physics engine: raycasts meet
-// only box colliders (the shape the scenes' targets hold) and bodies only keep their state and the plain
-// velocity arithmetic (not the real engine).
+// Stand-in for the Unity engine: Physics, colliders and Rigidbody (not the real engine). There is no physics
+// engine, only a plain step (PhysicsWorld): raycasts meet only box colliders (the shape the scenes' targets
+// hold), bodies fly under gravity, and a body's sphere collider meets box colliders as trigger or contact.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -124,10 +124,36 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
     }
 
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+
+        internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+
+        internal float WorldRadius
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+            }
+        }
+    }
+
     public class BoxCollider : Collider
     {
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
+
+        // The point of the box nearest to a world point (the point itself inside it).
+        internal Vector3 ClosestPoint(Vector3 point)
+        {
+            Vector3 p = transform.InverseTransformPoint(point) - center;
+            Vector3 h = size * 0.5f;
+            p = new Vector3(Mathf.Clamp(p.x, -h.x, h.x), Mathf.Clamp(p.y, -h.y, h.y), Mathf.Clamp(p.z, -h.z, h.z));
+            return transform.TransformPoint(p + center);
+        }
 
         // Where the ray enters the box (in the box's own space, so turned and scaled with it); a ray
         // that starts inside meets nothing, as in Unity.
@@ -179,6 +205,7 @@ namespace UnityEngine
     {
         private Vector3 m_velocity;
         private Vector3 m_angularVelocity;
+        private Vector3 m_pending;
         private bool m_sleeping;
 
         public float mass { get; set; } = 1f;
@@ -207,12 +234,27 @@ namespace UnityEngine
             }
         }
 
-        // The velocity change the force gives in one physics step (Force, Acceleration) or at once.
+        // The velocity change the force gives in one physics step (Force, Acceleration) or at once,
+        // applied at the next step under the constraints of that time.
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) { return; }
-            m_velocity += Mask(VelocityChange(force, mode), (int)constraints);
+            m_pending += VelocityChange(force, mode);
             m_sleeping = false;
+        }
+
+        // One fixed step: the forces added and gravity change the velocity, which moves the body
+        // (frozen axes stand still).
+        internal void Step(float dt)
+        {
+            if (isKinematic || m_sleeping)
+            {
+                m_pending = Vector3.zero;
+                return;
+            }
+            m_velocity = Mask(m_velocity + m_pending + (useGravity ? Physics.gravity * dt : Vector3.zero), (int)constraints);
+            m_pending = Vector3.zero;
+            transform.position += m_velocity * dt;
         }
 
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
@@ -226,6 +268,7 @@ namespace UnityEngine
 
         public void Sleep()
         {
+            m_pending = Vector3.zero;
             m_velocity = Vector3.zero;
             m_angularVelocity = Vector3.zero;
             m_sleeping = true;
