@@ -71,7 +71,8 @@ namespace Olympic.Host
             Popup("PanelPopupProfileEdit", typeof(UIPopupPanelProfileEdit));
             Popup("PanelPopupMsg", typeof(UIPopupPanelMsg));
             Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
-            Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking));
+            // A row for each sport, in the order of eSport.
+            Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking), c => Elements(c, "m_sportInformation", 6));
             Popup("PanelReward", typeof(UIPanelPopupRewardCenter));
             // Rows of three friends.
             Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina), c => Elements(Slot<UIFriendListWrapSlot>(c, "uiWrapContentList"), "m_arrChildContents", 3));

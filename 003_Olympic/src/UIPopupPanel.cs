@@ -176,8 +176,7 @@ public class UIPopupPanel : MonoBehaviourObject
     public void In( bool isBackIn ) { In( isBackIn , false ); }
     public void In( bool isBackIn , bool isImmediately )
     {
-        // Once Out has been called, every later In is ignored, because m_isImpossibleIn is only
-        // ever set to true.
+        // From Out until the panel has stopped, In is ignored.
         if( m_isImpossibleIn == true )
         {
             return;
@@ -230,7 +229,7 @@ public class UIPopupPanel : MonoBehaviourObject
     public void Out( bool isBackOut ) { Out( isBackOut , false ); }
     public void Out( bool isBackOut , bool isImmediately )
     {
-        // Blocks any later In, even when this Out is immediate.
+        // Blocks In until the panel has stopped (at once when this Out is immediate).
         m_isImpossibleIn = true;
 
         //! 1.연출 초기화
@@ -357,6 +356,8 @@ public class UIPopupPanel : MonoBehaviourObject
         m_isPlay = false;
 
         m_isOut = false;
+
+        m_isImpossibleIn = false;
 
         //! 델리게이트 함수 호출
         if( onClosePopupEvent != null )

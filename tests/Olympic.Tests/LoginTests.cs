@@ -1,13 +1,7 @@
-// Login jobs (L3, J3–J8) through the program's own classes as the program joins them: PacketManager →
-// WebClientManager → the game server stand-in (started here on a free loopback port), and LoginManager →
-// the SelleDor and Facebook stand-ins, with the frame loop driven while the code waits. The popups the login
-// opens (the account choice, the message box) come from prefabs that are not in the repo: the test builds
-// the panel as its prefab holds it, under the title scene's NGUI root, and taps its buttons as the player would.
+// Login jobs (J3–J9) as the player meets them: the title scene loaded by name once the web client points
+// at the game server stand-in (started here on a free loopback port), the buttons the screens bind
+// tapped, the labels of the open popups read, and the player's account checked on the server.
 
-using System;
-using System.Collections.Generic;
-using System.Reflection;
-using System.Threading;
 using Olympic.Common;
 using Olympic.Server;
 using UnityEngine;
@@ -15,263 +9,171 @@ using Xunit;
 
 public class LoginTests : ServerTestBase
 {
-    /// <summary>
-    /// Pumps the web client alone, as PacketManager.Update does each frame.
-    /// </summary>
-    private static bool PumpWebClient(Func<bool> condition)
+    [Fact]
+    public void J3_TheGuestButtonMakesAnAccountThatTheHomeShows()
     {
-        DateTime end = DateTime.UtcNow.AddSeconds(15);
-        while (!condition() && DateTime.UtcNow < end)
-        {
-            WebClientManager.Instance.Update();
-            Thread.Sleep(5);
-        }
-        return condition();
-    }
+        GameAccount account = GuestAtHome();
 
-    /// <summary>
-    /// The scene's NGUI root with its camera, under which the popup manager plays popups; made before
-    /// the popup manager wakes.
-    /// </summary>
-    private static void BuildUIRoot()
-    {
-        GameObject root = new GameObject("UI Root");
-        root.AddComponent<UIRoot>();
-        GameObject camera = new GameObject("Camera");
-        camera.transform.parent = root.transform;
-        camera.AddComponent<UICamera>();
-    }
-
-    /// <summary>
-    /// A popup built as its prefab would be: each object or label the panel serializes is a child of the
-    /// field's name. It goes on the popup storage's shelf as the destroy-on-close panel PlayPopup asks for.
-    /// </summary>
-    private static T ShelvePanel<T>(string prefabName) where T : UIPopupPanel
-    {
-        GameObject go = new GameObject(prefabName);
-        go.SetActive(false);
-        T panel = go.AddComponent<T>();
-        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-        {
-            bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-            if (serialized && field.FieldType == typeof(GameObject))
-            {
-                GameObject child = new GameObject(field.Name);
-                child.transform.parent = go.transform;
-                field.SetValue(panel, child);
-            }
-            else if (serialized && typeof(UIWidget).IsAssignableFrom(field.FieldType))
-            {
-                GameObject child = new GameObject(field.Name);
-                child.transform.parent = go.transform;
-                field.SetValue(panel, child.AddComponent(field.FieldType));
-            }
-        }
-        go.SetActive(true);
-
-        UIPopupStorage storage = UIPopupPanelManager.Instance.GetComponentInChildren<UIPopupStorage>();
-        panel.isDestroy = false;
-        storage.Push(panel);
-        panel.isDestroy = true;
-        return panel;
-    }
-
-    /// <summary>
-    /// A tap on one of the panel's buttons: NGUI sends OnClick to the touched object.
-    /// </summary>
-    private static void Click(UIPopupPanel panel, string buttonName)
-    {
-        panel.transform.Find(buttonName).gameObject.SendMessage("OnClick");
-    }
-
-    private static string LabelText(UIPopupPanel panel, string labelName)
-    {
-        return panel.transform.Find(labelName).GetComponent<UILabel>().text;
+        Assert.Equal(string.Empty, account.SNSID);
+        Assert.False(account.IsNewbie);
+        UIPopupPanelTopBar top = Open<UIPopupPanelTopBar>();
+        Assert.Equal(account.User.Nickname, top.labelName.text);
+        Assert.Equal(account.Stamina.ToString(), top.labelStamina.text);
+        Assert.Equal(account.User.Pebble.ToString(), top.labelCash.text);
     }
 
     [Fact]
-    public void L3_WebClientSendsAQueuedCommandAndItsNotifyHandlerGetsTheReply()
+    public void J4_TheFacebookButtonLogsInAnSnsAccountUnderTheFacebookName()
     {
-        SynchronizationNotify login = null;
-        WebClientManager.Instance.EventDelegate.OnSynchronization = notify => login = notify;
-        SynchronizationRequest request = new SynchronizationRequest();
-        request.Store = eStore.Android;
-        request.OSType = eOS.Android;
-        request.LanguageCode = "KOR";
-        request.DeviceID = Guid.NewGuid().ToString();
-        request.Version = "1000";
-        request.AccessToken = "token-L3";
-        request.SNSID = string.Empty;
-        WebClientManager.Instance.Command.Synchronization(request);
+        StartAtTitle();
+        Tap("BtnSNS");
 
-        Assert.True(PumpWebClient(() => login != null));
-        GameAccount account = m_server.Commands.FindAccount("token-L3");
-        Assert.True(login.Result);
-        Assert.Equal("KR", login.CountryCode);
-        Assert.Equal(account.User.Nickname, login.Nickname);
-        Assert.Equal(account.Stamina, login.Stamina);
-        Assert.Equal(account.User.Pebble, login.Pebble);
-
-        // A server error code reaches the handler as ErrorCode.
-        account.Stamina = 0;
-        account.StaminaTime = DateTime.UtcNow;
-        GameStartNotify start = null;
-        WebClientManager.Instance.EventDelegate.OnGameStart = notify => start = notify;
-        GameStartRequest startRequest = new GameStartRequest();
-        startRequest.Sport = eSport.Tennis;
-        startRequest.Items = new List<eConsumableItem>();
-        WebClientManager.Instance.Command.GameStart(startRequest);
-
-        Assert.True(PumpWebClient(() => start != null));
-        Assert.False(start.Result);
-        Assert.Equal((int)eError.Lack_Stamina, start.ErrorCode);
-
-        // Where no server runs (a closed port), the refused request ends in NetworkTimeout.
-        try
-        {
-            PointClientAt("http://127.0.0.1:" + GameServer.GetFreePort());
-            WebClientManager.Instance.Command.WebView(new WebViewRequest());
-
-            Assert.True(PumpWebClient(() => NetworkTimeout.IsRequest));
-            Assert.Equal("WebView", NetworkTimeout.RequestInfo.CommandName);
-        }
-        finally
-        {
-            NetworkTimeout.IsRequest = false;
-        }
+        Opened<UIPopupPanelProfileEdit>();
+        GameAccount account = ServerAccount();
+        Assert.Equal(FB.UserId, account.SNSID);
+        Assert.Equal("User " + FB.UserId, account.SNSName);
+        Assert.Equal(account.SNSName, Label("labelPlayerName"));
     }
 
     [Fact]
-    public void J3_GuestLoginFillsTheAccountFromTheServerAndCallsBack()
+    public void J5_TheNextLaunchLogsInWithTheStoredTokenAndSkipsTheProfile()
     {
-        GameAccount account = LoginGuest();
-        Assert.NotNull(account);
-        Assert.Equal(eAccount.Guest, AccountManager.Instance.AccountPlatform);
-        Assert.Equal(account.User.Nickname, AccountManager.Instance.m_playerName);
-        Assert.Equal(account.Stamina, AccountManager.Instance.StaminaData.CurrentStamina);
-        Assert.Equal(account.User.Pebble, AccountManager.Instance.m_Pebble);
-        Assert.Equal(account.IsNewbie, AccountManager.Instance.IsNewbie);
-        Assert.Equal(account.TotalMedalPoint(), SportRankingDataManager.Instance.GetMyMedalDataCurrent().Point);
-        Assert.Equal(6, GameData.Instance.GameLevel.Count);
-        Assert.Equal(1, GameData.Instance.GetGameLevel(eSport.Archery));
-        Assert.Equal(6, EquipManager.Instance.m_listPlayerEqups.Count);
-        Assert.Equal(account.Item(eConsumableItem.ChanceUp).Amount, EquipManager.Instance.GetConsumableItemData(eConsumableItem.ChanceUp).Amount);
-        // The chain went on through WebView after the login.
-        Assert.Equal(1, AccountManager.Instance.QueueWebNoticeURL.Count);
-    }
+        GameAccount account = GuestAtHome();
 
-    [Fact]
-    public void J4_FacebookLoginEndsWithAnSnsAccountAndTheFriendListSent()
-    {
-        GameAccount account = LoginFacebook();
-
-        Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
-        Assert.Equal(FacebookManager.Instance.UserId, account.SNSID);
-        Assert.Equal(FacebookManager.Instance.nickName, account.SNSName);
-    }
-
-    [Fact]
-    public void J5_AutoLoginWithTheStoredSnsAccountLogsInAgainAndRefreshesTheFriends()
-    {
-        GameAccount account = LoginFacebook();
-        account.SNSName = string.Empty;
-        Assert.True(AccountManager.Instance.HasAccessToken);
-
-        bool done = false;
-        LoginManager.Instance.AutoLoginFacebook(() => done = true);
-        Assert.True(RunUntil(() => done));
+        Relaunch();
+        StartAtTitle();
+        Tap("BtnGuest");
+        CloseNotice();
 
         Assert.Same(account, ServerAccount());
-        Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
-        Assert.Equal(FacebookManager.Instance.nickName, account.SNSName);
+        Assert.Single(m_server.Commands.Accounts);
+        Assert.Equal(account.User.Nickname, Open<UIPopupPanelTopBar>().labelName.text);
     }
 
     [Fact]
-    public void J6_AnAccountConflictLoadsBothAccountsAndSwitchesToTheChosenOne()
+    public void J6_LinkingFacebookAfterAReinstallOffersBothAccountsAndGoesOnWithTheChosenOne()
     {
-        BuildUIRoot();
-        UIPopupPanelAccountChange popup = ShelvePanel<UIPopupPanelAccountChange>("PanelPopupAccountChange");
+        // A guest links Facebook in the options; the account has played.
+        GameAccount sns = GuestAtHome();
+        LinkFacebook();
+        LinkPublisherMember();
+        sns.User.Pebble = 555;
+        sns.Games[eSport.Archery].Medal.Gold = 7;
 
-        // An SNS account that has played.
-        GameAccount snsAccount = LoginFacebook();
-        m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
-        snsAccount.User.Pebble = 555;
-        snsAccount.Games[eSport.Archery].Medal.Gold = 7;
+        // After a reinstall the player starts as a new guest, then links the same Facebook user.
+        Relaunch(true);
+        GameAccount guest = GuestAtHome();
+        LinkPublisherMember();
+        Tap("BtnOption");
+        Tap("btnFacebookLogin");
 
-        // After a logout the player plays as a new guest, then links Facebook.
-        FacebookManager.Instance.CallFBLogout();
-        SelleDorClientManager.Instance.RequestLogoutSNS();
-        RunUntil(() => false, 100);
-        GameAccount guestAccount = LoginGuest();
-        m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
-        Assert.NotSame(snsAccount, guestAccount);
-        guestAccount.User.Pebble = 321;
+        Assert.True(RunUntil(() => "555" == Label("m_labelPebbleSNS")), Screen());
+        Assert.Equal(guest.User.Pebble.ToString(), Label("m_labelPebbleGuest"));
+        Assert.Equal("7", Label("m_labelMedalGoldSNS"));
+        Tap("m_objSNSAccount");
+        Tap("m_BtnOk");
 
-        bool done = false;
-        LoginManager.Instance.LoginFacebook(() => done = true);
-
-        // The publisher reports the conflict; the popup loads and shows both accounts.
-        Assert.True(RunUntil(() => "555" == LabelText(popup, "m_labelPebbleSNS")));
-        Assert.Same(popup, UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>());
-        Assert.Equal(snsAccount.MemberID, SelleDorClientManager.Instance.tempSNSMemberID.ToString());
-        Assert.Equal(guestAccount.MemberID, SelleDorClientManager.Instance.tempGuestMemberID.ToString());
-        Assert.Equal("321", LabelText(popup, "m_labelPebbleGuest"));
-        Assert.Equal("7", LabelText(popup, "m_labelMedalGoldSNS"));
-        Assert.False(done);
-
-        // The player picks the SNS account and presses OK.
-        Click(popup, "m_objSNSAccount");
-        Click(popup, "m_BtnOk");
-
-        Assert.True(RunUntil(() => done));
-        Assert.Null(UIPopupPanelManager.GetPlayPopup<UIPopupPanelAccountChange>());
-        Assert.Equal(eAccount.SNS, AccountManager.Instance.AccountPlatform);
-        Assert.Equal(snsAccount.MemberID, AccountManager.Instance.MemberID.ToString());
-        Assert.Same(snsAccount, ServerAccount());
-        Assert.Equal(555, AccountManager.Instance.m_Pebble);
+        Assert.True(RunUntil(() => null == Open<UIPopupPanelOption>() && null != Open<UIPopupPanelSelectSport>()), Screen());
+        Assert.Same(sns, ServerAccount());
+        Assert.Equal("555", Open<UIPopupPanelTopBar>().labelCash.text);
+        Assert.Equal(FB.UserId, sns.SNSID);
     }
 
     [Fact]
-    public void J7_FirstLoginSendsThePublisherPolicyConsentAsPushOnOff()
+    public void J7_TheFirstLoginSendsThePublisherConsentToTheServer()
     {
-        Assert.False(AccountManager.Instance.CheckedPublish);
         // The player's answer in the publisher's policy screen (the SDK keeps it).
         SelleDor.Unity.PPFacadeStandIn.Register();
         new AndroidJavaObject(SelleDor.Unity.PPFacadeStandIn.JavaClassName).Call("setAdvertisePolicy", true, false);
+        StartAtTitle();
+        Tap("BtnGuest");
 
-        GameAccount account = LoginGuest();
-        Assert.True(AccountManager.Instance.CheckedPublish);
-        Assert.True(OptionManager.Instance.IsPush);
-        Assert.False(OptionManager.Instance.IsNightPush);
-        Assert.NotEqual(default(DateTime), account.PushUpdateDate);
+        Opened<UIPopupPanelProfileEdit>();
+        GameAccount account = ServerAccount();
         Assert.True(account.IsPushAd);
         Assert.False(account.IsPushNightAd);
+        Assert.True(OptionManager.Instance.IsPush);
+        Assert.False(OptionManager.Instance.IsNightPush);
     }
 
     [Fact]
-    public void J8_LowClientVersionStopsAtTheUpdatePromptAndABlockedUserQuits()
+    public void J8_AnOutdatedClientIsSentToTheStoreAndABlockedPlayerQuits()
     {
-        BuildUIRoot();
         m_server.Commands.MinClientVersion = int.Parse(StoreInformation.Instance.ClientVersion) + 1;
-        bool done = false;
-        LoginManager.Instance.LoginGuest(() => done = true);
-        Assert.True(RunUntil(() => null != ServerAccount()));
-        RunUntil(() => done, 1000);
-        Assert.False(done);
-        Assert.Equal(0, AccountManager.Instance.QueueWebNoticeURL.Count);
+        m_server.Commands.ClientReviewUrl = m_server.Url + "/Store";
+        StartAtTitle();
+        Tap("BtnGuest");
+        Tap("btnOk");
 
-        // The same player, blocked, logs in again: the message box tells so, and its OK quits.
-        UIPopupPanelMessageBox box = ShelvePanel<UIPopupPanelMessageBox>("PanelMsgBox");
+        Assert.Contains("Application.OpenURL: " + m_server.Url + "/Store", Log);
+        Opened<UIPopupPanelTitle>();
+
+        // The same player, blocked: the message box tells so, and its OK quits.
         m_server.Commands.MinClientVersion = 0;
         ServerAccount().IsBlocked = true;
-        done = false;
-        LoginManager.Instance.LoginGuest(() => done = true);
-        Assert.True(RunUntil(() => box == UIPopupPanelManager.GetPlayPopup("PanelMsgBox") && box.IsPlay));
-        Assert.True(box.btnCenterOk.activeSelf);
-        Assert.False(EngineLoop.QuitRequested);
+        StartAtTitle();
+        Tap("BtnGuest");
+        Tap("btnCenterOk");
 
-        Click(box, "btnCenterOk");
         Assert.True(EngineLoop.QuitRequested);
-        Assert.False(done);
+        Assert.Null(Open<UIPopupPanelProfileEdit>());
+    }
+
+    [Fact]
+    public void J9_ANewPlayersNicknameNationAndPortraitAreSaved()
+    {
+        StartAtTitle();
+        Tap("BtnGuest");
+        Tap("btnFreeNick");
+        Do("type m_inputSetNickname Runner");
+        Tap("m_btnOK");
+        Tap("btnFreeNationality");
+        Tap("m_slotNation0");
+        Tap("m_btnOK");
+        Tap("btnPortrait");
+        Tap("originSlot#3");
+        Tap("m_btnOK");
+        Assert.Equal("Runner", Label("labelPlayerName"));
+        Tap("btnConfirm");
+
+        Opened<UIPopupPanelWelcome>();
+        GameAccount account = ServerAccount();
+        Assert.Equal("Runner", account.User.Nickname);
+        Assert.Equal("Runner", Label("LabelName"));
+        Assert.False(account.IsNewbie);
+    }
+
+    [Fact]
+    public void J9_AnEmptyASpacedOrATakenNicknameIsRefused()
+    {
+        m_server.Commands.CreateAccount(null, "US").User.Nickname = "Taken";
+        StartAtTitle();
+        Tap("BtnGuest");
+        string name = Opened<UIPopupPanelProfileEdit>().labelPlayerName.text;
+
+        // An empty name is refused by the profile, a name with a space by the nickname box, which
+        // stays open.
+        Tap("btnFreeNick");
+        Do("type m_inputSetNickname");
+        Tap("m_btnOK");
+        Tap("btnCenterOk");
+        Assert.Equal(name, Label("labelPlayerName"));
+        Tap("btnFreeNick");
+        Do("type m_inputSetNickname Two words");
+        Tap("m_btnOK");
+        Tap("btnCenterOk");
+        Assert.NotNull(Open<UIPopupPanelMsg>());
+
+        // A name another player holds is refused by the server when the profile is confirmed.
+        Do("type m_inputSetNickname Taken");
+        Tap("m_btnOK");
+        Assert.Equal("Taken", Label("labelPlayerName"));
+        Tap("btnConfirm");
+        Assert.True(RunUntil(() => name == Label("labelPlayerName")), Screen());
+        Tap("btnCenterOk");
+        Assert.NotNull(Open<UIPopupPanelProfileEdit>());
+        GameAccount account = ServerAccount();
+        Assert.Equal(name, account.User.Nickname);
+        Assert.True(account.IsNewbie);
     }
 }

@@ -5,6 +5,7 @@
 
 using System;
 using System.IO;
+using System.Text;
 using System.Threading;
 using GarmeLia.Common;
 using Olympic.Host;
@@ -18,6 +19,8 @@ public abstract class ServerTestBase : IDisposable
     private readonly string m_dataFolder;
     private readonly StringWriter m_output = new StringWriter();
     private readonly Commands m_player;
+    private readonly StringWriter m_log = new StringWriter();
+    private readonly TextWriter m_console = Console.Out;
 
     protected ServerTestBase()
     {
@@ -30,7 +33,10 @@ public abstract class ServerTestBase : IDisposable
         SceneRoots.Register();
         Prefabs.Register();
         LocalPushStandIn.Register();
+        // A new run's mailbox opens on the system tab (a plain singleton that outlives EngineLoop.Reset).
+        MailBoxManager.Instance.LastView = Olympic.Common.eMailTab.System;
         m_player = new Commands(m_output);
+        Console.SetOut(m_log);
 
         m_server = new GameServer(GameServer.GetFreePort());
         m_server.Start();
@@ -39,6 +45,7 @@ public abstract class ServerTestBase : IDisposable
 
     public virtual void Dispose()
     {
+        Console.SetOut(m_console);
         m_server.Stop();
         EngineLoop.Reset();
         if (Directory.Exists(m_dataFolder))
@@ -76,10 +83,147 @@ public abstract class ServerTestBase : IDisposable
         }
     }
 
+    /// <summary>
+    /// Taps NAME as soon as the screen shows it and takes touches, the frames going on meanwhile.
+    /// </summary>
+    protected void Tap(string name)
+    {
+        StringBuilder output = m_output.GetStringBuilder();
+        int length = output.Length;
+        bool tapped = RunUntil(() =>
+        {
+            output.Length = length;
+            m_player.Execute("tap " + name);
+            return output.Length == length;
+        });
+        Assert.True(tapped, output.ToString(length, output.Length - length) + Screen());
+        EngineLoop.Frame(1f / 60f);
+    }
+
+    /// <summary>
+    /// The title scene, as Splash loads it once it has pointed the web client at the server, run until
+    /// its steps show the login buttons.
+    /// </summary>
+    protected void StartAtTitle()
+    {
+        Application.LoadLevel("Title");
+        Assert.True(RunUntil(() => null != Open<UIPopupPanelTitle>() && Open<UIPopupPanelTitle>().BtnGuest.activeInHierarchy), Screen());
+    }
+
+    /// <summary>
+    /// The back key, pressed again half a second later while the condition does not hold (a screen
+    /// takes the key only while it is on top, not behind a loading popup).
+    /// </summary>
+    protected void Back(Func<bool> until)
+    {
+        Assert.True(RunUntil(() =>
+        {
+            Do("back", "wait 0.5");
+            return until();
+        }), Screen());
+    }
+
+    /// <summary>
+    /// The notice web view that opens on the home after a login, closed with the back key; then the
+    /// sport-select home shows.
+    /// </summary>
+    protected void CloseNotice()
+    {
+        Opened<UIPopupPanelWebView>();
+        Back(() => null == Open<UIPopupPanelWebView>() && null != Open<UIPopupPanelSelectSport>());
+    }
+
+    /// <summary>
+    /// The program started again on this device: the engine anew and a new web client session; a
+    /// reinstall first loses the game's own data (its preferences and persistent folder), while the
+    /// publisher's and Facebook's records on the device stay.
+    /// </summary>
+    protected void Relaunch(bool reinstall = false)
+    {
+        EngineLoop.Reset();
+        if (reinstall)
+        {
+            PlayerPrefs.DeleteAll();
+            Directory.Delete(Application.persistentDataPath, true);
+        }
+        PointClientAt(m_server.Url);
+    }
+
+    /// <summary>
+    /// The program on another device of this machine (its own data folder beside this one's), or on
+    /// this device again ("Device").
+    /// </summary>
+    protected void UseDevice(string name)
+    {
+        EngineLoop.DataFolder = Path.Combine(m_dataFolder, name);
+        Relaunch();
+    }
+
+    /// <summary>
+    /// A first launch from the title to the sport-select home as a guest: the profile confirmed as
+    /// offered, the welcome closed, the notice web view closed with the back key.
+    /// </summary>
+    protected GameAccount GuestAtHome()
+    {
+        StartAtTitle();
+        Tap("BtnGuest");
+        Tap("btnConfirm");
+        Tap("BtnOK");
+        CloseNotice();
+        return ServerAccount();
+    }
+
     /// <summary>What the screen command prints now.</summary>
     protected static string Screen()
     {
         return Commands.Screen();
+    }
+
+    /// <summary>Runs frames until a popup of that type is open; returns it.</summary>
+    protected static T Opened<T>() where T : UIPopupPanel
+    {
+        Assert.True(RunUntil(() => null != Open<T>()), typeof(T).Name + " is not open:\n" + Screen());
+        return Open<T>();
+    }
+
+    /// <summary>
+    /// The active object NAME (or path end, a/b) in the open popups, top first; null if none shows.
+    /// </summary>
+    protected static GameObject Shown(string name)
+    {
+        string[] path = name.Split('/');
+        foreach (UIPopupPanel panel in Commands.OpenPopups())
+        {
+            foreach (Transform found in panel.GetComponentsInChildren<Transform>())
+            {
+                Transform t = found;
+                int i = path.Length - 1;
+                while (i >= 0 && t != null && t.name.Replace("(Clone)", string.Empty) == path[i])
+                {
+                    t = t.parent;
+                    i--;
+                }
+                if (i < 0 && found.gameObject.activeInHierarchy)
+                {
+                    return found.gameObject;
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The text of the label Shown(name); null if none shows.</summary>
+    protected static string Label(string name)
+    {
+        GameObject shown = Shown(name);
+        UILabel label = null != shown ? shown.GetComponent<UILabel>() : null;
+        return null != label ? label.text : null;
+    }
+
+    /// <summary>What the program logged (the console) since the test began.</summary>
+    protected string Log
+    {
+        get { return m_log.ToString(); }
     }
 
     /// <summary>What the commands printed (their complaints: nothing to tap, ...).</summary>
@@ -168,6 +312,25 @@ public abstract class ServerTestBase : IDisposable
         LoginManager.Instance.LoginFacebook(() => done = true);
         Assert.True(RunUntil(() => done));
         return ServerAccount();
+    }
+
+    /// <summary>
+    /// From the home, the options' Facebook button: the account becomes SNS and the menu starts again.
+    /// </summary>
+    protected GameAccount LinkFacebook()
+    {
+        Tap("BtnOption");
+        Tap("btnFacebookLogin");
+        Assert.True(RunUntil(() => null == Open<UIPopupPanelOption>() && null != Open<UIPopupPanelSelectSport>()), Screen());
+        return ServerAccount();
+    }
+
+    /// <summary>
+    /// What the publisher's server answers the game server: the member the player's access token is.
+    /// </summary>
+    protected void LinkPublisherMember()
+    {
+        m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
     }
 
     protected GameAccount ServerAccount()
