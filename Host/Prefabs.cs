@@ -77,8 +77,10 @@ namespace Olympic.Host
             // Rows of three friends.
             Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina), c => Elements(Slot<UIFriendListWrapSlot>(c, "uiWrapContentList"), "m_arrChildContents", 3));
             Popup("PanelPopupCP", typeof(UIPopupPanelCrossPromotion));
-            // A slot for each sport's equipment.
-            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Elements(c, "arrObjectSlotContent", 6));
+            // A slot for each sport's equipment; its portrait starts as a blank texture, whose name the
+            // slot clears.
+            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Each<EquipSlotContent>(c, "arrObjectSlotContent", 6,
+                (slot, i) => Get<UITexture>(slot, "texturePortrait").mainTexture = new Texture2D(1, 1)));
             Popup("PanelPopupReview", typeof(UIPanelPopupReview));
             Popup("PanelPopupBuy", typeof(UIPopupPanelBuy));
             Popup("DummyPanelIngameLevelSelect", typeof(UIPopupPanelIngameLevelSelect));

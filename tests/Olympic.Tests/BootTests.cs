@@ -72,8 +72,8 @@ public class BootTests : IDisposable
         Application.LoadLevel("Splash");
         Assert.True(EngineLoop.RunUntil(TitleLoaded, 400));
 
-        // Title.Start asks for the title popup, an asset not in the repo: the error is logged and
-        // the loop goes on.
+        // Title.Start asks for the title popup, whose prefab this test does not register: the error
+        // is logged and the loop goes on.
         EngineLoop.Run(10);
         Assert.Equal("Title", Application.loadedLevelName);
 

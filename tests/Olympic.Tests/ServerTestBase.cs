@@ -102,11 +102,21 @@ public abstract class ServerTestBase : IDisposable
 
     /// <summary>
     /// The title scene, as Splash loads it once it has pointed the web client at the server, run until
-    /// its steps show the login buttons.
+    /// its steps show the login buttons. From Splash itself (for what its scene holds), the client is
+    /// pointed at the server again as the title loads, before the title's steps start.
     /// </summary>
-    protected void StartAtTitle()
+    protected void StartAtTitle(bool fromSplash = false)
     {
-        Application.LoadLevel("Title");
+        if (fromSplash)
+        {
+            Application.LoadLevel("Splash");
+            Assert.True(RunUntil(() => "Title" == Application.loadedLevelName));
+            PointClientAt(m_server.Url);
+        }
+        else
+        {
+            Application.LoadLevel("Title");
+        }
         Assert.True(RunUntil(() => null != Open<UIPopupPanelTitle>() && Open<UIPopupPanelTitle>().BtnGuest.activeInHierarchy), Screen());
     }
 
@@ -163,9 +173,9 @@ public abstract class ServerTestBase : IDisposable
     /// A first launch from the title to the sport-select home as a guest: the profile confirmed as
     /// offered, the welcome closed, the notice web view closed with the back key.
     /// </summary>
-    protected GameAccount GuestAtHome()
+    protected GameAccount GuestAtHome(bool fromSplash = false)
     {
-        StartAtTitle();
+        StartAtTitle(fromSplash);
         Tap("BtnGuest");
         Tap("btnConfirm");
         Tap("BtnOK");
