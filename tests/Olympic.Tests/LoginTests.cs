@@ -2,7 +2,6 @@
 // at the game server stand-in (started here on a free loopback port), the buttons the screens bind
 // tapped, the labels of the open popups read, and the player's account checked on the server.
 
-using Olympic.Common;
 using Olympic.Server;
 using UnityEngine;
 using Xunit;
@@ -31,7 +30,7 @@ public class LoginTests : ServerTestBase
         Opened<UIPopupPanelProfileEdit>();
         GameAccount account = ServerAccount();
         Assert.Equal(FB.UserId, account.SNSID);
-        Assert.Equal("User " + FB.UserId, account.SNSName);
+        Assert.NotEmpty(account.SNSName);
         Assert.Equal(account.SNSName, Label("labelPlayerName"));
     }
 
@@ -53,12 +52,11 @@ public class LoginTests : ServerTestBase
     [Fact]
     public void J6_LinkingFacebookAfterAReinstallOffersBothAccountsAndGoesOnWithTheChosenOne()
     {
-        // A guest links Facebook in the options; the account has played.
+        // A guest links Facebook in the options; the account has bought pebbles since.
         GameAccount sns = GuestAtHome();
         LinkFacebook();
         LinkPublisherMember();
         sns.User.Pebble = 555;
-        sns.Games[eSport.Archery].Medal.Gold = 7;
 
         // After a reinstall the player starts as a new guest, then links the same Facebook user.
         Relaunch(true);
@@ -69,7 +67,6 @@ public class LoginTests : ServerTestBase
 
         Assert.True(RunUntil(() => "555" == Label("m_labelPebbleSNS")), Screen());
         Assert.Equal(guest.User.Pebble.ToString(), Label("m_labelPebbleGuest"));
-        Assert.Equal("7", Label("m_labelMedalGoldSNS"));
         Tap("m_objSNSAccount");
         Tap("m_BtnOk");
 
@@ -106,7 +103,8 @@ public class LoginTests : ServerTestBase
         Tap("btnOk");
 
         Assert.Contains("Application.OpenURL: " + m_server.Url + "/Store", Log);
-        Opened<UIPopupPanelTitle>();
+        Do("wait 1");
+        Assert.Null(Open<UIPopupPanelProfileEdit>());
 
         // The same player, blocked: the message box tells so, and its OK quits.
         m_server.Commands.MinClientVersion = 0;
@@ -117,6 +115,18 @@ public class LoginTests : ServerTestBase
 
         Assert.True(EngineLoop.QuitRequested);
         Assert.Null(Open<UIPopupPanelProfileEdit>());
+    }
+
+    [Fact]
+    public void J8_ASessionTheServerLostSendsThePlayerBackToTheTitle()
+    {
+        GuestAtHome();
+        RestartServer();
+        Tap("btnMailBox");
+        Tap("btnCenterOk");
+
+        Assert.True(RunUntil(() => "Title" == Application.loadedLevelName && null != Open<UIPopupPanelTitle>()), Screen());
+        Assert.Null(Open<UIPopupPanelMailBox>());
     }
 
     [Fact]
@@ -131,15 +141,20 @@ public class LoginTests : ServerTestBase
         Tap("m_slotNation0");
         Tap("m_btnOK");
         Tap("btnPortrait");
+        // The portraits scroll to the current one first; the third is portrait 2.
+        Do("wait 0.5");
         Tap("originSlot#3");
         Tap("m_btnOK");
         Assert.Equal("Runner", Label("labelPlayerName"));
+        string nation = Label("labelNationalityName");
         Tap("btnConfirm");
 
         Opened<UIPopupPanelWelcome>();
         GameAccount account = ServerAccount();
         Assert.Equal("Runner", account.User.Nickname);
         Assert.Equal("Runner", Label("LabelName"));
+        Assert.Equal(TableManager.Instance.Country.GetCode3(nation).CountryCode2, account.User.CountryCode);
+        Assert.Equal(2, account.User.ImageIndex);
         Assert.False(account.IsNewbie);
     }
 

@@ -43,16 +43,16 @@ public class MenuTests : ServerTestBase
     [Fact]
     public void J13_LastWeeksClosingShowsAtTheNextLaunch()
     {
+        // The week closes on the server with another player ahead in tennis.
         GameAccount account = GuestAtHome();
         OtherPlayer("Leader", account.User.CountryCode, eSport.Tennis, 9);
-        account.Games[eSport.Tennis].WinScore = 40;
         account.HasRankResult = true;
 
         NextLaunchAtHome();
 
         Opened<UIPopupPanelLastRanking>();
         Assert.Equal("2", Label("m_labelMainRank"));
-        Assert.Equal("40", Label("m_sportInformation" + ((int)eSport.Tennis - 1) + "/labelScore"));
+        Assert.Equal("2", Label("m_sportInformation" + ((int)eSport.Tennis - 1) + "/labelRank"));
         Assert.False(account.HasRankResult);
         Tap("m_btnConfirm");
         Assert.True(RunUntil(() => null == Open<UIPopupPanelLastRanking>()), Screen());
@@ -287,14 +287,15 @@ public class MenuTests : ServerTestBase
     {
         GameAccount account = GuestAtHome();
         int recovery = (int)AccountManager.Instance.StaminaData.StaminaRecoveryTime;
-        // Stamina spent on another device: two left, the next one two seconds away.
+        // Stamina spent on another device: two left, the next one three seconds away (the count runs
+        // in real time).
         account.Stamina = 2;
-        account.StaminaTime = DateTime.UtcNow.AddSeconds(-(recovery - 2));
+        account.StaminaTime = DateTime.UtcNow.AddSeconds(-(recovery - 3));
 
         NextLaunchAtHome();
 
         Assert.Equal("2", Label("labelStamina"));
-        Assert.InRange(Seconds(Label("labelStaminaRemain")), 0, 2);
+        Assert.InRange(Seconds(Label("labelStaminaRemain")), 0, 3);
         Assert.True(RunUntil(() => "3" == Label("labelStamina")), Screen());
         Assert.InRange(Seconds(Label("labelStaminaRemain")), recovery - 5, recovery);
     }

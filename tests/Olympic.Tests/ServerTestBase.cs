@@ -1,7 +1,8 @@
 // The set-up the login, menu, shop and sports tests share: a fresh engine and data folder, the scenes and
 // prefabs the Host registers, the game server stand-in on a free loopback port with the web client pointed
-// at it (as Splash does), the player's commands as the Host takes them, and the frame loop driven while the
-// code waits for the server.
+// at it (as Splash does), the player's commands as the Host takes them (a tap waits until the screen shows
+// what it names), what the open popups show, the program's log, and the frame loop driven while the code
+// waits for the server.
 
 using System;
 using System.IO;
@@ -15,7 +16,7 @@ using Xunit;
 
 public abstract class ServerTestBase : IDisposable
 {
-    protected readonly GameServer m_server;
+    protected GameServer m_server;
     private readonly string m_dataFolder;
     private readonly StringWriter m_output = new StringWriter();
     private readonly Commands m_player;
@@ -52,6 +53,16 @@ public abstract class ServerTestBase : IDisposable
         {
             Directory.Delete(m_dataFolder, true);
         }
+    }
+
+    /// <summary>
+    /// The game server restarted on its port: its sessions and accounts are gone.
+    /// </summary>
+    protected void RestartServer()
+    {
+        m_server.Stop();
+        m_server = new GameServer(m_server.Port);
+        m_server.Start();
     }
 
     /// <summary>

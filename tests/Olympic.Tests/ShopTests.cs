@@ -22,6 +22,8 @@ public class ShopTests : ServerTestBase
     public override void Dispose()
     {
         PPFacadeStandIn.NextPurchasePaid = false;
+        // The boost switches live in the options, a plain singleton that outlives the test.
+        OptionManager.Instance.SetChanceStartItem(false);
         base.Dispose();
     }
 
@@ -136,19 +138,19 @@ public class ShopTests : ServerTestBase
 
         Opened<UIPopupPanelEyecatch>();
         Assert.Equal(owned, account.Item(eConsumableItem.ChanceStart).Amount);
-        OptionManager.Instance.SetChanceStartItem(false);
     }
 
     // ---------------------------------------------------------------- profile, options, language (J38–J40)
 
     [Fact]
-    public void J38_TheProfileShowsEachSportsBestAndANewNicknameCostsItsPrice()
+    public void J38_TheProfileShowsEachSportsRowAndANewNicknameCostsItsPrice()
     {
         GameAccount account = GuestAtHome();
         int pebble = account.User.Pebble;
         Tap("btnProfile");
 
         Opened<UIPopupPanelProfile>();
+        Assert.Equal("Football", Label("slots0/name"));
         Assert.Equal("0", Label("slots0/score"));
         Assert.Equal(account.User.Nickname, Label("labelPlayerName"));
         Tap("btnProfileEdit");
@@ -165,12 +167,11 @@ public class ShopTests : ServerTestBase
     [Fact]
     public void J39_PushGoesToTheServerAndPushOffTakesNightPushWithIt()
     {
+        // The first login sent the publisher's consent: none.
         GameAccount account = GuestAtHome();
+        Assert.False(account.IsPushAd);
         Tap("BtnOption");
-        if (!OptionManager.Instance.IsPush)
-        {
-            Tap("btnPush");
-        }
+        Tap("btnPush");
         Tap("btnNightPush");
         Assert.True(RunUntil(() => account.IsPushAd && account.IsPushNightAd), Screen());
 
