@@ -103,9 +103,12 @@ namespace Olympic.Host
             });
             Popup("PanelPopupOption", typeof(UIPopupPanelOption));
             // Four tabs, the three top rankers above the list, and the sport carousel: all sports, then
-            // each sport, each with its slide clips.
+            // each sport, each with its slide clips. The Facebook prompt holds its login button, the
+            // too-few-medals notice its text.
             Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking), c =>
             {
+                Get<GameObject>(c, "m_btnFBLogin").transform.parent = Get<GameObject>(c, "m_objFacebook").transform;
+                Get<UILabel>(c, "m_RankingListRequiresMedal").transform.parent = Get<GameObject>(c, "m_objNotAssignedRanking").transform;
                 Slot<UIFriendRankingListSlotContent>(c, "uiWrapContentList");
                 Each<UICustomAnimationObject>(c, "m_animObject", 4, (tab, i) => tab.tab = (ERankTab)i);
                 Elements(c, "m_TopRanker", 3);

@@ -141,11 +141,12 @@ public class MenuTests : ServerTestBase
 
         // The Facebook tab opens first and asks a guest to log in.
         Opened<UIPopupPanelWorldRanking>();
-        Assert.NotNull(Shown("m_objFacebook"));
+        Assert.NotNull(Shown("m_objFacebook/m_btnFBLogin"));
         // The world tab, all sports, then the next sport, basketball.
         Tap("m_animObject2/buttonObject");
         Assert.True(RunUntil(() => "3" == Label("m_myData/labelPlayerRank")), Screen());
         Assert.Equal("Leader", Label("m_TopRanker0/labelPlayerName"));
+        Assert.Null(Shown("m_btnFBLogin"));
         Tap("m_btnNextSport");
         Assert.True(RunUntil(() => "500" == Label("m_TopRanker0/labelPlayerScore")), Screen());
         Assert.Equal("3", Label("m_myData/labelPlayerRank"));
