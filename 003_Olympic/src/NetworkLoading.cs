@@ -119,7 +119,8 @@ public static class NetworkLoading
             return;
         }
 
-        m_panel = UIPopupPanelManager.PlayPopup(PANEL_NAME, PopupAttribute.Top);
+        // It goes at once when stopped, also when the reply came before it was in.
+        m_panel = UIPopupPanelManager.PlayPopup(PANEL_NAME, PopupAttribute.Top | PopupAttribute.ImmediateOut);
 
         UIPopupPanelNetworkLoading loadingPanel = m_panel as UIPopupPanelNetworkLoading;
         if (loadingPanel != null && loadingPanel.loadingAnimation != null)
