@@ -84,13 +84,16 @@ namespace Olympic.Host
             Popup("PanelPopupProfileEdit", typeof(UIPopupPanelProfileEdit));
             Popup("PanelPopupMsg", typeof(UIPopupPanelMsg));
             Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
-            Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking));
+            // A row for each sport, in the order of eSport.
+            Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking), c => Elements(c, "m_sportInformation", 6));
             Popup("PanelReward", typeof(UIPanelPopupRewardCenter));
             // Rows of three friends.
             Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina), c => Elements(Slot<UIFriendListWrapSlot>(c, "uiWrapContentList"), "m_arrChildContents", 3));
             Popup("PanelPopupCP", typeof(UIPopupPanelCrossPromotion));
-            // A slot for each sport's equipment.
-            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Elements(c, "arrObjectSlotContent", 6));
+            // A slot for each sport's equipment; its portrait starts as a blank texture, whose name the
+            // slot clears.
+            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Each<EquipSlotContent>(c, "arrObjectSlotContent", 6,
+                (slot, i) => Get<UITexture>(slot, "texturePortrait").mainTexture = new Texture2D(1, 1)));
             Popup("PanelPopupReview", typeof(UIPanelPopupReview));
             Popup("PanelPopupBuy", typeof(UIPopupPanelBuy));
             Popup("DummyPanelIngameLevelSelect", typeof(UIPopupPanelIngameLevelSelect));
@@ -113,9 +116,12 @@ namespace Olympic.Host
             });
             Popup("PanelPopupOption", typeof(UIPopupPanelOption));
             // Four tabs, the three top rankers above the list, and the sport carousel: all sports, then
-            // each sport, each with its slide clips.
+            // each sport, each with its slide clips. The Facebook prompt holds its login button, the
+            // too-few-medals notice its text.
             Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking), c =>
             {
+                Get<GameObject>(c, "m_btnFBLogin").transform.parent = Get<GameObject>(c, "m_objFacebook").transform;
+                Get<UILabel>(c, "m_RankingListRequiresMedal").transform.parent = Get<GameObject>(c, "m_objNotAssignedRanking").transform;
                 Slot<UIFriendRankingListSlotContent>(c, "uiWrapContentList");
                 Each<UICustomAnimationObject>(c, "m_animObject", 4, (tab, i) => tab.tab = (ERankTab)i);
                 Elements(c, "m_TopRanker", 3);
