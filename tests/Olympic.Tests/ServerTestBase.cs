@@ -162,6 +162,7 @@ public abstract class ServerTestBase : IDisposable
     protected void Relaunch(bool reinstall = false)
     {
         EngineLoop.Reset();
+        Prefabs.Register();
         if (reinstall)
         {
             PlayerPrefs.DeleteAll();
