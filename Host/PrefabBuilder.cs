@@ -265,6 +265,12 @@ namespace Olympic.Host
                 }
                 Component component = child.AddComponent(type);
                 Fill(component, child, depth + 1);
+                Renderer renderer = component as Renderer;
+                if (renderer != null)
+                {
+                    // Its material, which the code gives textures.
+                    renderer.material = new Material(Shader.Find("Diffuse"));
+                }
                 Animation animation = component as Animation;
                 if (animation != null)
                 {

@@ -16,22 +16,45 @@ namespace Olympic.Host
             Popup("PanelNavi", typeof(UIPopupPanelNavi));
             Popup("PanelWebView", typeof(UIPopupPanelWebView));
             Popup("PanelPause", typeof(UIPopupPanelIngamePause));
-            Popup("PanelMedalAward", typeof(UIPopupPanelMedalAward));
+            Popup("PanelMedalAward", typeof(UIPopupPanelMedalAward), c => Elements(c, "objectMedals", 4));
             Popup("PanelMedalRanking", typeof(UIPopupPanelMedalRanking));
             Popup("PanelSelectSport", typeof(UIPopupPanelSelectSport));
             Popup("PanelEquipSelect", typeof(UIPopupPanelEquipSelet));
-            Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange));
+            // The player and the one passed (GameFinish gives the two).
+            Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange), c => Elements(c, "rankSlot", 2));
             Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect));
-            Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect));
+            Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect), c => Elements(c, "itemInformation", 2));
             Popup("PanelLevelChange", typeof(UIPopupPanelLevelChange));
             Popup("PanelMsgItem", typeof(UIPopupPanelPackagePopup));
             Popup("PanelPopupCredits", typeof(UIPopupPanelCredits));
             Popup("PanelMsgStamina", typeof(UIPopupPanelMsgStamina));
             Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
-            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult));
-            Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament));
-            Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P));
-            Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P));
+            // The point's clips, picked by the score, update the score as they play.
+            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult), c =>
+            {
+                Elements(c, "players", 2);
+                Animation animation = ((UIPopupPanel)c).animationObject;
+                for (int i = 0; i < 17; i++)
+                {
+                    Clip(animation, "Clip" + i, 1f, "OnEventResult", 0.5f);
+                }
+                Clips(animation, "In", "Out");
+            });
+            Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament), c =>
+            {
+                Elements(c, "players", 2);
+                Elements(c, "spriteItem", 2);
+            });
+            // The bracket of four, with the cheer for each sport (indexed by eSport - 1).
+            Popup("PanelHUDInOutro4P", typeof(UIPopupPanelHUDInOutro4P), c =>
+            {
+                Elements(c, "slots", 4);
+                UIPopupPanelActiveSportAudio audio = c.gameObject.AddComponent<UIPopupPanelActiveSportAudio>();
+                Elements(audio, "audio3rd", 6);
+                Elements(audio, "audioFinal", 6);
+                Elements(audio, "audioSemiFinal", 6);
+            });
+            Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P), c => Elements(c, "slots", 2));
             Popup("PanelHUDInOutro4P3D", typeof(UIPopupPanelHUDInOutro4P3D));
             Popup("PanelHUDSkeet", typeof(UIPopupPanelSkeetHUD));
             Popup("PanelHUDSkeetResult", typeof(UIPopupPanelSkeetHUDResult));

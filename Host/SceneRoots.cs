@@ -130,6 +130,28 @@ namespace Olympic.Host
             return child;
         }
 
+        /// <summary>
+        /// What every sport's root script binds beside its own parts: the game system and its fever
+        /// gauge (four stages), the game camera (tagged MainCamera, with its Camera), the sport's 2D
+        /// UI script and, as the 2D UI camera, the UI root's; its other fields are filled as a prefab's.
+        /// </summary>
+        public static void Game(GameBase game, GameObject ui, GameSystemBase system, IngameCamera camera, Ingame2DUI ui2D)
+        {
+            system.feverSystem.oneAddPoint = new float[] { 1f, 1f, 1f, 1f };
+            system.feverSystem.feverTerm = new float[] { 0f, 10f, 20f, 30f };
+            system.feverSystem.decreaseGaugeInSecond = new float[] { 0f, 1f, 1f, 1f };
+            if (camera.GetComponent<Camera>() == null)
+            {
+                camera.gameObject.AddComponent<Camera>();
+            }
+            camera.tag = "MainCamera";
+            game.gameSystem = system;
+            game.gameCamera = camera;
+            game.inGame2DUI = ui2D;
+            game.uiCamera2D = ui.transform.GetChild(0).GetComponent<Camera>();
+            PrefabBuilder.Fill(game, game.gameObject, 0);
+        }
+
         // The UI root first, so that a script's Awake finds the popup camera, as in a loaded scene.
         public static void Activate(params GameObject[] roots)
         {

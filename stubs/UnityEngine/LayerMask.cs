@@ -3,8 +3,9 @@ namespace UnityEngine
 {
     public struct LayerMask
     {
-        // Unity's built-in layers; the project's own layer names live in the editor settings, which are not here.
-        private static readonly string[] s_layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        // Unity's built-in layers, then the project's own (from 8) that the code asks for by name; their
+        // numbers live in the editor settings, which are not here.
+        private static readonly string[] s_layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "GUI", "Bottom" };
 
         private int m_mask;
 

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: Physics, colliders and Rigidbody. There is no physics engine: raycasts hit
-// nothing and bodies only keep their state and the plain velocity arithmetic (not the real engine).
+// Stand-in for the Unity engine: Physics, colliders and Rigidbody. There is no physics engine: rays and sphere
+// casts hit sphere and box colliders (other colliders, and the physics of bodies, are not simulated), and
+// bodies only keep their state and the plain velocity arithmetic (not the real engine).
 namespace UnityEngine
 {
     public enum ForceMode
@@ -40,34 +41,62 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
         public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Raycast(ray, out hitInfo, maxDistance, layerMask);
         }
 
+        // The nearest hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = new RaycastHit();
-            return false;
+            bool found = false;
+            foreach (RaycastHit hit in SphereCastAll(ray, 0f, maxDistance, layerMask))
+            {
+                if (!found || hit.distance < hitInfo.distance)
+                {
+                    hitInfo = hit;
+                    found = true;
+                }
+            }
+            return found;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return new RaycastHit[0];
+            return SphereCastAll(ray, 0f, maxDistance, layerMask);
         }
 
+        // The enabled sphere and box colliders on active objects of the mask's layers that a sphere of the
+        // radius, swept along the ray, touches within maxDistance (a box is widened by the radius).
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return new RaycastHit[0];
+            System.Collections.Generic.List<RaycastHit> hits = new System.Collections.Generic.List<RaycastHit>();
+            foreach (Collider collider in Object.FindObjectsOfType<Collider>())
+            {
+                float distance;
+                if (collider.enabled && (layerMask & (1 << collider.gameObject.layer)) != 0
+                    && collider.Intersect(ray, radius, out distance) && distance <= maxDistance)
+                {
+                    RaycastHit hit = new RaycastHit();
+                    hit.distance = distance;
+                    hit.point = ray.GetPoint(distance);
+                    hit.normal = (hit.point - collider.transform.position).normalized;
+                    hit.m_collider = collider;
+                    hits.Add(hit);
+                }
+            }
+            return hits.ToArray();
         }
     }
 
@@ -76,7 +105,7 @@ namespace UnityEngine
         private Vector3 m_point;
         private Vector3 m_normal;
         private float m_distance;
-        private Collider m_collider;
+        internal Collider m_collider;
 
         public Vector3 point { get { return m_point; } set { m_point = value; } }
         public Vector3 normal { get { return m_normal; } set { m_normal = value; } }
@@ -102,6 +131,61 @@ namespace UnityEngine
 
         public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
         public bool isTrigger { get; set; }
+
+        // Whether a sphere of the radius swept along the ray touches the shape, and how far along.
+        internal virtual bool Intersect(Ray ray, float radius, out float distance)
+        {
+            distance = 0f;
+            return false;
+        }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+
+        internal override bool Intersect(Ray ray, float castRadius, out float distance)
+        {
+            float reach = radius + castRadius;
+            Vector3 toCenter = transform.TransformPoint(center) - ray.origin;
+            float along = Vector3.Dot(toCenter, ray.direction);
+            float apart = toCenter.sqrMagnitude - along * along;
+            float half = apart <= reach * reach ? Mathf.Sqrt(reach * reach - apart) : -1f;
+            distance = Mathf.Max(along - half, 0f);
+            return half >= 0f && along + half >= 0f;
+        }
+    }
+
+    // A box in the object's own axes and scale.
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+
+        internal override bool Intersect(Ray ray, float castRadius, out float distance)
+        {
+            Vector3 origin = transform.InverseTransformPoint(ray.origin) - center;
+            Vector3 step = transform.InverseTransformPoint(ray.origin + ray.direction) - center - origin;
+            Vector3 scale = transform.lossyScale;
+            float near = float.NegativeInfinity;
+            float far = float.PositiveInfinity;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                float half = size[axis] * 0.5f + castRadius / Mathf.Max(Mathf.Abs(scale[axis]), 1e-6f);
+                if (Mathf.Abs(step[axis]) < 1e-9f)
+                {
+                    if (Mathf.Abs(origin[axis]) > half) { near = float.PositiveInfinity; }
+                    continue;
+                }
+                float a = (-half - origin[axis]) / step[axis];
+                float b = (half - origin[axis]) / step[axis];
+                near = Mathf.Max(near, Mathf.Min(a, b));
+                far = Mathf.Min(far, Mathf.Max(a, b));
+            }
+            distance = Mathf.Max(near, 0f);
+            return near <= far && far >= 0f;
+        }
     }
 
     public class Collider2D : Behaviour
