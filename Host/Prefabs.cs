@@ -23,7 +23,18 @@ namespace Olympic.Host
             // The player and the one passed (GameFinish gives the two).
             Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange), c => Elements(c, "rankSlot", 2));
             Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect));
-            Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect), c => Elements(c, "itemInformation", 2));
+            // Its two boost slots (a struct each, which the generic builder leaves empty).
+            Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect), c =>
+            {
+                UIPopupPanelHUDItemEffect.ItemInformation[] items = new UIPopupPanelHUDItemEffect.ItemInformation[2];
+                for (int i = 0; i < items.Length; i++)
+                {
+                    items[i].objectItem = Child(c.gameObject, "objectItem" + i);
+                    items[i].spriteItem = Child<UISprite>(items[i].objectItem, "spriteItem");
+                    items[i].labelItem = Child<UILabel>(items[i].objectItem, "labelItem");
+                }
+                ((UIPopupPanelHUDItemEffect)c).itemInformation = items;
+            });
             Popup("PanelLevelChange", typeof(UIPopupPanelLevelChange));
             Popup("PanelMsgItem", typeof(UIPopupPanelPackagePopup));
             Popup("PanelPopupCredits", typeof(UIPopupPanelCredits));

@@ -1,63 +1,89 @@
-// The sports' rules through their own classes as their main games drive them (J17-J20, J22-J24).
-// Each test builds the scene objects a sport's scene holds and runs the frame loop. The popups come
-// from prefabs that are not in the repo (Resources holds text only): where a main game opens the HUD,
-// the point or quarter result, the finish banner or the pause menu, the test puts a panel built like
-// its prefab on the popup storage's shelf and closes it as the player would. The intro popups are not
-// built: their handlers stop at the popup, and the test does the level setup they would.
+// The sports' rules through their own classes as their main games drive them (J15, J17-J20, J22-J24).
+// Table tennis and tennis, and the match flow all sports share, load their scenes by name as the Host
+// registers them (from the home, or straight by name after the login), open their popups from the
+// registered prefabs and take the player's input through the Host's commands (tap, drag), with the
+// game server stand-in answering GameStart and GameFinish. The basketball and soccer tests build the
+// scene objects their scenes hold and put panels built like their prefabs on the popup storage's shelf.
 
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using Olympic.Common;
+using Olympic.Server;
 using UnityEngine;
 using Xunit;
 
-public class SportsTests : IDisposable
+public class SportsTests : ServerTestBase
 {
-    public SportsTests()
-    {
-        EngineLoop.Reset();
-    }
+    // The player's input while the match is on: in table tennis a finger held where the ball comes
+    // (the paddle follows it), in tennis a swipe up and to the right across the ball.
+    private const string HoldPaddle = "drag 640 280 640 280 0.5";
+    private const string Swipe = "drag 560 100 760 300 0.25";
 
-    public void Dispose()
-    {
-        EngineLoop.Reset();
-    }
-
-    // ---------------------------------------------------------------- J19 table tennis
+    // ---------------------------------------------------------------- J15, J19, J22-J24 table tennis
 
     [Fact]
-    public void TableTennis_PointGoesToLastHitter_DeuceAndMatchPointAtFinishScore()
+    public void TableTennis_FromTheHome_TutorialPauseAndThePlayersPointsToTheMedalAndBackHome()
     {
-        TableMaingame game = BuildTableTennis();
-        TableBall ball = TableBall.Instance;
+        // A first play of the sport, a level's points short of the next level, and someone just ahead
+        // in the sport's ranking.
+        GameAccount account = LoginGuest();
+        OptionManager.Instance.ClearTutotialAll();
+        account.Games[eSport.TableTennis].LevelPoint = 95;
+        m_server.Commands.CreateAccount(null, "US").Games[eSport.TableTennis].WinScore = 5;
+        int stamina = account.Stamina;
+        Application.LoadLevel("MainMenu");
+        Do("wait 2", "tap BtnOK", "wait 2", "back", "wait 1", "tap BtnTableTennis", "wait 6");
+        Assert.Equal("TableTennis", Application.loadedLevelName);
+        Assert.Equal(stamina - 1, account.Stamina);
+
+        // The bracket, the versus card and, on the first play, the tutorial lead to the match.
+        TableMaingame game = TableMaingame.Instance;
+        Assert.True(PlayUntil(() => game.CurrGameState == GameBase.GameState.Play, "wait 0.5", 30));
+        Assert.Subset(new HashSet<string>(m_seen), new HashSet<string> { "PanelHUDInOutro4P", "PanelHUDInOutro2P3D", "PanelTutorial_TableTennis3D" });
+
+        // The HUD's pause button stops the game clock until the player goes back to the game.
+        Do("wait 0.5", "tap btnPause");
+        Assert.Equal(GameBase.GameState.Pause, game.CurrGameState);
+        float clock = game.CurrentTime;
+        Do("wait 1");
+        Assert.Equal(clock, game.CurrentTime);
+        Do("tap BtnBackToGame", "wait 0.2");
+        Assert.True(game.CurrentTime > clock);
+
+        // The held paddle returns the ball; a return the opponent misses is the player's point.
+        Assert.True(PlayUntil(() => TableGameSystem.Instance.Score[0] > 0, HoldPaddle, 60));
+
+        // To the end: the medal ceremony shows the score the server now holds; with a medal, the level
+        // goes up and the player passes the one ahead; then EndGame and home.
+        string shownScore = null;
+        Assert.True(PlayUntil(() =>
+        {
+            UIPopupPanelMedalAward medal = Open<UIPopupPanelMedalAward>();
+            shownScore = medal != null ? medal.labelAddScoreOffest.text : shownScore;
+            return Application.loadedLevelName == "MainMenu";
+        }, HoldPaddle, 600));
+        Assert.Equal(shownScore, account.Games[eSport.TableTennis].WinScore.ToString());
+        bool isMedal = account.Games[eSport.TableTennis].WinScore > 0;
+        Assert.Equal(isMedal, m_seen.Contains("PanelLevelChange"));
+        Assert.Equal(isMedal, m_seen.Contains("PanelRankingChange"));
+    }
+
+    [Fact]
+    public void TableTennis_FinishScoreWinsUnlessLevelBeforeItThenTwoAhead()
+    {
+        LoginGuest();
+        Load("TableTennis", eSport.TableTennis);
         TableGameSystem system = TableGameSystem.Instance;
-        UIPopupPanelHUDTournament hud = StartMatch(game, () => TableLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
-        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
 
-        // A rally: the player hits, the AI returns it and the player misses: the AI hit last.
-        Vector3 start, end;
-        ball.GetNextBallPosition(0.5f, out start, out end);
-        ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
-        EngineLoop.RunUntil(() => ball.Time01(system.CurrentTime) >= 0.9f, 300);
-        ball.Play(start, end, 1, false);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-        Assert.Equal(new[] { 0, 1 }, system.Score);
-
-        // The result popup closes into the next point; the player's shot that nobody returns
-        // is the player's point.
-        NextPoint(game, result);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
-        ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-        Assert.Equal(new[] { 1, 1 }, system.Score);
-
-        // finishScore 5: one short of it is match point, level there is deuce, and from deuce
-        // one point ahead is match point again.
-        system.PlayPoint(0);
-        system.PlayPoint(0);
-        system.PlayPoint(1);
-        system.PlayPoint(1);
+        // finishScore 5: one short of it is match point, level there is deuce, and from deuce one
+        // point ahead is match point again and two ahead wins.
+        system.ResetPoint();
+        foreach (int side in new[] { 0, 0, 1, 1, 0, 1 })
+        {
+            system.PlayPoint(side);
+        }
         Assert.False(system.IsMatchPoint);
         system.PlayPoint(1);
         Assert.True(system.IsMatchPoint);
@@ -67,73 +93,51 @@ public class SportsTests : IDisposable
         system.PlayPoint(1);
         Assert.True(system.IsMatchPoint);
         Assert.False(system.IsFinishGame);
-
-        // Ready shows the match point banner before play; the player's point makes it 5-5,
-        // and the next Ready shows the deuce banner.
-        NextPoint(game, result);
-        Assert.True(hud.msgMatchPoint.activeSelf);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 200));
-        ball.Play(end, ball.GetReturnPosition(0.5f), 0, false);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-        Assert.Equal(new[] { 5, 5 }, system.Score);
-        NextPoint(game, result);
-        Assert.True(hud.msgDeuce.activeSelf);
-
-        // From deuce a two-point lead wins.
-        system.PlayPoint(0);
-        system.PlayPoint(0);
+        system.PlayPoint(1);
         Assert.True(system.IsFinishGame);
-        Assert.True(system.Winner[0]);
+        Assert.True(system.Winner[1]);
+
+        // Not level before it: the first to five wins.
+        system.ResetPoint();
+        foreach (int side in new[] { 0, 0, 0, 1, 0, 0 })
+        {
+            system.PlayPoint(side);
+        }
+        Assert.True(system.IsFinishGame);
+        Assert.Equal(new[] { 5, 1 }, system.Score);
     }
 
     // ---------------------------------------------------------------- J20 tennis
 
     [Fact]
-    public void Tennis_MissedServeAndBallOut_ScoreRunsToGameThroughDeuceAndAdvantage()
+    public void Tennis_ServeNotReturnedIsTheServersPoint_SwipeAcrossTheBallWinsThePlayersPoint()
     {
-        TennisMainGame game = BuildTennis();
-        TennisBall ball = TennisBall.Instance;
+        LoginGuest();
+        Load("Tennis", eSport.Tennis);
         TennisGameSystem system = TennisGameSystem.Instance;
-        TennisEnemy player = FindCourt(TennisDefine.CourtType.A);
-        TennisEnemy server = FindCourt(TennisDefine.CourtType.B);
-        GameObject serverCharacter = GiveCharacter(server);
-        TennisDefine.CourtType outCourt = TennisDefine.CourtType.Count;
 
-        StartMatch(game, () => TennisLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
-        UIPopupPanelHUDTournamentResult result = MakePanel<UIPopupPanelHUDTournamentResult>();
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
+        // Court B serves as its character's serve animation tosses and hits; left alone, the serve
+        // bounces twice in court A.
+        Assert.True(PlayUntil(() => system.Score[1] == TennisDefine.Point.Fifteen, "wait 0.5", 40));
+        Assert.Equal(TennisDefine.Point.Love, system.Score[0]);
 
-        // Court B serves (the character's animation events toss and hit); the player does not
-        // swipe, the serve bounces twice in court A: the server's point.
-        Serve(serverCharacter);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 600));
-        Assert.Same(server, ball.Owner);
-        Assert.Equal(new[] { TennisDefine.Point.Love, TennisDefine.Point.Fifteen }, system.Score);
+        // A swipe across the ball sends it past the opponent.
+        Assert.True(PlayUntil(() => system.Score[0] == TennisDefine.Point.Fifteen, Swipe, 60));
+    }
 
-        // Next point: the player returns the serve, as TennisEnemy.DragShot plays a swipe, but
-        // beyond court B's baseline: out, so the point goes to court B.
-        NextPoint(game, result);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
-        ball.onEventOut += court => outCourt = court;
-        Serve(serverCharacter);
-        Assert.True(EngineLoop.RunUntil(() => ball.IsNetOver, 300));
-        Vector3 from = ball._position;
-        Vector3 to = new Vector3(0f, 0f, 16f);
-        ball.Owner = player;
-        ball.IsCheckTarget = true;
-        ball.Settings(new[] { from, new Vector3(0f, 3f, (from.z + to.z) * 0.5f), to }, 0f, player.court.GetAttackArea(player.courtType), 1f);
-        ball.Play(false, true);
-        Assert.True(ball.IsOut);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 600));
-        Assert.Equal(TennisDefine.CourtType.B, outCourt);
-        Assert.Same(server, ball.Owner);
-        Assert.Equal(new[] { TennisDefine.Point.Love, TennisDefine.Point.Thirty }, system.Score);
+    [Fact]
+    public void Tennis_ScoreRunsToGameThroughDeuceAndAdvantage()
+    {
+        LoginGuest();
+        Load("Tennis", eSport.Tennis);
+        TennisGameSystem system = TennisGameSystem.Instance;
 
-        // The score, as the finish handler keeps it: forty-thirty, deuce, advantage, deuce,
-        // advantage and game.
-        system.PlayPoint(TennisDefine.CourtType.A);
-        system.PlayPoint(TennisDefine.CourtType.A);
-        system.PlayPoint(TennisDefine.CourtType.A);
+        // Fifteen, thirty, forty-thirty, deuce, advantage, deuce, advantage and game.
+        system.ResetPoint();
+        foreach (TennisDefine.CourtType court in new[] { TennisDefine.CourtType.A, TennisDefine.CourtType.B, TennisDefine.CourtType.A, TennisDefine.CourtType.B, TennisDefine.CourtType.A })
+        {
+            system.PlayPoint(court);
+        }
         Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Thirty }, system.Score);
         system.PlayPoint(TennisDefine.CourtType.B);
         Assert.Equal(new[] { TennisDefine.Point.Forty, TennisDefine.Point.Forty }, system.Score);
@@ -148,7 +152,7 @@ public class SportsTests : IDisposable
         Assert.Equal(TennisDefine.Point.Win, system.Score[1]);
         Assert.True(system.IsFinishGame);
 
-        // A game from love: fifteen, thirty, forty, game.
+        // From love, four points in a row win the game.
         system.ResetPoint();
         TennisDefine.Point[] expected = { TennisDefine.Point.Fifteen, TennisDefine.Point.Thirty, TennisDefine.Point.Forty, TennisDefine.Point.Win };
         foreach (TennisDefine.Point point in expected)
@@ -266,62 +270,36 @@ public class SportsTests : IDisposable
     // ---------------------------------------------------------------- J22 tutorial, J23 pause
 
     [Fact]
-    public void Tutorial_PlaysForFirstTwoMatchesOfEachSport()
+    public void Tutorial_PlaysOnTheFirstTwoMatchesOfEachSport()
     {
+        LoginGuest();
         OptionManager.Instance.ClearTutotialAll();
 
-        // Three table tennis matches: the tutorial plays in the first two; the tutorial popup
-        // closes into the item view.
-        bool[] expected = { true, true, false };
-        foreach (bool isTutorial in expected)
+        // Three table tennis matches: the tutorial plays in the first two. The count is per sport:
+        // the first tennis match still plays it.
+        foreach (bool isTutorial in new[] { true, true, false })
         {
-            TableMaingame game = BuildTableTennis();
-            EngineLoop.Run(2);
-            Assert.Equal(isTutorial, game.IsTutorial);
-            EngineLoop.Reset();
+            Load("TableTennis", eSport.TableTennis);
+            Assert.Equal(isTutorial, TableMaingame.Instance.IsTutorial);
         }
-
-        TableMaingame tutorialGame = BuildTableTennis();
-        EngineLoop.Run(2);
-        UIPopupPanel tutorial = Shelve(MakeNamedPanel(tutorialGame.playTutorialNames));
-        tutorialGame.TutorialGame();
-        Assert.False(tutorialGame.IsTutorial);
-        Assert.NotNull(tutorial.onCloseEvent);
-        EngineLoop.Reset();
-
-        // The count is per sport: the first basketball match still plays it.
-        BasketBallMainGame basketball = BuildBasketball();
-        EngineLoop.Run(2);
-        Assert.True(basketball.IsTutorial);
+        Load("Tennis", eSport.Tennis);
+        Assert.True(TennisMainGame.Instance.IsTutorial);
     }
 
     [Fact]
-    public void Pause_StopsGameClockAndResumeGoesOn()
+    public void Pause_QuitFromAMatchGoesBackHomeWithoutGameFinish()
     {
-        TableMaingame game = BuildTableTennis();
-        TableBall ball = TableBall.Instance;
-        StartMatch(game, () => TableLevelManager.Instance.Init(1, CommonDefine.TournamentType.SemiFinal));
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Play, 10));
-        ball.Play(ball.StartBallPosition, ball.GetReturnPosition(0.5f), 0, false);
-        EngineLoop.Run(10);
+        LoginGuest();
+        StringWriter requests = new StringWriter();
+        m_server.Log = requests;
+        Application.LoadLevel("MainMenu");
+        Do("wait 2", "tap BtnOK", "wait 2", "back", "wait 1", "tap BtnTennis", "wait 6");
+        Assert.True(PlayUntil(() => TennisMainGame.Instance.CurrGameState == GameBase.GameState.Play, "wait 0.5", 30));
 
-        // The HUD's pause button opens the pause menu: the clock and the ball stand still.
-        UIPopupPanelIngamePause pause = Shelve(MakePanel<UIPopupPanelIngamePause>());
-        game.gameSystem.PauseGame();
-        Assert.Equal(GameBase.GameState.Pause, game.CurrGameState);
-        float clock = game.CurrentTime;
-        Vector3 position = ball._position;
-        EngineLoop.Run(30);
-        Assert.Equal(clock, game.CurrentTime);
-        Assert.Equal(position, ball._position);
-
-        // Back to the game: play goes on from there and the point is finished.
-        UIEventListener.Get(pause.BtnBackToGame).onClick(pause.BtnBackToGame);
-        Assert.Equal(GameBase.GameState.Play, game.CurrGameState);
-        EngineLoop.Run(5);
-        Assert.True(game.CurrentTime > clock);
-        Assert.True(EngineLoop.RunUntil(() => game.CurrGameState == GameBase.GameState.Finish, 300));
-        Assert.Equal(1, TableGameSystem.Instance.Score[0]);
+        Do("wait 0.5", "tap btnPause", "tap BtnQuit");
+        Assert.True(RunUntil(() => Application.loadedLevelName == "MainMenu"));
+        Assert.Contains("GameStart", requests.ToString());
+        Assert.DoesNotContain("GameFinish", requests.ToString());
     }
 
     // ---------------------------------------------------------------- J24 medal
@@ -367,6 +345,61 @@ public class SportsTests : IDisposable
         ranking.Calculation(other);
 
         return (eMedal)ranking.GetMyRank();
+    }
+
+    // ---------------------------------------------------------------- the match as the player plays it
+
+    // What the player taps to go on from each popup of a match.
+    private static readonly Dictionary<string, string> s_goOn = new Dictionary<string, string>
+    {
+        { "PanelHUDInOutro4P", "btnOk" },
+        { "PanelHUDInOutro2P3D", "btnOk" },
+        { "PanelTutorial_TableTennis3D", "PanelTutorial_TableTennis3D" },
+        { "PanelTutorial_Tennis3D", "PanelTutorial_Tennis3D" },
+        { "PanelHUDFinish", "PanelHUDFinish" },
+        { "PanelMedalAward", "btnOK" },
+        { "PanelLevelChange", "objectOK" },
+        { "PanelRankingChange", "btnConfirm" },
+    };
+
+    // The sport's scene, as the home loads it for the sport chosen there.
+    private static void Load(string scene, eSport sport)
+    {
+        GameData.Instance.CurrentGame = sport;
+        Application.LoadLevel(scene);
+        EngineLoop.Run(2);
+    }
+
+    // The popups and scenes the player has seen.
+    private readonly List<string> m_seen = new List<string>();
+
+    // Plays on as the player does until the condition holds, for at most the given seconds of game
+    // time: taps on from each popup of the match and gives the input while the match's HUD is on top.
+    private bool PlayUntil(Func<bool> condition, string input, float seconds)
+    {
+        float end = Time.time + seconds;
+        while (!condition() && Time.time < end)
+        {
+            List<UIPopupPanel> open = Olympic.Host.Commands.OpenPopups();
+            string top = open.Count > 0 ? open[0].name.Replace("(Clone)", string.Empty) : string.Empty;
+            foreach (string seen in new[] { top, Application.loadedLevelName })
+            {
+                if (!m_seen.Contains(seen))
+                {
+                    m_seen.Add(seen);
+                }
+            }
+            string tap;
+            if (s_goOn.TryGetValue(top, out tap))
+            {
+                Do("tap " + tap, "wait 0.5");
+            }
+            else
+            {
+                Do(top == "PanelHUDTournament" ? input : "wait 0.5");
+            }
+        }
+        return condition();
     }
 
     // ---------------------------------------------------------------- the shared match flow
@@ -487,37 +520,6 @@ public class SportsTests : IDisposable
         system.feverSystem = fever;
     }
 
-    private static TableMaingame BuildTableTennis()
-    {
-        GameData.Instance.CurrentGame = eSport.TableTennis;
-        GameObject root = new GameObject("TableMaingame");
-        root.SetActive(false);
-
-        TableGameSystem system = root.AddComponent<TableGameSystem>();
-        AddFever(root, system);
-        AddChild<TableLevelManager>(root, "TableLevelManager");
-
-        TableBall ball = AddChild<TableBall>(root, "TableBall");
-        ball.ballObject = Child(ball.gameObject, "Ball");
-        ball.trailRenderer = AddChild<TrailRenderer>(ball.gameObject, "Trail");
-        ball.hitParticle = AddChild<ParticleSystem>(ball.gameObject, "Hit");
-        ball.ballStartPosition = Child(root, "Start", new Vector3(0f, 1f, 1.2f)).transform;
-        ball.ballEndPositionL = Child(root, "EndL", new Vector3(-0.6f, 1f, -1.2f)).transform;
-        ball.ballEndPositionR = Child(root, "EndR", new Vector3(0.6f, 1f, -1.2f)).transform;
-        ball.shotAudioClip = new AudioClip[2];
-        ball.bounceAudioClip = new AudioClip[2];
-        ball.wonAudioClip = new AudioClip[2];
-        ball.loseAudioClip = new AudioClip[2];
-
-        TableMaingame game = root.AddComponent<TableMaingame>();
-        game.gameSystem = system;
-        game.audioVoxScore = new AudioClip[5];
-        game.playTutorialNames = "PanelTutorial_TableTennis3D";
-
-        root.SetActive(true);
-        return game;
-    }
-
     // The basketball scene's root with its parts; the root stays inactive until wired, so every Awake
     // sees its fields. The in-game helper test throws in it too.
     internal static BasketBallMainGame BuildBasketball()
@@ -600,124 +602,6 @@ public class SportsTests : IDisposable
         return game;
     }
 
-    // A court with the net along x at z = 0, court A (the player) at z < 0 and court B at z > 0.
-    // Each area's points 0-1 are its edge away from the net and 2-3 the edge at the net side.
-    private static TennisMainGame BuildTennis()
-    {
-        GameData.Instance.CurrentGame = eSport.Tennis;
-        GameObject root = new GameObject("TennisMainGame");
-        root.SetActive(false);
-
-        TennisGameSystem system = root.AddComponent<TennisGameSystem>();
-        AddFever(root, system);
-        AddChild<TennisLevelManager>(root, "TennisLevelManager");
-        AddChild<TennisBall>(root, "TennisBall");
-
-        TennisCourtInformation court = AddChild<TennisCourtInformation>(root, "Court");
-        court.netPoints = new[] { Child(root, "Net0", new Vector3(-6f, 1f, 0f)).transform, Child(root, "Net1", new Vector3(6f, 1f, 0f)).transform };
-        court.areas = new[] { BuildCourtSide(root, -1f), BuildCourtSide(root, 1f) };
-
-        Camera mainCamera = AddChild<Camera>(root, "MainCamera");
-        TennisCamera camera = mainCamera.gameObject.AddComponent<TennisCamera>();
-        camera.racket = Child(root, "Racket");
-        camera.background = AddChild<TennisBackground>(root, "Background");
-
-        TennisEnemy player = BuildEnemy(root, court, TennisDefine.CourtType.A, new Vector3(0f, 0f, -10f), Quaternion.identity);
-        player.m_drag = AddChild<TennisDrag>(root, "Drag");
-        BuildEnemy(root, court, TennisDefine.CourtType.B, new Vector3(0f, 0f, 10f), Quaternion.Euler(0f, 180f, 0f));
-
-        TennisMainGame game = root.AddComponent<TennisMainGame>();
-        game.gameSystem = system;
-        game.gameCamera = camera;
-        game.objectDragLine = Child(root, "DragLine");
-        game.audioWon = new AudioClip[2];
-        game.audioLose = new AudioClip[2];
-        game.audioVoxScore = new AudioClip[10];
-
-        root.SetActive(true);
-        return game;
-    }
-
-    private static TennisCourtInformation.AreaInfomation BuildCourtSide(GameObject root, float side)
-    {
-        TennisCourtInformation.AreaInfomation area = new TennisCourtInformation.AreaInfomation();
-        area.move = BuildArea(root, 8f, 16f * side, 0.5f * side);
-        area.near = BuildArea(root, 4f, 6f * side, 0.5f * side);
-        area.far = BuildArea(root, 4f, 12f * side, 6f * side);
-        area.shot = BuildArea(root, 3.5f, 11f * side, 3f * side);
-        area.serve = BuildArea(root, 4f, 6f * side, 0.5f * side);
-        return area;
-    }
-
-    private static TennisArea BuildArea(GameObject root, float halfWidth, float awayZ, float netZ)
-    {
-        TennisArea area = AddChild<TennisArea>(root, "Area");
-        area.points = new[]
-        {
-            Child(area.gameObject, "p0", new Vector3(-halfWidth, 0f, awayZ)).transform,
-            Child(area.gameObject, "p1", new Vector3(halfWidth, 0f, awayZ)).transform,
-            Child(area.gameObject, "p2", new Vector3(-halfWidth, 0f, netZ)).transform,
-            Child(area.gameObject, "p3", new Vector3(halfWidth, 0f, netZ)).transform,
-        };
-        return area;
-    }
-
-    private static TennisEnemy BuildEnemy(GameObject root, TennisCourtInformation court, TennisDefine.CourtType type, Vector3 position, Quaternion rotation)
-    {
-        GameObject go = Child(root, "Enemy" + type, position);
-        go.transform.rotation = rotation;
-        TennisEnemy enemy = go.AddComponent<TennisEnemy>();
-        enemy.courtType = type;
-        enemy.court = court;
-        enemy.shadowObject = Child(go, "Shadow");
-        enemy.ptcsShot = AddChild<ParticleSystem>(go, "Shot");
-        enemy.maxSpeed = 20f;
-        enemy.maxVelocity = 20f;
-        enemy.maxForce = 20f;
-        enemy.radius = 1.5f;
-        enemy.height = 1.5f;
-        return enemy;
-    }
-
-    private static TennisEnemy FindCourt(TennisDefine.CourtType type)
-    {
-        foreach (TennisEnemy enemy in UnityEngine.Object.FindObjectsOfType<TennisEnemy>())
-        {
-            if (enemy.courtType == type)
-            {
-                return enemy;
-            }
-        }
-        return null;
-    }
-
-    // Court B's character, which OnIntroGame loads from an asset bundle prefab that is not in the
-    // repo: the object with the animation-event relay and the hand bone the ball is held by.
-    private static GameObject GiveCharacter(TennisEnemy enemy)
-    {
-        GameObject character = Child(enemy.gameObject, "Character");
-        TennisCharEvent charEvent = character.AddComponent<TennisCharEvent>();
-        GameObject hand = Child(character, "Bip001 L Finger1", enemy.transform.position + new Vector3(0.5f, 2f, 0f));
-        SetPrivate(enemy, "m_gobjChar", character);
-        SetPrivate(enemy, "m_charEvent", charEvent);
-        SetPrivate(enemy, "m_transHand", hand.transform);
-        return character;
-    }
-
-    // The serve animation's two events: the toss, and the hit a moment later.
-    private static void Serve(GameObject character)
-    {
-        EngineLoop.Frame();
-        character.SendMessage("OnServe");
-        EngineLoop.Run(20);
-        character.SendMessage("OnShot");
-    }
-
-    private static void SetPrivate(object target, string name, object value)
-    {
-        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-    }
-
     // Parented before the component is added, so its Awake waits for the root.
     private static T AddChild<T>(GameObject parent, string name) where T : Component
     {
@@ -728,13 +612,6 @@ public class SportsTests : IDisposable
     {
         GameObject child = new GameObject(name);
         child.transform.parent = parent.transform;
-        return child;
-    }
-
-    private static GameObject Child(GameObject parent, string name, Vector3 position)
-    {
-        GameObject child = Child(parent, name);
-        child.transform.position = position;
         return child;
     }
 }
