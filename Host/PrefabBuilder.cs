@@ -3,7 +3,7 @@
 // expects and, for every serialized field the script binds (public, or [SerializeField] private, in nested
 // [Serializable] classes too), a child object named after the field with the component the field's type
 // names. Arrays stay empty unless a prefab gives their length; Animations get clips the code picks by
-// their order (Clip0, Clip1, ...) and the clips a prefab names;
+// their order (Clip0, Clip1, ...) and the clips a prefab names; renderers get a plain material;
 // textures, sounds and fonts stay missing (null), as a missing asset does.
 using System;
 using System.Collections;
@@ -205,6 +205,15 @@ namespace Olympic.Host
             return clip;
         }
 
+        /// <summary>
+        /// Gives a renderer its material, which the code gives textures.
+        /// </summary>
+        public static T Painted<T>(T renderer) where T : Renderer
+        {
+            renderer.material = new Material(Shader.Find("Diffuse"));
+            return renderer;
+        }
+
         public static GameObject Child(GameObject parent, string name)
         {
             GameObject child = new GameObject(name);
@@ -265,11 +274,9 @@ namespace Olympic.Host
                 }
                 Component component = child.AddComponent(type);
                 Fill(component, child, depth + 1);
-                Renderer renderer = component as Renderer;
-                if (renderer != null)
+                if (component is Renderer)
                 {
-                    // Its material, which the code gives textures.
-                    renderer.material = new Material(Shader.Find("Diffuse"));
+                    Painted((Renderer)component);
                 }
                 Animation animation = component as Animation;
                 if (animation != null)

@@ -40,14 +40,22 @@ namespace Olympic.Host
             Popup("PanelPopupCredits", typeof(UIPopupPanelCredits));
             Popup("PanelMsgStamina", typeof(UIPopupPanelMsgStamina));
             Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
-            // The point's clips, picked by the score, update the score as they play.
+            // Its clips picked by the score: those of the timed sports (0-4), whose code shows the score
+            // at once, and those of the point sports (5-16), which show it as they play.
             Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult), c =>
             {
                 Elements(c, "players", 2);
                 Animation animation = ((UIPopupPanel)c).animationObject;
                 for (int i = 0; i < 17; i++)
                 {
-                    Clip(animation, "Clip" + i, 1f, "OnEventResult", 0.5f);
+                    if (i < 5)
+                    {
+                        Clips(animation, 1f, "Clip" + i);
+                    }
+                    else
+                    {
+                        Clip(animation, "Clip" + i, 1f, "OnEventResult", 0.5f);
+                    }
                 }
                 Clips(animation, "In", "Out");
             });

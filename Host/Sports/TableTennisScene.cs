@@ -29,7 +29,7 @@ namespace Olympic.Host
             game.tablePlayer.transform.position = new Vector3(0f, 1.2f, -1.5f);
             game.tablePlayer.rotationLeft = new Vector3(0f, 0f, 30f);
             game.tablePlayer.rotationRight = new Vector3(0f, 0f, -30f);
-            game.tablePlayer.m_tableEquipment.gameObject.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
+            Painted(game.tablePlayer.m_tableEquipment.gameObject.AddComponent<MeshRenderer>());
             TableTarget target = (TableTarget)PrefabBuilder.Build(Child(root, "TableTarget", new Vector3(0f, 0f, 1.8f)), typeof(TableTarget));
             target.addChancePercent = new Vector2(5f, 15f);
 

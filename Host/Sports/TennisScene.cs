@@ -58,13 +58,9 @@ namespace Olympic.Host
             target.target.layer = LayerMask.NameToLayer("Water");
             target.target.AddComponent<BoxCollider>().size = new Vector3(3f, 0.1f, 3f);
             target.meshFilter = target.target.AddComponent<MeshFilter>();
-            target.meshRenderer = target.target.AddComponent<MeshRenderer>();
+            target.meshRenderer = Painted(target.target.AddComponent<MeshRenderer>());
             target.targetCount = Child(targetObject, "targetCount");
-            target.targetCount.AddComponent<MeshRenderer>();
-            foreach (MeshRenderer renderer in targetObject.GetComponentsInChildren<MeshRenderer>(true))
-            {
-                renderer.material = new Material(Shader.Find("Diffuse"));
-            }
+            Painted(target.targetCount.AddComponent<MeshRenderer>());
             Fill(target, targetObject, 0);
             target.width = 3f;
             target.height = 3f;
