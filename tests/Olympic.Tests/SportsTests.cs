@@ -307,24 +307,24 @@ public class SportsTests : ServerTestBase
     [Fact]
     public void Bracket_GivesGoldSilverOrBronzeFromSemifinalAndFinalScores()
     {
+        // The bracket of the four players a match's start sets up.
+        LoginGuest();
+        Load("TableTennis", eSport.TableTennis);
+        IngameRankingSystem ranking = TableMaingame.Instance.gameSystem.RankingSystem;
+
         // Semifinal won, final won: gold; semifinal won, final lost: silver; semifinal lost,
         // consolation final won: bronze; and lost: no medal.
-        Assert.Equal(eMedal.Gold, PlayBracket(3, 1, CommonDefine.TournamentType.Final, 2, 0));
-        Assert.Equal(eMedal.Silver, PlayBracket(3, 1, CommonDefine.TournamentType.Final, 1, 4));
-        Assert.Equal(eMedal.Bronze, PlayBracket(0, 2, CommonDefine.TournamentType.ConsolationFinal, 5, 3));
-        Assert.Equal(eMedal.None, PlayBracket(0, 2, CommonDefine.TournamentType.ConsolationFinal, 1, 3));
+        Assert.Equal(eMedal.Gold, PlayBracket(ranking, 3, 1, CommonDefine.TournamentType.Final, 2, 0));
+        Assert.Equal(eMedal.Silver, PlayBracket(ranking, 3, 1, CommonDefine.TournamentType.Final, 1, 4));
+        Assert.Equal(eMedal.Bronze, PlayBracket(ranking, 0, 2, CommonDefine.TournamentType.ConsolationFinal, 5, 3));
+        Assert.Equal(eMedal.None, PlayBracket(ranking, 0, 2, CommonDefine.TournamentType.ConsolationFinal, 1, 3));
     }
 
-    // The four players and the bracket as a main game's OnInitGame sets them up, then the scores
-    // its OnRankingGame writes after each match (the other pair's match 1-4).
-    private static eMedal PlayBracket(int semiMe, int semiYou, CommonDefine.TournamentType next, int me, int you)
+    // The bracket set up anew, then the scores a main game's OnRankingGame writes after each match
+    // (the other pair's match 1-4).
+    private static eMedal PlayBracket(IngameRankingSystem ranking, int semiMe, int semiYou, CommonDefine.TournamentType next, int me, int you)
     {
-        IngameRankingSystem ranking = new GameObject("IngameRankingSystem").AddComponent<IngameRankingSystem>();
-        for (int i = 0; i < 4; ++i)
-        {
-            ranking.AddPlayer((IngameRankingSystem.GamePlayer)null);
-        }
-        ranking.Settings(eSport.Basketball);
+        ranking.Settings(eSport.TableTennis);
 
         IngameRankingSystem.Tournament semifinal = ranking.GetTournament(CommonDefine.TournamentType.SemiFinal);
         IngameRnkingSystemUtility.SetScore(semifinal, semiMe, 0);
