@@ -16,22 +16,50 @@ namespace Olympic.Host
             Popup("PanelNavi", typeof(UIPopupPanelNavi));
             Popup("PanelWebView", typeof(UIPopupPanelWebView));
             Popup("PanelPause", typeof(UIPopupPanelIngamePause));
-            Popup("PanelMedalAward", typeof(UIPopupPanelMedalAward));
+            Popup("PanelMedalAward", typeof(UIPopupPanelMedalAward), c => Elements(c, "objectMedals", 4));
             Popup("PanelMedalRanking", typeof(UIPopupPanelMedalRanking));
             Popup("PanelSelectSport", typeof(UIPopupPanelSelectSport));
             Popup("PanelEquipSelect", typeof(UIPopupPanelEquipSelet));
-            Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange));
+            // The player and the one passed (GameFinish gives the two).
+            Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange), c => Elements(c, "rankSlot", 2));
             // A button for each language, in the order of CommonDefine.LanguageType.
             Popup("PanelPopupLanguageSelect", typeof(UIPopupPanelLanguageSelect), c => Elements(c, "languageButton", (int)CommonDefine.LanguageType.Count));
-            Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect));
+            // Its two boost slots (a struct each, which the generic builder leaves empty).
+            Popup("PanelHUDItemEffect", typeof(UIPopupPanelHUDItemEffect), c =>
+            {
+                UIPopupPanelHUDItemEffect.ItemInformation[] items = new UIPopupPanelHUDItemEffect.ItemInformation[2];
+                for (int i = 0; i < items.Length; i++)
+                {
+                    items[i].objectItem = Child(c.gameObject, "objectItem" + i);
+                    items[i].spriteItem = Child<UISprite>(items[i].objectItem, "spriteItem");
+                    items[i].labelItem = Child<UILabel>(items[i].objectItem, "labelItem");
+                }
+                ((UIPopupPanelHUDItemEffect)c).itemInformation = items;
+            });
             Popup("PanelLevelChange", typeof(UIPopupPanelLevelChange));
             Popup("PanelMsgItem", typeof(UIPopupPanelPackagePopup));
             Popup("PanelPopupCredits", typeof(UIPopupPanelCredits));
             Popup("PanelMsgStamina", typeof(UIPopupPanelMsgStamina));
             Popup("PanelHUDResult", typeof(UIPopupPanelHUDResult));
-            // The player and the rival on the scoreboard (and on the period's result), up to two boost
-            // icons; the hurry-up banner plays its clip as long as it shows.
-            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult), c => Elements(c, "players", 2));
+            // Its clips picked by the score: those of the timed sports (0-4), whose code shows the score
+            // at once, and those of the point sports (5-16), which show it as they play.
+            Popup("PanelHUDTournamentResult", typeof(UIPopupPanelHUDTournamentResult), c =>
+            {
+                Elements(c, "players", 2);
+                Animation animation = ((UIPopupPanel)c).animationObject;
+                for (int i = 0; i < 17; i++)
+                {
+                    if (i < 5)
+                    {
+                        Clips(animation, 1f, "Clip" + i);
+                    }
+                    else
+                    {
+                        Clip(animation, "Clip" + i, 1f, "OnEventResult", 0.5f);
+                    }
+                }
+                Clips(animation, "In", "Out");
+            });
             Popup("PanelHUDTournament", typeof(UIPopupPanelHUDTournament), c =>
             {
                 Elements(c, "players", 2);
@@ -45,7 +73,7 @@ namespace Olympic.Host
                 Elements(c, "slots", IngameRankingSystem.TOTAL_PLAYER_COUNT);
                 SportAudio(c);
             });
-            Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P));
+            Popup("PanelHUDInOutro2P3D", typeof(UIPopupPanelHUDInOutro2P), c => Elements(c, "slots", 2));
             Popup("PanelHUDInOutro4P3D", typeof(UIPopupPanelHUDInOutro4P3D));
             Popup("PanelHUDSkeet", typeof(UIPopupPanelSkeetHUD));
             Popup("PanelHUDSkeetResult", typeof(UIPopupPanelSkeetHUDResult));

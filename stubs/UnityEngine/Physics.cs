@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Physics, colliders and Rigidbody (not the real engine). There is no physics
-// engine, only a plain step (PhysicsWorld): raycasts meet only box colliders (the shape the scenes' targets
-// hold), bodies fly under gravity, and a body's sphere collider meets box colliders as trigger or contact.
+// engine, only a plain step (PhysicsWorld): rays and sphere casts meet sphere and box colliders (the shapes
+// the scenes' balls, paddles and targets hold; other colliders are not simulated), bodies fly under gravity,
+// and a body's sphere collider meets box colliders as trigger or contact.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -43,7 +44,8 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return Cast(new Ray(origin, direction), maxDistance, layerMask).Count > 0;
+            RaycastHit hitInfo;
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -53,41 +55,53 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return Cast(ray, maxDistance, layerMask).Count > 0;
+            RaycastHit hitInfo;
+            return Raycast(ray, out hitInfo, maxDistance, layerMask);
         }
 
+        // The nearest hit.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            List<RaycastHit> hits = Cast(ray, maxDistance, layerMask);
-            hitInfo = hits.Count > 0 ? hits[0] : new RaycastHit();
-            return hits.Count > 0;
+            hitInfo = new RaycastHit();
+            bool found = false;
+            foreach (RaycastHit hit in SphereCastAll(ray, 0f, maxDistance, layerMask))
+            {
+                if (!found || hit.distance < hitInfo.distance)
+                {
+                    hitInfo = hit;
+                    found = true;
+                }
+            }
+            return found;
         }
 
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return Cast(ray, maxDistance, layerMask).ToArray();
+            return SphereCastAll(ray, 0f, maxDistance, layerMask);
         }
 
-        // The enabled box colliders of active objects on the mask's layers that the ray enters within
-        // maxDistance, nearest first.
-        private static List<RaycastHit> Cast(Ray ray, float maxDistance, int layerMask)
+        // The enabled sphere and box colliders on active objects of the mask's layers that a sphere of the
+        // radius, swept along the ray, touches within maxDistance (a box is widened by the radius).
+        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            List<RaycastHit> hits = new List<RaycastHit>();
-            foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+            System.Collections.Generic.List<RaycastHit> hits = new System.Collections.Generic.List<RaycastHit>();
+            foreach (Collider collider in Object.FindObjectsOfType<Collider>())
             {
-                RaycastHit hit;
-                if (box.enabled && (layerMask & (1 << box.gameObject.layer)) != 0 && box.Intersect(ray, out hit) && hit.distance <= maxDistance)
+                float distance;
+                Vector3 normal;
+                if (collider.enabled && (layerMask & (1 << collider.gameObject.layer)) != 0
+                    && collider.Intersect(ray, radius, out distance, out normal) && distance <= maxDistance)
                 {
+                    RaycastHit hit = new RaycastHit();
+                    hit.distance = distance;
+                    hit.point = ray.GetPoint(distance);
+                    hit.normal = normal;
+                    hit.m_collider = collider;
                     hits.Add(hit);
                 }
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
-            return hits;
-        }
-
-        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return new RaycastHit[0];
+            return hits.ToArray();
         }
     }
 
@@ -122,6 +136,15 @@ namespace UnityEngine
 
         public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
         public bool isTrigger { get; set; }
+
+        // Whether a sphere of the radius swept along the ray enters the shape, how far along and the
+        // surface's normal there; a cast that starts inside meets nothing, as in Unity.
+        internal virtual bool Intersect(Ray ray, float radius, out float distance, out Vector3 normal)
+        {
+            distance = 0f;
+            normal = Vector3.zero;
+            return false;
+        }
     }
 
     public class SphereCollider : Collider
@@ -139,8 +162,21 @@ namespace UnityEngine
                 return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
             }
         }
+
+        internal override bool Intersect(Ray ray, float castRadius, out float distance, out Vector3 normal)
+        {
+            float reach = WorldRadius + castRadius;
+            Vector3 toCenter = WorldCenter - ray.origin;
+            float along = Vector3.Dot(toCenter, ray.direction);
+            float apart = toCenter.sqrMagnitude - along * along;
+            float half = apart <= reach * reach ? Mathf.Sqrt(reach * reach - apart) : -1f;
+            distance = along - half;
+            normal = (ray.GetPoint(distance) - WorldCenter).normalized;
+            return half >= 0f && distance >= 0f;
+        }
     }
 
+    // A box in the object's own axes and scale.
     public class BoxCollider : Collider
     {
         public Vector3 center { get; set; }
@@ -155,39 +191,40 @@ namespace UnityEngine
             return transform.TransformPoint(p + center);
         }
 
-        // Where the ray enters the box (in the box's own space, so turned and scaled with it); a ray
-        // that starts inside meets nothing, as in Unity.
-        internal bool Intersect(Ray ray, out RaycastHit hit)
+        // Where the ray enters the box, widened by the cast's radius (in the box's own space, so turned
+        // and scaled with it), and the normal of the face it enters.
+        internal override bool Intersect(Ray ray, float castRadius, out float distance, out Vector3 normal)
         {
-            hit = new RaycastHit();
             Transform t = transform;
-            Vector3 start = t.InverseTransformPoint(ray.origin);
-            Vector3 direction = t.InverseTransformPoint(ray.origin + ray.direction) - start;
-            Vector3 origin = start - center;
-            float near = 0f;
-            float far = float.MaxValue;
+            Vector3 origin = t.InverseTransformPoint(ray.origin) - center;
+            Vector3 step = t.InverseTransformPoint(ray.origin + ray.direction) - center - origin;
+            Vector3 scale = t.lossyScale;
+            float near = float.NegativeInfinity;
+            float far = float.PositiveInfinity;
             int face = -1;
-            for (int i = 0; i < 3; i++)
+            distance = 0f;
+            normal = Vector3.zero;
+            for (int axis = 0; axis < 3; axis++)
             {
-                float half = size[i] * 0.5f;
-                if (Mathf.Abs(direction[i]) < 1e-9f)
+                float half = size[axis] * 0.5f + castRadius / Mathf.Max(Mathf.Abs(scale[axis]), 1e-6f);
+                if (Mathf.Abs(step[axis]) < 1e-9f)
                 {
-                    if (Mathf.Abs(origin[i]) > half) { return false; }
+                    if (Mathf.Abs(origin[axis]) > half) { return false; }
                     continue;
                 }
-                float enter = (-Mathf.Sign(direction[i]) * half - origin[i]) / direction[i];
-                float exit = (Mathf.Sign(direction[i]) * half - origin[i]) / direction[i];
-                if (enter > near) { near = enter; face = i; }
+                float enter = (-Mathf.Sign(step[axis]) * half - origin[axis]) / step[axis];
+                float exit = (Mathf.Sign(step[axis]) * half - origin[axis]) / step[axis];
+                if (enter > near) { near = enter; face = axis; }
                 far = Mathf.Min(far, exit);
-                if (near > far) { return false; }
             }
-            if (face < 0) { return false; }
-            Vector3 normal = Vector3.zero;
-            normal[face] = -Mathf.Sign(direction[face]);
-            hit.point = ray.GetPoint(near);
-            hit.normal = t.TransformDirection(normal).normalized;
-            hit.distance = near;
-            hit.m_collider = this;
+            if (face < 0 || near > far || near < 0f)
+            {
+                return false;
+            }
+            Vector3 local = Vector3.zero;
+            local[face] = -Mathf.Sign(step[face]);
+            distance = near;
+            normal = t.TransformDirection(local).normalized;
             return true;
         }
     }
