@@ -295,10 +295,21 @@ namespace Olympic.Server
             if (null == account)
             {
                 // A token the server has not seen: the publisher issues a new one at every login. It
-                // belongs to the account already linked to this SNS id; else to this session's account when
-                // that is a guest (the same guest again, or a guest who links SNS) or the account just chosen
-                // by AccountSwitch; else to a new player.
-                if (!string.IsNullOrEmpty(request.SNSID))
+                // belongs to the account of its publisher member (the publisher tells whose token it is:
+                // its tokens start with the member id); else to the account already linked to this SNS id;
+                // else to this session's account when that is a guest (the same guest again, or a guest
+                // who links SNS) or the account just chosen by AccountSwitch; else to a new player.
+                string memberId = request.AccessToken.Split('-')[0];
+                int number;
+                if (memberId.Length < request.AccessToken.Length && int.TryParse(memberId, out number))
+                {
+                    m_members.TryGetValue(memberId, out account);
+                }
+                else
+                {
+                    memberId = null;
+                }
+                if (null == account && !string.IsNullOrEmpty(request.SNSID))
                 {
                     account = m_all.Find(x => x.SNSID == request.SNSID);
                 }
@@ -311,6 +322,10 @@ namespace Olympic.Server
                     account = CreateAccount(null, Country2(request.LanguageCode));
                 }
                 m_accounts[request.AccessToken] = account;
+                if (null != memberId)
+                {
+                    LinkMember(memberId, request.AccessToken);
+                }
             }
 
             if (account.IsBlocked)

@@ -55,13 +55,11 @@ public class LoginTests : ServerTestBase
         // A guest links Facebook in the options; the account has bought pebbles since.
         GameAccount sns = GuestAtHome();
         LinkFacebook();
-        LinkPublisherMember();
         sns.User.Pebble = 555;
 
         // After a reinstall the player starts as a new guest, then links the same Facebook user.
         Relaunch(true);
         GameAccount guest = GuestAtHome();
-        LinkPublisherMember();
         Tap("BtnOption");
         Tap("btnFacebookLogin");
 

@@ -347,14 +347,6 @@ public abstract class ServerTestBase : IDisposable
         return ServerAccount();
     }
 
-    /// <summary>
-    /// What the publisher's server answers the game server: the member the player's access token is.
-    /// </summary>
-    protected void LinkPublisherMember()
-    {
-        m_server.Commands.LinkMember(AccountManager.Instance.MemberID.ToString(), AccountManager.Instance.AccessToken);
-    }
-
     protected GameAccount ServerAccount()
     {
         return m_server.Commands.FindAccount(AccountManager.Instance.AccessToken);

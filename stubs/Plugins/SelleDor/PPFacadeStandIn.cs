@@ -277,7 +277,9 @@ namespace SelleDor.Unity
         {
             if (issueToken)
             {
-                member.accessToken = Guid.NewGuid().ToString("N");
+                // The game server asks the publisher whose token it is: here the token starts with the
+                // member id.
+                member.accessToken = member.id + "-" + Guid.NewGuid().ToString("N");
             }
             m_current = member;
 
