@@ -1,7 +1,8 @@
 // Stand-in for the MoPub Unity plug-in (not the real plug-in): MoPub and MoPubManager's interstitial calls
 // and events, written from their caller (PluginMopubManager), called members only. A requested interstitial
-// loads; a shown one is shown and then dismissed by the player. Each event arrives in a later frame, as the
-// plug-in's do, so the caller's loading overlay is up before the answers come.
+// loads; a shown one is shown (a line in the log, as the ad's screen) and then dismissed by the player. Each
+// event arrives in a later frame, as the plug-in's do, so the caller's loading overlay is up before the
+// answers come.
 using System;
 
 public static class MoPub
@@ -13,6 +14,7 @@ public static class MoPub
 
     public static void showInterstitialAd(string adUnitId)
     {
+        UnityEngine.Debug.Log("[MoPub] interstitial shown");
         NativeCallbackPump.Post(() =>
         {
             MoPubManager.OnInterstitialShown();
