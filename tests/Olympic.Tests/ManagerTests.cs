@@ -9,47 +9,25 @@ using Xunit;
 /// </summary>
 public class ManagerTests
 {
-    /// <summary>
-    /// Root of the LoadingSports scene for the test: loads the scene SceneManager names, as the
-    /// real LoadingSports does once its ready popup (an asset not in the repo) has played.
-    /// </summary>
-    public class LoadingSportsRoot : MonoBehaviour
-    {
-        void Start()
-        {
-            Application.LoadLevelAsync(global::SceneManager.Instance.CurrentSceneName);
-        }
-    }
-
     [Fact]
     public void ChangeToSportGoesThroughLoadingSportsToThatSportsScene()
     {
         EngineLoop.Reset();
-        List<string> loaded = new List<string>();
-        EngineLoop.RegisterScene("LoadingSports", () =>
-        {
-            loaded.Add("LoadingSports");
-            new GameObject("LoadingSports").AddComponent<LoadingSportsRoot>();
-        });
-        string[] sportScenes = { "Archery", "Basketball", "ClayShooting", "Soccer", "TableTennis", "Tennis" };
-        foreach (string scene in sportScenes)
-        {
-            string name = scene;
-            EngineLoop.RegisterScene(name, () => loaded.Add(name));
-        }
+        Olympic.Host.SceneRoots.Register();
+        Olympic.Host.Prefabs.Register();
 
         eSport[] sports = { eSport.Skeet, eSport.Football, eSport.Tennis, eSport.Archery, eSport.TableTennis, eSport.Basketball };
-        foreach (eSport sport in sports)
+        string[] scenes = { "ClayShooting", "Soccer", "Tennis", "Archery", "TableTennis", "Basketball" };
+        for (int i = 0; i < sports.Length; i++)
         {
-            loaded.Clear();
-            GameData.Instance.CurrentGame = sport;
+            GameData.Instance.CurrentGame = sports[i];
             GameData.Instance.PlayGame();
+            Assert.True(EngineLoop.RunUntil(() => "LoadingSports" == Application.loadedLevelName, 20));
 
-            Assert.True(EngineLoop.RunUntil(() => loaded.Count == 2, 20));
-            Assert.Equal("LoadingSports", loaded[0]);
+            Assert.True(EngineLoop.RunUntil(() => scenes[i] == Application.loadedLevelName, 600));
             // The game's own scene-name → sport map agrees, and so does SceneManager's way back.
-            Assert.Equal(sport, CommonDefine.GetCurrentScene());
-            Assert.Equal(sport, global::SceneManager.Instance.GetGameFromScene(global::SceneManager.Instance.CurrentScene));
+            Assert.Equal(sports[i], CommonDefine.GetCurrentScene());
+            Assert.Equal(sports[i], global::SceneManager.Instance.GetGameFromScene(global::SceneManager.Instance.CurrentScene));
         }
     }
 
