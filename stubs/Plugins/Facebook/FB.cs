@@ -5,7 +5,7 @@
 // (the logged-in user's id and name, empty picture URLs). The Facebook users who logged in through this
 // stand-in beside the same data folders (another data folder is another device) are all friends, with the
 // game installed; nobody is left to invite. Dialogs (AppRequest, Feed) answer as sent to the recipients
-// given. Every callback arrives in a later frame, as the SDK's do.
+// given; a feed post is written to the log. Every callback arrives in a later frame, as the SDK's do.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -136,6 +136,7 @@ public static class FB
     {
         Answer(() =>
         {
+            Debug.Log("[FB] feed post: " + linkName + " / " + linkCaption + " / " + linkDescription);
             Dictionary<string, object> result = new Dictionary<string, object>();
             result.Add("id", UserId + "_" + NewObjectId());
             Reply(callback, result);
