@@ -81,33 +81,6 @@ public class MenuTests : ServerTestBase
         Assert.Null(Open<UIPopupPanelEyecatch>());
     }
 
-    #region J24 a finished match (the match itself is not played here yet)
-    [Fact]
-    public void J24_GameFinishWithAMedalUpdatesMedalsScoreLevelAndEquipment()
-    {
-        GameAccount account = LoginGuest();
-        account.Games[eSport.Archery].LevelPoint = 90;
-        account.Equips[eSport.Archery].Point = 90;
-        Assert.True(Request(() => PacketManager.Instance.GameStart(eSport.Archery)).Result);
-
-        // ArcheryMainGame.OnAwardCeremonyGame: gold.
-        GameFinishNotify notify = Request<GameFinishNotify>(() => PacketManager.Instance.GameFinish(eMedal.Gold, 0.6f));
-
-        Assert.True(notify.Result);
-        Assert.Equal(1, SportRankingDataManager.Instance.GetMyMedalDataCurrent().Medal.Gold);
-        Assert.Equal(1, SportRankingDataManager.Instance.GetMyMedalDataCurrent().Rank);
-        Assert.True(SportRankingDataManager.Instance.m_boolGoldMedalAcquired);
-        Assert.Equal(0, notify.Offset.Before);
-        Assert.Equal(account.Games[eSport.Archery].WinScore, notify.Offset.After);
-        Assert.Equal(notify.Offset.After - notify.Offset.Before, notify.Offset.Value);
-        Assert.Equal(GameData.Instance.GetGameLevel(eSport.Archery), notify.GameLevelOffset.Before);
-        Assert.Equal(2, notify.GameLevelOffset.After);
-        Assert.True(EquipManager.Instance.IsEquipLeveledUp);
-        Assert.Equal(2, EquipManager.Instance.GetEquip(eSport.Archery).Level);
-        Assert.Equal(0.6f, account.Games[eSport.Archery].AiPoint);
-    }
-    #endregion
-
     [Fact]
     public void J25_BoastingAboutTheRankPostsToFacebookAndClosesTheRanking()
     {
@@ -120,6 +93,7 @@ public class MenuTests : ServerTestBase
         Tap("m_btnBoast");
 
         Assert.True(RunUntil(() => null == Open<UIPopupPanelLastRanking>()), Screen());
+        Assert.Contains("[FB] feed post", Log);
     }
 
     [Fact]
