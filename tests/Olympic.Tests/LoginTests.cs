@@ -139,8 +139,8 @@ public class LoginTests : ServerTestBase
         Tap("m_slotNation0");
         Tap("m_btnOK");
         Tap("btnPortrait");
-        // The portraits scroll to the current one first; the third is portrait 2.
-        Do("wait 0.5");
+        // The portraits scroll to the current one first; once they stand, the third is portrait 2.
+        Do("wait 2");
         Tap("originSlot#3");
         Tap("m_btnOK");
         Assert.Equal("Runner", Label("labelPlayerName"));
