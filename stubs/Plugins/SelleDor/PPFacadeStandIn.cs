@@ -10,6 +10,7 @@
 // - an SNS login by a guest while the SNS account already belongs to another member fails with result code
 //   109 and both member ids (the account conflict); member choice then logs in the chosen one;
 // - the publisher-policy check passes; the promotion banner shows nothing and reports its view closed;
+//   the customer centre is written to the log;
 // - a purchase answers unpaid (the user-cancel code) unless a test's own call set NextPurchasePaid;
 //   FinishPurchase closes a paid purchase;
 // - the advertising consent reads back what SetAdvertisePolicy stored (none until then).
@@ -148,7 +149,9 @@ namespace SelleDor.Unity
                     return true;
 
                 case "openCustomerCenter":
-                    return false;
+                    // The publisher's support view, shown here as a line in the log.
+                    Debug.Log("[SelleDor] customer centre opened");
+                    return true;
 
                 case "purchase":
                     Purchase(Arg(args, 0));
