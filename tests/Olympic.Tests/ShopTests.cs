@@ -165,22 +165,22 @@ public class ShopTests : ServerTestBase
     }
 
     [Fact]
-    public void J39_PushGoesToTheServerAndPushOffTakesNightPushWithIt()
+    public void J39_PushOffTakesNightPushWithItAndBothReachTheServer()
     {
-        // The first login sent the publisher's consent: none.
+        // The first login sent the consent given in the publisher's policy screen: both pushes.
         GameAccount account = GuestAtHome();
-        Assert.False(account.IsPushAd);
+        Assert.True(account.IsPushAd && account.IsPushNightAd);
         Tap("BtnOption");
-        Tap("btnPush");
-        Tap("btnNightPush");
-        Assert.True(RunUntil(() => account.IsPushAd && account.IsPushNightAd), Screen());
-
         Tap("btnPush");
         Assert.True(RunUntil(() => !account.IsPushAd && !account.IsPushNightAd), Screen());
         Assert.False(OptionManager.Instance.IsNightPush);
+
         // Night push waits for push.
         Tap("btnNightPush");
         Assert.False(OptionManager.Instance.IsNightPush);
+        Tap("btnPush");
+        Tap("btnNightPush");
+        Assert.True(RunUntil(() => account.IsPushAd && account.IsPushNightAd), Screen());
     }
 
     [Fact]

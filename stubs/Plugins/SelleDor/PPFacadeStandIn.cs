@@ -9,11 +9,12 @@
 //   EngineLoop.DataFolder), so it outlives a reinstall of the game; logout ends the session;
 // - an SNS login by a guest while the SNS account already belongs to another member fails with result code
 //   109 and both member ids (the account conflict); member choice then logs in the chosen one;
-// - the publisher-policy check passes; the promotion banner shows nothing and reports its view closed;
-//   the customer centre is written to the log;
+// - the publisher-policy check passes (the first time, the player agrees to the advertising pushes too);
+//   the promotion banner shows nothing and reports its view closed; the customer centre is written to
+//   the log;
 // - a purchase answers unpaid (the user-cancel code) unless a test's own call set NextPurchasePaid;
 //   FinishPurchase closes a paid purchase;
-// - the advertising consent reads back what SetAdvertisePolicy stored (none until then).
+// - the advertising consent reads back what the policy screen or SetAdvertisePolicy stored.
 // Other calls return the type's default, as an unanswered bridge call does.
 using System;
 using System.Collections.Generic;
@@ -51,6 +52,7 @@ namespace SelleDor.Unity
         private static Member m_current = null;
         private static bool m_adTermAgreed = false;
         private static bool m_adNightTermAgreed = false;
+        private static bool m_adTermAnswered = false;
         private static readonly List<string> m_unfinishedPurchases = new List<string>();
         private static string m_loadedFrom = null;
 
@@ -138,6 +140,12 @@ namespace SelleDor.Unity
                     return null;
 
                 case "checkPublisherPolicy":
+                    // The policy screen, the first time: the player agrees to the terms and to the
+                    // advertising pushes, by day and by night.
+                    if (!m_adTermAnswered)
+                    {
+                        m_adTermAgreed = m_adNightTermAgreed = m_adTermAnswered = true;
+                    }
                     Send(Arg(args, 0), "onCheckPublisherPolicy", Response((int)Constants.ResponseCode.SUCCESS, true));
                     return null;
 
@@ -164,6 +172,7 @@ namespace SelleDor.Unity
                 case "setAdvertisePolicy":
                     m_adTermAgreed = Convert.ToBoolean(args[0]);
                     m_adNightTermAgreed = Convert.ToBoolean(args[1]);
+                    m_adTermAnswered = true;
                     return null;
 
                 case "isAdvertiseTerm":
@@ -179,8 +188,8 @@ namespace SelleDor.Unity
         }
 
         // The session the SDK keeps on the device: a line for the guest (id, reg path, token), one for the
-        // one logged in, then the consent flags and the unfinished purchases. The SNS member is the
-        // publisher's record of the device's Facebook account.
+        // one logged in, then the consent flags (day, night, answered) and the unfinished purchases. The
+        // SNS member is the publisher's record of the device's Facebook account.
         private static string SessionFile
         {
             get { return System.IO.Path.Combine(Application.persistentDataPath, "SelleDorSession.txt"); }
@@ -200,7 +209,7 @@ namespace SelleDor.Unity
             }
             m_loadedFrom = file;
             m_guestMember = m_snsMember = m_current = null;
-            m_adTermAgreed = m_adNightTermAgreed = false;
+            m_adTermAgreed = m_adNightTermAgreed = m_adTermAnswered = false;
             m_unfinishedPurchases.Clear();
             if (System.IO.File.Exists(SnsMemberFile))
             {
@@ -215,7 +224,8 @@ namespace SelleDor.Unity
             m_current = "guest" == lines[1] ? m_guestMember : ("sns" == lines[1] ? m_snsMember : null);
             m_adTermAgreed = "True" == lines[2];
             m_adNightTermAgreed = "True" == lines[3];
-            for (int i = 4; i < lines.Length; i++)
+            m_adTermAnswered = "True" == lines[4];
+            for (int i = 5; i < lines.Length; i++)
             {
                 m_unfinishedPurchases.Add(lines[i]);
             }
@@ -228,6 +238,7 @@ namespace SelleDor.Unity
             lines.Add(null == m_current ? string.Empty : (m_current == m_guestMember ? "guest" : (m_current == m_snsMember ? "sns" : string.Empty)));
             lines.Add(m_adTermAgreed.ToString());
             lines.Add(m_adNightTermAgreed.ToString());
+            lines.Add(m_adTermAnswered.ToString());
             lines.AddRange(m_unfinishedPurchases);
             System.IO.File.WriteAllLines(SessionFile, lines.ToArray());
             System.IO.File.WriteAllText(SnsMemberFile, WriteMember(m_snsMember));
