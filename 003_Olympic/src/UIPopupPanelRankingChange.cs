@@ -92,6 +92,8 @@ public class UIPopupPanelRankingChange : UIPopupPanel
 
 	void PostFacebook()
 	{
+		FacebookManager.Instance.sendBoastComplete = CallbackPostFB;
+		FacebookManager.Instance.sendBoastCancel = CallbackPostCancel;
 		string url = TableManager.Instance.GameConfig.GetBoastImageURL();
 		FacebookManager.Instance.PostFaceBook(labelMessage.text, url);
 	}
