@@ -21,6 +21,7 @@ public class BootTests : IDisposable
         m_dataFolder = Path.Combine(Path.GetTempPath(), "BootTests-" + Guid.NewGuid().ToString("N"));
         EngineLoop.DataFolder = m_dataFolder;
         SceneRoots.Register();
+        Prefabs.Register();
     }
 
     public void Dispose()
@@ -72,9 +73,11 @@ public class BootTests : IDisposable
         Application.LoadLevel("Splash");
         Assert.True(EngineLoop.RunUntil(TitleLoaded, 400));
 
-        // Title.Start asks for the title popup, whose prefab this test does not register: the error
-        // is logged and the loop goes on.
-        EngineLoop.Run(10);
+        // The title popup shows its progress, then (no server here: offline) the guest button alone.
+        UIPopupPanelTitle popup = null;
+        Assert.True(EngineLoop.RunUntil(() => (popup = UnityEngine.Object.FindObjectOfType<UIPopupPanelTitle>()) != null && popup.sliderProgress.gameObject.activeSelf, 200));
+        Assert.True(EngineLoop.RunUntil(() => popup.BtnGuest.activeSelf, 2000));
+        Assert.False(popup.BtnSNS.activeSelf);
         Assert.Equal("Title", Application.loadedLevelName);
 
         Assert.NotNull(TableManager.Instance.Country.GetCode2("US"));
