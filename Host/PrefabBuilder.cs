@@ -173,13 +173,8 @@ namespace Olympic.Host
         }
 
         /// <summary>
-        /// Sets a serialized field, as the prefab's inspector holds it.
+        /// A serialized field's value (a part the builder made), to add what the prefab needs to it.
         /// </summary>
-        public static void Set(object target, string fieldName, object value)
-        {
-            Field(target.GetType(), fieldName).SetValue(target, value);
-        }
-
         public static T Get<T>(object target, string fieldName)
         {
             return (T)Field(target.GetType(), fieldName).GetValue(target);
