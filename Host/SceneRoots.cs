@@ -37,9 +37,9 @@ namespace Olympic.Host
             GameObject root = Root("Splash", null);
             Splash splash = root.AddComponent<Splash>();
             splash.camera = camera;
-            splash.powered = Child(root, "powered");
-            splash.published = Child(root, "published");
-            splash.developed = Child(root, "developed");
+            splash.powered = PrefabBuilder.Child(root, "powered");
+            splash.published = PrefabBuilder.Child(root, "published");
+            splash.developed = PrefabBuilder.Child(root, "developed");
             splash.orientation = ScreenOrientation.Portrait;
             splash.delayTime = 1.5f;
 
@@ -100,7 +100,7 @@ namespace Olympic.Host
         {
             GameObject root = Root("Loading", null);
             Loading loading = root.AddComponent<Loading>();
-            loading.screenTexture = Child(root, "ScreenTexture").AddComponent<UITexture>();
+            loading.screenTexture = PrefabBuilder.Child(root, "ScreenTexture").AddComponent<UITexture>();
             Activate(root);
         }
 
@@ -126,13 +126,6 @@ namespace Olympic.Host
             return root;
         }
 
-        private static GameObject Child(GameObject parent, string name)
-        {
-            GameObject child = new GameObject(name);
-            child.transform.parent = parent.transform;
-            return child;
-        }
-
         /// <summary>
         /// What every sport's root script binds beside its own parts: the game system and its fever
         /// gauge (four stages), the game camera (tagged MainCamera, with its Camera), the sport's 2D
@@ -140,9 +133,7 @@ namespace Olympic.Host
         /// </summary>
         public static void Game(GameBase game, GameObject ui, GameSystemBase system, IngameCamera camera, Ingame2DUI ui2D)
         {
-            system.feverSystem.oneAddPoint = new float[] { 1f, 1f, 1f, 1f };
-            system.feverSystem.feverTerm = new float[] { 0f, 10f, 20f, 30f };
-            system.feverSystem.decreaseGaugeInSecond = new float[] { 0f, 1f, 1f, 1f };
+            Fever(system.feverSystem);
             if (camera.GetComponent<Camera>() == null)
             {
                 camera.gameObject.AddComponent<Camera>();
@@ -153,6 +144,16 @@ namespace Olympic.Host
             game.inGame2DUI = ui2D;
             game.uiCamera2D = ui.transform.GetChild(0).GetComponent<Camera>();
             PrefabBuilder.Fill(game, game.gameObject, 0);
+        }
+
+        /// <summary>
+        /// The fever gauge's four stages: a point a score, fever at 30.
+        /// </summary>
+        public static void Fever(FeverSystem fever)
+        {
+            fever.oneAddPoint = new float[] { 1f, 1f, 1f, 1f };
+            fever.feverTerm = new float[] { 0f, 10f, 20f, 30f };
+            fever.decreaseGaugeInSecond = new float[] { 0f, 1f, 1f, 1f };
         }
 
         // The UI root first, so that a script's Awake finds the popup camera, as in a loaded scene.

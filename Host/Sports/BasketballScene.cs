@@ -27,7 +27,7 @@ namespace Olympic.Host
             camera.movePosition = 1.5f;
 
             BasketBallGameSystem system = Child<BasketBallGameSystem>(root, "BasketBallGameSystem");
-            Fever(system.feverSystem);
+            SceneRoots.Fever(system.feverSystem);
             Child<BasketBallLevelManager>(root, "BasketBallLevelManager");
 
             BasketBallManager manager = Child(root, "BasketBallManager").AddComponent<BasketBallManager>();
@@ -79,16 +79,6 @@ namespace Olympic.Host
 
         public static void RegisterPrefabs()
         {
-        }
-
-        /// <summary>
-        /// The fever gauge's stages: a point a goal, fever at 30.
-        /// </summary>
-        public static void Fever(FeverSystem fever)
-        {
-            fever.oneAddPoint = new float[] { 1f, 1f, 1f, 1f };
-            fever.feverTerm = new float[] { 0f, 10f, 20f, 30f };
-            fever.decreaseGaugeInSecond = new float[] { 0f, 1f, 1f, 1f };
         }
 
         /// <summary>

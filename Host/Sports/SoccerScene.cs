@@ -71,7 +71,7 @@ namespace Olympic.Host
             Elements(system, "goalAudioClip", 2);
             Elements(system, "missAudioClip", 2);
             Fill(system, system.gameObject, 0);
-            BasketballScene.Fever(system.feverSystem);
+            SceneRoots.Fever(system.feverSystem);
 
             // The goal: keeper, line, posts and bar, net, the boards behind, the ground.
             SoccerGoalKeeper keeper = Child(root, "SoccerGoalKeeper").AddComponent<SoccerGoalKeeper>();
