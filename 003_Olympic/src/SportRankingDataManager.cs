@@ -149,7 +149,8 @@ public class SportRankingDataManager
     }
 
     /// <summary>
-    /// Drops the rankings and my medal total (out of date after a game).
+    /// Drops the rankings (out of date after a game). My medal total stays until the next reply
+    /// assigns it (the login's, a game's), so the login's own InitList keeps what the login set.
     /// </summary>
     public void ClearList()
     {
@@ -157,7 +158,6 @@ public class SportRankingDataManager
         {
             sport.ClearAll();
         }
-        m_myMedalCurrent = CreateRankMedal(null);
     }
 
     /// <summary>

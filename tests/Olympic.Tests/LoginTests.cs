@@ -2,6 +2,7 @@
 // at the game server stand-in (started here on a free loopback port), the buttons the screens bind
 // tapped, the labels of the open popups read, and the player's account checked on the server.
 
+using Olympic.Common;
 using Olympic.Server;
 using UnityEngine;
 using Xunit;
@@ -35,9 +36,10 @@ public class LoginTests : ServerTestBase
     }
 
     [Fact]
-    public void J5_TheNextLaunchLogsInWithTheStoredTokenAndSkipsTheProfile()
+    public void J5_TheNextLaunchLogsInWithTheStoredTokenAndSkipsTheProfileAndShowsTheMedals()
     {
         GameAccount account = GuestAtHome();
+        account.Games[eSport.Tennis].Medal.Gold = 1;
 
         Relaunch();
         StartAtTitle();
@@ -47,6 +49,8 @@ public class LoginTests : ServerTestBase
         Assert.Same(account, ServerAccount());
         Assert.Single(m_server.Commands.Accounts);
         Assert.Equal(account.User.Nickname, Open<UIPopupPanelTopBar>().labelName.text);
+        Assert.Equal("1", Open<UIPopupPanelSelectSport>().labelMedalGold.text);
+        Assert.Equal("1st", Open<UIPopupPanelSelectSport>().labelRank.text);
     }
 
     [Fact]
