@@ -13,12 +13,17 @@ namespace Olympic.Host
         public static void Register()
         {
             Popup("PanelTop", typeof(UIPopupPanelTopBar));
-            Popup("PanelNavi", typeof(UIPopupPanelNavi));
+            Popup("PanelNavi", typeof(UIPopupPanelNavi), c => NaviIcons((UIPopupPanelNavi)c));
             Popup("PanelWebView", typeof(UIPopupPanelWebView));
             Popup("PanelPause", typeof(UIPopupPanelIngamePause));
-            Popup("PanelMedalAward", typeof(UIPopupPanelMedalAward), c => Elements(c, "objectMedals", 4));
+            // The score goes up as its in clip ends.
+            Popup("PanelMedalAward", typeof(UIPopupPanelMedalAward), c =>
+            {
+                Elements(c, "objectMedals", 4);
+                Clip(((UIPopupPanel)c).animationObject, "In", ClipLength, "onUpScoreOffest", ClipLength);
+            });
             Popup("PanelMedalRanking", typeof(UIPopupPanelMedalRanking));
-            Popup("PanelSelectSport", typeof(UIPopupPanelSelectSport));
+            Popup("PanelSelectSport", typeof(UIPopupPanelSelectSport), MenuPanel);
             Popup("PanelEquipSelect", typeof(UIPopupPanelEquipSelet));
             // The player and the one passed (GameFinish gives the two).
             Popup("PanelRankingChange", typeof(UIPopupPanelRankingChange), c => Elements(c, "rankSlot", 2));
@@ -114,14 +119,17 @@ namespace Olympic.Host
             Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
             // A row for each sport, in the order of eSport.
             Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking), c => Elements(c, "m_sportInformation", 6));
-            Popup("PanelReward", typeof(UIPanelPopupRewardCenter));
+            Popup("PanelReward", typeof(UIPanelPopupRewardCenter), MenuPanel);
             // Rows of three friends.
             Popup("PanelPopupSendStamina", typeof(UIPanelPopupSendStamina), c => Elements(Slot<UIFriendListWrapSlot>(c, "uiWrapContentList"), "m_arrChildContents", 3));
             Popup("PanelPopupCP", typeof(UIPopupPanelCrossPromotion));
             // A slot for each sport's equipment; its portrait starts as a blank texture, whose name the
             // slot clears.
-            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c => Each<EquipSlotContent>(c, "arrObjectSlotContent", 6,
-                (slot, i) => Get<UITexture>(slot, "texturePortrait").mainTexture = new Texture2D(1, 1)));
+            Popup("PanelItemEquip", typeof(UIPanelPopupEquipItem), c =>
+            {
+                MenuPanel(c);
+                Each<EquipSlotContent>(c, "arrObjectSlotContent", 6, (slot, i) => Get<UITexture>(slot, "texturePortrait").mainTexture = new Texture2D(1, 1));
+            });
             Popup("PanelPopupReview", typeof(UIPanelPopupReview));
             Popup("PanelPopupBuy", typeof(UIPopupPanelBuy));
             Popup("DummyPanelIngameLevelSelect", typeof(UIPopupPanelIngameLevelSelect));
@@ -129,6 +137,7 @@ namespace Olympic.Host
             // Its two tabs: the pebble packs above the list of packages, and the stamina packs.
             Popup("PanelShop", typeof(UIPopupPanelShop), c =>
             {
+                MenuPanel(c);
                 Clips(Get<Animation>(c, "animationTab"), "ShopTab1Idle", "ShopTab2Idle", "ShopTab1On", "ShopTab2On");
                 UIShopPebble pebble = Get<UIShopPebble>(c, "uiShopPebble");
                 Elements(pebble, "pebbleSlot", 3);
@@ -138,6 +147,7 @@ namespace Olympic.Host
             // The system and friend tabs each list their mail.
             Popup("PanelMail", typeof(UIPopupPanelMailBox), c =>
             {
+                MenuPanel(c);
                 Clips(Get<Animation>(c, "animationTab"), "MailTab1Idle", "MailTab2Idle", "MailTab1On", "MailTab2On");
                 Slot<UIMailBoxSystemSlot>(Get<UIMailBoxSystem>(c, "uiShopSystem"), "uiWrapContentsList");
                 Elements(Slot<UIMailBoxFriendSlot>(Get<UIMailBoxFriend>(c, "uiShopFriend"), "uiWrapContentsList"), "textureProfiles", 3);
@@ -148,6 +158,7 @@ namespace Olympic.Host
             // too-few-medals notice its text.
             Popup("PanelPopupWorldRanking", typeof(UIPopupPanelWorldRanking), c =>
             {
+                MenuPanel(c);
                 Get<GameObject>(c, "m_btnFBLogin").transform.parent = Get<GameObject>(c, "m_objFacebook").transform;
                 Get<UILabel>(c, "m_RankingListRequiresMedal").transform.parent = Get<GameObject>(c, "m_objNotAssignedRanking").transform;
                 Slot<UIFriendRankingListSlotContent>(c, "uiWrapContentList");
@@ -169,6 +180,28 @@ namespace Olympic.Host
             SoccerScene.RegisterPrefabs();
             TableTennisScene.RegisterPrefabs();
             TennisScene.RegisterPrefabs();
+        }
+
+        /// <summary>
+        /// A menu panel of Mainmenu, whose Update takes the back key for it: the panel does not close
+        /// itself on the key.
+        /// </summary>
+        public static void MenuPanel(Component panel)
+        {
+            ((UIPopupPanel)panel).isAddOutFromButton = false;
+        }
+
+        /// <summary>
+        /// The navigation's icons, one for each UINaviIcon.IconOrder in the enum's order, with the clips
+        /// they play.
+        /// </summary>
+        public static void NaviIcons(UIPopupPanelNavi navi)
+        {
+            Each<UINaviIcon>(navi, "uiNaviIcon", (int)UINaviIcon.IconOrder.Count, (icon, i) =>
+            {
+                icon.iconOrder = (UINaviIcon.IconOrder)i;
+                Clips(icon.gameObject.AddComponent<Animation>(), Get<string[]>(icon, "m_animationName"));
+            });
         }
 
         /// <summary>

@@ -65,6 +65,11 @@ namespace Olympic.Host
             menu.uiPopupPanelBack = ScenePopup<UIPopupPanelBack>(camera, "PanelBack");
             menu.uiPopupPanelTopBar = ScenePopup<UIPopupPanelTopBar>(camera, "PanelTop");
             menu.uiPopupPanelNavi = ScenePopup<UIPopupPanelNavi>(camera, "PanelNavi");
+            Prefabs.NaviIcons(menu.uiPopupPanelNavi);
+            foreach (UIPopupPanel panel in new UIPopupPanel[] { menu.uiPopupPanelBack, menu.uiPopupPanelTopBar, menu.uiPopupPanelNavi })
+            {
+                Prefabs.MenuPanel(panel);
+            }
             PrefabBuilder.Fill(menu, root, 0);
             Activate(ui, root);
         }

@@ -245,9 +245,28 @@ public class MenuTests : ServerTestBase
         Opened<UIPopupPanelMailBox>();
         Back(() => null == Open<UIPopupPanelMailBox>() && null != Open<UIPopupPanelSelectSport>());
 
+        // Cancelled, the quit popup leaves the home as it was; asked again, it quits.
+        Back(() => null != Open<UIPopupPanelMsgBoxQuit>());
+        Tap("btnCancel");
+        Assert.True(RunUntil(() => null == Open<UIPopupPanelMsgBoxQuit>()), Screen());
+        Assert.True(null != Open<UIPopupPanelSelectSport>() && null != Open<UIPopupPanelTopBar>() && null != Open<UIPopupPanelNavi>(), Screen());
         Back(() => null != Open<UIPopupPanelMsgBoxQuit>());
         Tap("btnOk");
         Assert.True(UnityEngine.EngineLoop.QuitRequested);
+    }
+
+    [Fact]
+    public void J46_TheNavigationGoesHomeFromTheShopAndOnToTheMailbox()
+    {
+        GuestAtHome();
+        Tap("btnStamina");
+        Opened<UIPopupPanelShop>();
+        Tap("btnHome");
+        Assert.True(RunUntil(() => null == Open<UIPopupPanelShop>() && null != Open<UIPopupPanelSelectSport>()), Screen());
+        Tap("btnMailBox");
+        Opened<UIPopupPanelMailBox>();
+        Assert.True(RunUntil(() => null == Open<UIPopupPanelSelectSport>()), Screen());
+        Assert.DoesNotContain("Exception", Log);
     }
 
     // A countdown "m:ss" in seconds.

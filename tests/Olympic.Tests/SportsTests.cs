@@ -57,14 +57,16 @@ public class SportsTests : ServerTestBase
 
         // To the end: the medal ceremony shows the score the server now holds; with a medal, the level
         // goes up and the player passes the one ahead; then EndGame and home.
-        string shownScore = null;
+        string shownScore = null, shownTotal = null;
         Assert.True(PlayUntil(() =>
         {
             UIPopupPanelMedalAward medal = Open<UIPopupPanelMedalAward>();
             shownScore = medal != null ? medal.labelAddScoreOffest.text : shownScore;
+            shownTotal = medal != null ? medal.labelScoreOffest.text : shownTotal;
             return Application.loadedLevelName == "MainMenu";
         }, HoldPaddle, 600));
         Assert.Equal(shownScore, account.Games[eSport.TableTennis].WinScore.ToString());
+        Assert.Equal(shownTotal, account.Games[eSport.TableTennis].WinScore.ToString());
         bool isMedal = account.Games[eSport.TableTennis].WinScore > 0;
         Assert.Equal(isMedal, m_seen.Contains("PanelLevelChange"));
         Assert.Equal(isMedal, m_seen.Contains("PanelRankingChange"));
