@@ -40,6 +40,12 @@ namespace Olympic.Server
         public bool HasRankResult = false;
 
         /// <summary>
+        /// The player's result in the last ranking week that closed with the player ranked; RankResult
+        /// gives it.
+        /// </summary>
+        public RankResult LastWeek;
+
+        /// <summary>
         /// Stamina and the time the next point started to regenerate from.
         /// </summary>
         public int Stamina;

@@ -30,6 +30,7 @@ namespace Olympic.Server
         private readonly Random m_random = new Random();
         private long m_nextUID = 1001;
         private long m_nextMailNo = 1;
+        private int m_rankingSeason;
 
         /// <summary>
         /// A login with a lower client version ("V") is answered with IsLowVersion; 0 accepts every version.
@@ -53,6 +54,7 @@ namespace Olympic.Server
         public GameCommands(ServerTables tables)
         {
             m_tables = tables;
+            m_rankingSeason = RankingSeason();
         }
 
         public List<GameAccount> Accounts { get { return m_all; } }
@@ -115,6 +117,7 @@ namespace Olympic.Server
                 request = new Dictionary<string, object>();
             }
 
+            CloseRankingWeek();
             return MiniJSON.Json.Serialize(Dispatch(session, command ?? string.Empty, request));
         }
 
@@ -188,14 +191,14 @@ namespace Olympic.Server
                     return Reply<CrossPromotionRequest, CrossPromotionNotify>(s, r, JsonConvert.Deserialize_CrossPromotionRequest, JsonConvert.Serialize_CrossPromotionNotify,
                         (x, q) => { CrossPromotionNotify n = Ok(new CrossPromotionNotify()); n.ImageUrl = PromotionImageUrl; n.DownloadUrl = PromotionDownloadUrl; return n; }, true);
                 case "CrossPromotionReward":
-                    // The reward (one stamina, by mail) is given once per player while a promotion runs;
-                    // IsPromotionReward then marks it received.
+                    // The reward (one stamina, by mail from the game's operator) is given once per player
+                    // while a promotion runs; IsPromotionReward then marks it received.
                     return Reply<CrossPromotionRewardRequest, CrossPromotionRewardNotify>(s, r, JsonConvert.Deserialize_CrossPromotionRewardRequest, JsonConvert.Serialize_CrossPromotionRewardNotify,
                         (x, q) =>
                         {
                             if (!x.Account.IsPromotionReward && !string.IsNullOrEmpty(PromotionDownloadUrl))
                             {
-                                AddMail(x.Account, null, eMailTab.System, eMailType.Gift, eItemType.Stamina, 0, 1);
+                                AddMail(x.Account, null, eMailTab.System, eMailType.GM, eItemType.Stamina, 0, 1);
                                 x.Account.IsPromotionReward = true;
                             }
                             return Ok(new CrossPromotionRewardNotify());
@@ -861,11 +864,20 @@ namespace Olympic.Server
             GameAccount account = session.Account;
             account.HasRankResult = false;
             RankResultNotify notify = Ok(new RankResultNotify());
-            notify.RankResult = new RankResult();
-            notify.RankResult.UID = account.UID;
-            notify.RankResult.Season = RankingSeason();
-            notify.RankResult.Medal = SimpleMedalOf(account);
-            notify.RankResult.Sports = new List<SimpleSport>();
+            notify.RankResult = account.LastWeek ?? WeekResult(account, RankingSeason());
+            return notify;
+        }
+
+        /// <summary>
+        /// The player's medals, medal rank and per-sport ranks and scores in the week so far.
+        /// </summary>
+        private RankResult WeekResult(GameAccount account, int season)
+        {
+            RankResult result = new RankResult();
+            result.UID = account.UID;
+            result.Season = season;
+            result.Medal = SimpleMedalOf(account);
+            result.Sports = new List<SimpleSport>();
             foreach (eSport sport in GameAccount.Sports)
             {
                 SimpleSport simple = new SimpleSport();
@@ -873,9 +885,38 @@ namespace Olympic.Server
                 simple.Sport = sport;
                 simple.Rank = SportRanking(m_all, sport).IndexOf(account) + 1;
                 simple.WinScore = account.Games[sport].WinScore;
-                notify.RankResult.Sports.Add(simple);
+                result.Sports.Add(simple);
             }
-            return notify;
+            return result;
+        }
+
+        /// <summary>
+        /// Once the ranking week has ended (bt_ranking), the first request closes it: each player ranked in
+        /// it (with medal points or a score) keeps the week's result for RankResult and is told so at the
+        /// next login ("IR"); the new week's medals, medal points and scores start from zero (the best
+        /// scores and levels stay).
+        /// </summary>
+        private void CloseRankingWeek()
+        {
+            int season = RankingSeason();
+            if (season == m_rankingSeason)
+            {
+                return;
+            }
+            List<GameAccount> ranked = m_all.FindAll(x => x.TotalMedalPoint() > 0 || Array.Exists(GameAccount.Sports, y => x.Games[y].WinScore > 0));
+            List<RankResult> results = ranked.ConvertAll(x => WeekResult(x, m_rankingSeason));
+            for (int i = 0; i < ranked.Count; i++)
+            {
+                ranked[i].LastWeek = results[i];
+                ranked[i].HasRankResult = true;
+                foreach (GameMemberData game in ranked[i].Games.Values)
+                {
+                    game.Medal = new MedalData();
+                    game.MedalPoint = 0;
+                    game.WinScore = 0;
+                }
+            }
+            m_rankingSeason = season;
         }
 
         private static void FillBaseRank(BaseRank rank, GameAccount account, int position, bool isMine)
@@ -1090,7 +1131,7 @@ namespace Olympic.Server
             item.Type = (eItemType)ServerTables.Int(won, "ItemType");
             item.Key = ServerTables.Int(won, "ItemKey");
             item.Value = ServerTables.Int(won, "Amount");
-            AddMail(account, null, eMailTab.System, eMailType.Gift, item.Type, item.Key, item.Value);
+            AddMail(account, null, eMailTab.System, eMailType.Ad, item.Type, item.Key, item.Value);
             account.User.RewardCenterCooltime = DateTime.UtcNow.AddSeconds(m_tables.Config("RewardCenter", "Cooltime"));
 
             RewardCenterNotify notify = Ok(new RewardCenterNotify());

@@ -232,6 +232,7 @@ public class MenuTests : ServerTestBase
 
         Opened<UIPopupPanelMailBox>();
         Assert.True(RunUntil(() => "1" == Label("labelSystemCount")), Screen());
+        Assert.Equal("Mail_System_RewardCenterTitle", Label("labelTitle"));
         Tap("btnRewardCenter");
         Assert.True(RunUntil(() => null != Shown("m_RemainTime")), Screen());
         Assert.Null(Shown("m_btnReward"));
