@@ -17,9 +17,14 @@ using Xunit;
 public class SportsTests : ServerTestBase
 {
     // The player's input while the match is on: in table tennis a finger held where the ball comes
-    // (the paddle follows it), in tennis a swipe up and to the right across the ball.
+    // (the paddle follows it), in tennis a swipe up and to the right across where the ball shows.
     private const string HoldPaddle = "drag 640 280 640 280 0.5";
-    private const string Swipe = "drag 560 100 760 300 0.25";
+
+    private static string SwipeAtBall()
+    {
+        Vector3 ball = TennisGameSystem.Instance.MainCamera.WorldToScreenPoint(TennisBall.Instance._position);
+        return string.Format(System.Globalization.CultureInfo.InvariantCulture, "drag {0:0} {1:0} {2:0} {3:0} 0.25", ball.x - 100, ball.y - 100, ball.x + 100, ball.y + 100);
+    }
 
     // ---------------------------------------------------------------- J15, J19, J22-J24 table tennis
 
@@ -124,7 +129,7 @@ public class SportsTests : ServerTestBase
         Assert.Equal(TennisDefine.Point.Love, system.Score[0]);
 
         // A swipe across the ball sends it past the opponent.
-        Assert.True(PlayUntil(() => system.Score[0] == TennisDefine.Point.Fifteen, Swipe, 60));
+        Assert.True(PlayUntil(() => system.Score[0] == TennisDefine.Point.Fifteen, SwipeAtBall, 60));
     }
 
     [Fact]
@@ -274,6 +279,11 @@ public class SportsTests : ServerTestBase
     // time: taps on from each popup of the match and gives the input while the match's HUD is on top.
     private bool PlayUntil(Func<bool> condition, string input, float seconds)
     {
+        return PlayUntil(condition, () => input, seconds);
+    }
+
+    private bool PlayUntil(Func<bool> condition, Func<string> input, float seconds)
+    {
         float end = Time.time + seconds;
         while (!condition() && Time.time < end)
         {
@@ -293,7 +303,7 @@ public class SportsTests : ServerTestBase
             }
             else
             {
-                Do(top == "PanelHUDTournament" ? input : "wait 0.5");
+                Do(top == "PanelHUDTournament" ? input() : "wait 0.5");
             }
         }
         return condition();
