@@ -30,7 +30,9 @@ namespace Olympic.Server
         private readonly Random m_random = new Random();
         private long m_nextUID = 1001;
         private long m_nextMailNo = 1;
+        // The ranking week under way: its season (bt_ranking's periods since BaseDate) and its end.
         private int m_rankingSeason;
+        private DateTime m_rankingEnd;
 
         /// <summary>
         /// A login with a lower client version ("V") is answered with IsLowVersion; 0 accepts every version.
@@ -54,7 +56,7 @@ namespace Olympic.Server
         public GameCommands(ServerTables tables)
         {
             m_tables = tables;
-            m_rankingSeason = RankingSeason();
+            m_rankingEnd = RankingPeriodEnd(out m_rankingSeason);
         }
 
         public List<GameAccount> Accounts { get { return m_all; } }
@@ -864,7 +866,7 @@ namespace Olympic.Server
             GameAccount account = session.Account;
             account.HasRankResult = false;
             RankResultNotify notify = Ok(new RankResultNotify());
-            notify.RankResult = account.LastWeek ?? WeekResult(account, RankingSeason());
+            notify.RankResult = account.LastWeek ?? WeekResult(account, m_rankingSeason);
             return notify;
         }
 
@@ -898,12 +900,12 @@ namespace Olympic.Server
         /// </summary>
         private void CloseRankingWeek()
         {
-            int season = RankingSeason();
-            if (season == m_rankingSeason)
+            if (DateTime.Now < m_rankingEnd)
             {
                 return;
             }
             List<GameAccount> ranked = m_all.FindAll(x => x.TotalMedalPoint() > 0 || Array.Exists(GameAccount.Sports, y => x.Games[y].WinScore > 0));
+            // All results first: each rank reads the other players' scores of the closed week.
             List<RankResult> results = ranked.ConvertAll(x => WeekResult(x, m_rankingSeason));
             for (int i = 0; i < ranked.Count; i++)
             {
@@ -916,7 +918,7 @@ namespace Olympic.Server
                     game.WinScore = 0;
                 }
             }
-            m_rankingSeason = season;
+            m_rankingEnd = RankingPeriodEnd(out m_rankingSeason);
         }
 
         private static void FillBaseRank(BaseRank rank, GameAccount account, int position, bool isMine)
@@ -985,15 +987,7 @@ namespace Olympic.Server
 
         private int RankingEndSeconds()
         {
-            int season;
-            return (int)Math.Ceiling((RankingPeriodEnd(out season) - DateTime.Now).TotalSeconds);
-        }
-
-        private int RankingSeason()
-        {
-            int season;
-            RankingPeriodEnd(out season);
-            return season;
+            return (int)Math.Ceiling((m_rankingEnd - DateTime.Now).TotalSeconds);
         }
         #endregion
 
