@@ -86,6 +86,8 @@ public class BallSportsTests : ServerTestBase
     // close on their OK buttons, and the first match's tutorial on a tap.
     private T Play<T>(string scene, eSport sport, string tutorial) where T : GameBase
     {
+        // A first play of the sport (the tutorial counts outlive a test).
+        OptionManager.Instance.ClearTutotialAll();
         GameData.Instance.CurrentGame = sport;
         GameData.Instance.AICapacity = 0f;
         Application.LoadLevel(scene);
