@@ -35,7 +35,7 @@ namespace GarmeLia.Common
         
         static public void Deserialize_BaseNotify(ref BaseNotify data, Dictionary<string, object> json)
         {
-            data.ErrorCode = (int)json["_E"];
+            data.ErrorCode = System.Convert.ToInt32(json["_E"]);
             data.ErrorMessage = (string)json["_M"];
             data.Result = (bool)json["_R"];
         }
