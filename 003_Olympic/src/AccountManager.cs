@@ -529,9 +529,14 @@ public class AccountManager : MonoBehaviour
             // comparison below still forces a reset.
             if (!string.IsNullOrEmpty(receiveMsg))
             {
-                // Deserialize can return null for text that is not a JSON object, and ContainsKey
-                // on null then throws.
+                // Deserialize can return null for text that is not a JSON object; that case is
+                // treated as an empty object and forces a reset.
                 Dictionary<string, object> dic = Json.Deserialize(receiveMsg) as Dictionary<string, object>;
+                if (null == dic)
+                {
+                    checkValue = false;
+                    dic = new Dictionary<string, object>();
+                }
 
                 if(dic.ContainsKey(json_server))
                 {

@@ -92,6 +92,19 @@ public class BootTests : IDisposable
     }
 
     [Fact]
+    public void AnAccountFileThatHoldsNoJsonObjectIsResetAtTheStart()
+    {
+        FirstLaunch();
+        Directory.CreateDirectory(CommonDefine.GetMainStoragePath());
+        File.WriteAllText(Path.Combine(CommonDefine.GetMainStoragePath(), "Account"), "[1, 2]");
+        Application.LoadLevel("Splash");
+        Assert.True(EngineLoop.RunUntil(TitleLoaded, 400));
+
+        Assert.True(EngineLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIPopupPanelTitle>()?.BtnGuest.activeSelf == true, 2000));
+        Assert.Equal(CommonDefine.GetServer(), AccountManager.Instance.Server);
+    }
+
+    [Fact]
     public void CheckOnlineGoesOfflineWithoutServerAndStaysOnlineWhenTheServerAnswers()
     {
         FirstLaunch();
