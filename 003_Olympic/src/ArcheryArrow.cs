@@ -325,9 +325,9 @@ public class ArcheryArrow : MonoBehaviourObject
 			Ray ray = new Ray(m_prevPosition, m_direction);
 			RaycastHit[] hits = Physics.RaycastAll (ray, distance);
 
-			// Every hit on the segment is processed, so several colliders along one step can each
-			// play sounds and start a stop coroutine.
-			for(int i = 0; i < hits.Length; ++i)
+			// Hits on the segment are processed nearest first until one of them stops the arrow.
+			System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+			for(int i = 0; i < hits.Length && m_state == State.FLY; ++i)
 			{			
 				GetCollision(hits[i]);
 			}
@@ -519,6 +519,10 @@ public class ArcheryArrow : MonoBehaviourObject
 			}
 
 			// Runs for every tagged or untagged hit, pickups included.
+			if(m_isCoroutine == true)
+			{
+				StopCoroutine("StopObject");
+			}
 			StartCoroutine("StopObject");
 		}
 	}
