@@ -260,6 +260,7 @@ public class ArcheryMainGame : GameBase {
 			archeryPlayer.onOutTime = null;
 			
 			UIPopupPanelManager.Stop(panelArcheryHUD);
+			panelArcheryHUD = null;
 			var panel = UIPopupPanelManager.PlayPopup("PanelHUDFinish", PopupAttribute.None);
 			panel.onCloseEvent = RankingGame;
 		}
