@@ -47,14 +47,16 @@ public class ArcheryUICombo : MonoBehaviour
 		
 		m_animationScore.Stop();
 		m_animationCombo.Stop();
+		m_animationGold.Stop();
 		GoCombo.SetActive(false);
 		// Goldzone values 1 and 2 show the gold badge; any other value counts as no goldzone.
 		GoGold.SetActive(goldzone == 1 || goldzone == 2);
 		
-		// Both animations are timed on real time so they keep playing while Time.timeScale is
+		// All animations are timed on real time so they keep playing while Time.timeScale is
 		// slowed or zero.
 		m_animationScore.Init(Time.realtimeSinceStartup);
 		m_animationCombo.Init(Time.realtimeSinceStartup);
+		m_animationGold.Init(Time.realtimeSinceStartup);
 		// A combo begins at two hits in a row; a single hit shows only the score.
 		bool isCombo = 1 < m_gameSystemBase.Combo;
 		if (GoGold.activeSelf)
@@ -86,6 +88,7 @@ public class ArcheryUICombo : MonoBehaviour
 		// for a frame.
 		m_animationScore.Update(Time.realtimeSinceStartup, Time.deltaTime, Time.timeScale);
 		m_animationCombo.Update(Time.realtimeSinceStartup, Time.deltaTime, Time.timeScale);
+		m_animationGold.Update(Time.realtimeSinceStartup, Time.deltaTime, Time.timeScale);
 		// OnStop is added again on every Play.
 		m_animationScore.AddEvent_Stop(OnStop);
 
@@ -96,6 +99,7 @@ public class ArcheryUICombo : MonoBehaviour
 	{
 		m_animationScore.Update(Time.realtimeSinceStartup, Time.deltaTime, Time.timeScale);
 		m_animationCombo.Update(Time.realtimeSinceStartup, Time.deltaTime, Time.timeScale);
+		m_animationGold.Update(Time.realtimeSinceStartup, Time.deltaTime, Time.timeScale);
 	}
 	
 	private void PlayAnimScore(int _index, int isGoldzone)
@@ -119,7 +123,7 @@ public class ArcheryUICombo : MonoBehaviour
 	private void PlayAnimGold(int _index)
 	{
 		_index = Mathf.Clamp(_index, 0, m_animateNamesGold.Length - 1);
-		m_animationGold.Play(AnimateObjectCombo, m_animateNamesGold[_index], false);
+		m_animationGold.Play(AnimateObjectGold, m_animateNamesGold[_index], false);
 	}
 	
 	private void OnStop()
