@@ -59,8 +59,8 @@ public class AutoResizer : MonoBehaviourObject
         {
             case Anchor.Top: pos.y -= height_offset; break;
             case Anchor.Bottom: pos.y += height_offset; break;
-            case Anchor.Left: pos.x -= width_offset; break;
-            case Anchor.Right: pos.x += width_offset; break;
+            case Anchor.Left: pos.x += width_offset; break;
+            case Anchor.Right: pos.x -= width_offset; break;
         }
 
         _transform.localPosition = pos;
