@@ -4,6 +4,7 @@ using Module;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace BaseCommon
 {
@@ -259,7 +260,7 @@ public class DataManager : BaseDataManager
                             }
                             if(reader.MoveToAttribute("Price"))
                             {
-                                g.Price = (float)Convert.ToDouble(reader.GetAttribute("Price"));
+                                g.Price = (float)Convert.ToDouble(reader.GetAttribute("Price"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("AssetType"))
                             {
@@ -554,23 +555,23 @@ public class DataManager : BaseDataManager
                             }
                             if(reader.MoveToAttribute("MinSpeed"))
                             {
-                                g.MinSpeed = (float)Convert.ToDouble(reader.GetAttribute("MinSpeed"));
+                                g.MinSpeed = (float)Convert.ToDouble(reader.GetAttribute("MinSpeed"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("MaxSpeed"))
                             {
-                                g.MaxSpeed = (float)Convert.ToDouble(reader.GetAttribute("MaxSpeed"));
+                                g.MaxSpeed = (float)Convert.ToDouble(reader.GetAttribute("MaxSpeed"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("NextSpeed"))
                             {
-                                g.NextSpeed = (float)Convert.ToDouble(reader.GetAttribute("NextSpeed"));
+                                g.NextSpeed = (float)Convert.ToDouble(reader.GetAttribute("NextSpeed"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("DelayTimeMin"))
                             {
-                                g.DelayTimeMin = (float)Convert.ToDouble(reader.GetAttribute("DelayTimeMin"));
+                                g.DelayTimeMin = (float)Convert.ToDouble(reader.GetAttribute("DelayTimeMin"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("DelayTimeMax"))
                             {
-                                g.DelayTimeMax = (float)Convert.ToDouble(reader.GetAttribute("DelayTimeMax"));
+                                g.DelayTimeMax = (float)Convert.ToDouble(reader.GetAttribute("DelayTimeMax"), CultureInfo.InvariantCulture);
                             }
                             BaseSkeets.Add(g);
                             // A row missing Difficulty or IsFinal is keyed with 0 for that part.
@@ -598,21 +599,21 @@ public class DataManager : BaseDataManager
                             }
                             if(reader.MoveToAttribute("WindMin"))
                             {
-                                g.WindMin = (float)Convert.ToDouble(reader.GetAttribute("WindMin"));
+                                g.WindMin = (float)Convert.ToDouble(reader.GetAttribute("WindMin"), CultureInfo.InvariantCulture);
                             }
                             // The attribute names spelled "WinMin…" and "WinMax…" must appear in
                             // the XML with exactly this spelling, or the increments stay 0.
                             if(reader.MoveToAttribute("WinMinIncresement"))
                             {
-                                g.WinMinIncresement = (float)Convert.ToDouble(reader.GetAttribute("WinMinIncresement"));
+                                g.WinMinIncresement = (float)Convert.ToDouble(reader.GetAttribute("WinMinIncresement"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("WindMax"))
                             {
-                                g.WindMax = (float)Convert.ToDouble(reader.GetAttribute("WindMax"));
+                                g.WindMax = (float)Convert.ToDouble(reader.GetAttribute("WindMax"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("WinMaxIncresement"))
                             {
-                                g.WinMaxIncresement = (float)Convert.ToDouble(reader.GetAttribute("WinMaxIncresement"));
+                                g.WinMaxIncresement = (float)Convert.ToDouble(reader.GetAttribute("WinMaxIncresement"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("TargetDistance"))
                             {
@@ -655,11 +656,11 @@ public class DataManager : BaseDataManager
                             }
                             if(reader.MoveToAttribute("KeeperMistake"))
                             {
-                                g.KeeperMistake = (float)Convert.ToDouble(reader.GetAttribute("KeeperMistake"));
+                                g.KeeperMistake = (float)Convert.ToDouble(reader.GetAttribute("KeeperMistake"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("KeeperSpeed"))
                             {
-                                g.KeeperSpeed = (float)Convert.ToDouble(reader.GetAttribute("KeeperSpeed"));
+                                g.KeeperSpeed = (float)Convert.ToDouble(reader.GetAttribute("KeeperSpeed"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("ShootPosition"))
                             {
@@ -695,7 +696,7 @@ public class DataManager : BaseDataManager
                             }
                             if(reader.MoveToAttribute("MoveSpeed"))
                             {
-                                g.MoveSpeed = (float)Convert.ToDouble(reader.GetAttribute("MoveSpeed"));
+                                g.MoveSpeed = (float)Convert.ToDouble(reader.GetAttribute("MoveSpeed"), CultureInfo.InvariantCulture);
                             }
                             BaseBasketballs.Add(g);
                             // A duplicate Difficulty throws ArgumentException here, after the row
@@ -728,29 +729,29 @@ public class DataManager : BaseDataManager
                             }
                             if(reader.MoveToAttribute("SuddenSmash"))
                             {
-                                g.SuddenSmash = (float)Convert.ToDouble(reader.GetAttribute("SuddenSmash"));
+                                g.SuddenSmash = (float)Convert.ToDouble(reader.GetAttribute("SuddenSmash"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("MinBallSpeed"))
                             {
-                                g.MinBallSpeed = (float)Convert.ToDouble(reader.GetAttribute("MinBallSpeed"));
+                                g.MinBallSpeed = (float)Convert.ToDouble(reader.GetAttribute("MinBallSpeed"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("MaxBallSpeed"))
                             {
-                                g.MaxBallSpeed = (float)Convert.ToDouble(reader.GetAttribute("MaxBallSpeed"));
+                                g.MaxBallSpeed = (float)Convert.ToDouble(reader.GetAttribute("MaxBallSpeed"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("ReceiveAreaDistribution"))
                             {
-                                // Floats here follow the same culture-dependent parse as the other
+                                // Floats here follow the same invariant-culture parse as the other
                                 // float fields.
-                                g.ReceiveAreaDistribution = (float)Convert.ToDouble(reader.GetAttribute("ReceiveAreaDistribution"));
+                                g.ReceiveAreaDistribution = (float)Convert.ToDouble(reader.GetAttribute("ReceiveAreaDistribution"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("SubBallSpeedMin"))
                             {
-                                g.SubBallSpeedMin = (float)Convert.ToDouble(reader.GetAttribute("SubBallSpeedMin"));
+                                g.SubBallSpeedMin = (float)Convert.ToDouble(reader.GetAttribute("SubBallSpeedMin"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("SubBallSpeedMax"))
                             {
-                                g.SubBallSpeedMax = (float)Convert.ToDouble(reader.GetAttribute("SubBallSpeedMax"));
+                                g.SubBallSpeedMax = (float)Convert.ToDouble(reader.GetAttribute("SubBallSpeedMax"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("TargetPresetIndex"))
                             {
@@ -785,23 +786,23 @@ public class DataManager : BaseDataManager
                             }
                             if(reader.MoveToAttribute("MissRate"))
                             {
-                                g.MissRate = (float)Convert.ToDouble(reader.GetAttribute("MissRate"));
+                                g.MissRate = (float)Convert.ToDouble(reader.GetAttribute("MissRate"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("SuddenSmash"))
                             {
-                                g.SuddenSmash = (float)Convert.ToDouble(reader.GetAttribute("SuddenSmash"));
+                                g.SuddenSmash = (float)Convert.ToDouble(reader.GetAttribute("SuddenSmash"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("BallSpeed"))
                             {
-                                g.BallSpeed = (float)Convert.ToDouble(reader.GetAttribute("BallSpeed"));
+                                g.BallSpeed = (float)Convert.ToDouble(reader.GetAttribute("BallSpeed"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("SpeedIncrementMin"))
                             {
-                                g.SpeedIncrementMin = (float)Convert.ToDouble(reader.GetAttribute("SpeedIncrementMin"));
+                                g.SpeedIncrementMin = (float)Convert.ToDouble(reader.GetAttribute("SpeedIncrementMin"), CultureInfo.InvariantCulture);
                             }
                             if(reader.MoveToAttribute("SpeedIncrementMax"))
                             {
-                                g.SpeedIncrementMax = (float)Convert.ToDouble(reader.GetAttribute("SpeedIncrementMax"));
+                                g.SpeedIncrementMax = (float)Convert.ToDouble(reader.GetAttribute("SpeedIncrementMax"), CultureInfo.InvariantCulture);
                             }
                             BaseTabletenniss.Add(g);
                             BaseTabletenniss_Difficulty_IsFinal.Add(g.Difficulty, g.IsFinal, g);
