@@ -262,9 +262,8 @@ public class BasketBall : MonoBehaviourObject
 		{
 			m_thorwingTime += Time.deltaTime;
 
-			// && binds before ||, so this reads (not processed and 2 s past the dead line) or more
-			// than 10 s in flight.
-			if(!IsProcessed && forceProcessedTime < BasketBallGameSystem.Instance.DurationTime(m_fBallDeadLineTime) || 10.0f <m_thorwingTime)
+			// Only while not yet processed: 2 s past the dead line or more than 10 s in flight.
+			if(!IsProcessed && (forceProcessedTime < BasketBallGameSystem.Instance.DurationTime(m_fBallDeadLineTime) || 10.0f <m_thorwingTime))
 				Processed();
 		}
 	}
