@@ -76,7 +76,7 @@ public class BasketBallEquipment : MonoBehaviourObject
 	public void OnStart()
 	{
 		// Everything is hidden first so no state object from the previous ball stays visible.
-		SetActiveObject(feverObject, false);
+		UpdateFeverState(false);
         SetActiveObject(touchShowObject, false);
         SetActiveObject(feverTouchShowObject, false);
         SetActiveObject(flyShowObject, false);
@@ -115,6 +115,7 @@ public class BasketBallEquipment : MonoBehaviourObject
 
 	private void UpdateFeverState(bool isFever)
 	{
+		m_isFever = isFever;
 		SetActiveObject(feverObject, isFever);
 	}
 
