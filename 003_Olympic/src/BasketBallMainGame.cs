@@ -232,6 +232,7 @@ public class BasketBallMainGame : GameBase {
 			BasketBallGameSystem.Instance.feverSystem.InitFeverGauge();
 
 			UIPopupPanelManager.Stop( m_panelHUD );
+			m_panelHUD = null;
 			UIPopupPanel initPopup = UIPopupPanelManager.PlayPopup( "PanelHUDFinish", PopupAttribute.None );
 			initPopup.onCloseEvent = RankingGame;
 		} else {
