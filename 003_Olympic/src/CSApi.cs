@@ -217,7 +217,7 @@ public class CSApi
 		{
 			RequestInfo requestInfo = m_currentRequestInfo;
 
-			bool isSuccess = false;
+			bool isSuccess = isWWWSuccess;
 			int errorCodeValue = 0;
 
 			if (requestInfo.responseCallback != null)
