@@ -117,17 +117,17 @@ public class ClayAISystem : AISystem
     	switch(m_tournamentType)
     	{
     	case CommonDefine.TournamentType.ConsolationFinal :
-			// Values are probabilities from 0 to 1, so subtracting 5 or more always clamps the
-			// rival down to 0.
-			m_aiCapacityList[0] = Mathf.Clamp01(m_aiCapacityList[0] - 10f);
+			// Values are probabilities from 0 to 1, so the handicap is given as a share of 0.05
+			// to 0.15.
+			m_aiCapacityList[0] = Mathf.Clamp01(m_aiCapacityList[0] - 0.10f);
     		break;
     	case CommonDefine.TournamentType.Final :
-			m_aiCapacityList[0] = Mathf.Clamp01(m_aiCapacityList[0] - 5f);
+			m_aiCapacityList[0] = Mathf.Clamp01(m_aiCapacityList[0] - 0.05f);
     		break;
     	case CommonDefine.TournamentType.SemiFinal :
-			m_aiCapacityList[0] = Mathf.Clamp01(m_aiCapacityList[0] - 5f);
-			m_aiCapacityList[1] = Mathf.Clamp01(m_aiCapacityList[1] - 10f);
-			m_aiCapacityList[2] = Mathf.Clamp01(m_aiCapacityList[2] - 15f);
+			m_aiCapacityList[0] = Mathf.Clamp01(m_aiCapacityList[0] - 0.05f);
+			m_aiCapacityList[1] = Mathf.Clamp01(m_aiCapacityList[1] - 0.10f);
+			m_aiCapacityList[2] = Mathf.Clamp01(m_aiCapacityList[2] - 0.15f);
     		break;
     	}
     }
