@@ -42,10 +42,10 @@ public class ClientVersion
                             switch (m_XmlReader.Name)
                             {
                                 case CLIENT_VERSION_NAME:
-                                    // The value is read from the element's NamespaceURI, not its
-                                    // text. Convert.ToInt32 throws on non-numeric text, and a
-                                    // later match overwrites an earlier one.
-                                    m_Version = Convert.ToInt32(m_XmlReader.NamespaceURI);
+                                    // The value is read from the element's text. Convert.ToInt32
+                                    // throws on non-numeric text, and a later match overwrites an
+                                    // earlier one.
+                                    m_Version = Convert.ToInt32(m_XmlReader.ReadString());
                                     break;
                             }
                         }
