@@ -138,7 +138,7 @@ public class EquipSlotContent : MonoBehaviour {
 
                 // Points earned reduce the price proportionally, e.g. 30 of 100 points on a cost
                 // of 500 gives a discount of 150, so the price is 350.
-                float percent = (float)equipItemData.Point / (float)m_equipItemNextLevel.LevelUpPoint;
+                float percent = m_equipItemNextLevel.LevelUpPoint == 0 ? 0f : (float)equipItemData.Point / (float)m_equipItemNextLevel.LevelUpPoint;
                 float costDiscountValue = m_equipItemNextLevel.LevelUpCost * percent;
 
                 // Any nonzero discount below 1 is raised to 1 so that partial progress always
@@ -216,7 +216,7 @@ public class EquipSlotContent : MonoBehaviour {
                 // The price is worked out again from values cached when the slot was shown, using
                 // the same formula as InitInfo, so the deducted amount matches the price
                 // displayed.
-                float percent = (float)m_lastPoint / (float)m_lastLevelUpPoint;
+                float percent = m_lastLevelUpPoint == 0 ? 0f : (float)m_lastPoint / (float)m_lastLevelUpPoint;
                 float costDiscountValue = m_lastLevelUpCost * percent;
 
                 if ((costDiscountValue > 0) && (costDiscountValue < 1))
