@@ -507,9 +507,9 @@ public class FacebookManager : MonoBehaviour
 		string strResult = result.Text;
 		m_listAppInstalledFriendList.Clear();
 		
-		Dictionary<string, object> responseObject = (Dictionary<string, object>)MiniJSON.Json.Deserialize( strResult );
+		Dictionary<string, object> responseObject = MiniJSON.Json.Deserialize( strResult ) as Dictionary<string, object>;
 		
-		if( responseObject.ContainsKey("data") )
+		if( responseObject != null && responseObject.ContainsKey("data") )
 		{
 			List<object> objFriends = (List<object>) responseObject["data"];
 			foreach( object obj in objFriends )
@@ -572,9 +572,9 @@ public class FacebookManager : MonoBehaviour
 		m_strPrePageURL = string.Empty;
 		m_strNextPageURL = string.Empty;
 		
-		Dictionary<string, object> responseObject = (Dictionary<string, object>)MiniJSON.Json.Deserialize( strResult );
+		Dictionary<string, object> responseObject = MiniJSON.Json.Deserialize( strResult ) as Dictionary<string, object>;
 		
-		if( responseObject.ContainsKey("data") )
+		if( responseObject != null && responseObject.ContainsKey("data") )
 		{
 			List<object> objFriends = (List<object>) responseObject["data"];
 			foreach( object obj in objFriends )
