@@ -216,9 +216,20 @@ public class FeverSystem : MonoBehaviour
     // 피버 초기화.
     void EndFever()
     {
-        // Already waiting means there is nothing to end, so the events are not raised twice.
+        // Already waiting means max fever is not running, so only the gauge and stage are reset and
+        // the end event is not raised.
         if (m_eFeverState == eFeverState.WAIT)
         {
+            int prevFever = m_iCurrentFever;
+            m_iCurrentFever = 0;
+            m_fCurrentFeverPoint = 0.0f;
+            m_fLastAddedFeverPointTime = 0.0f;
+            m_fLastAddedFeverPoint = 0.0f;
+            m_finalFever = false;
+            if (prevFever != 0 && EventChangeFever != null)
+            {
+                EventChangeFever(m_iCurrentFever);
+            }
             return;
         }
 
@@ -318,9 +329,8 @@ public class FeverSystem : MonoBehaviour
         }
 
         m_fLastAddedFeverPoint = m_fCurrentFeverPoint;
-        // The time is reset to 0 instead of the current time, so the next UpdateTime decays over
-        // the whole elapsed time since the start.
-        m_fLastAddedFeverPointTime = 0;
+        // The time is set to the current time, so the next UpdateTime decays from this moment.
+        m_fLastAddedFeverPointTime = m_fCurrentTime;
 
         CheckFeverState(isAudio);
     }
