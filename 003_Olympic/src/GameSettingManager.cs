@@ -197,7 +197,11 @@ public class GameSettingManager {
 
     private void LoadJson( string json )
 	{
-		Dictionary<string, object> data = ( Dictionary<string, object> )MiniJSON.Json.Deserialize( json );
+		Dictionary<string, object> data = MiniJSON.Json.Deserialize( json ) as Dictionary<string, object>;
+		if( null == data )
+		{
+			return;
+		}
 		foreach( var set in data )
 		{
 			// Add throws on duplicate keys, so LoadJson must only run on an empty dictionary,
