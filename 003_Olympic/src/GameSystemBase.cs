@@ -1128,7 +1128,7 @@ public abstract class GameSystemBase : MonoBehaviourObject
     protected void AddDistance(float distance)
     {
         float prev = m_fRunDistance;
-        m_fRunDistance += distance - prev;
+        m_fRunDistance = prev + distance;
     }
 
     /// <summary>
