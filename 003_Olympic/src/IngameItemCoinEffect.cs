@@ -78,6 +78,8 @@ public class IngameItemCoinEffect : IngameItemCoin
     /// </summary>
     public override void Hit()
     {
+        if (isCollision)
+            return;
         gameSystemInstance.AddCoin();
         m_timer.Play(0,Mathf.PI, Mathf.PI * 2, false);
         isCollision = true;
