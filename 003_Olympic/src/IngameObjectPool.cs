@@ -396,6 +396,11 @@ public class IngameObjectPool : MonoBehaviour
                 return obj;
 
             obj = m_instance.Pools[name].prefab;
+            if (m_instance.GotObjects.ContainsKey(obj))
+            {
+                obj = Instantiate(obj) as GameObject;
+                obj.name = name;
+            }
             trans = obj.GetComponent<Transform>();
             trans.parent = parent;
 
@@ -437,7 +442,10 @@ public class IngameObjectPool : MonoBehaviour
     private static void Recycle(GameObject gobject, string name)
     {
         if (null == gobject)
+        {
+            m_instance.GotObjects.Remove(gobject);
             return;
+        }
 
         // Copies go to the end of the list and Get takes from the front, so idle copies are reused
         // oldest first.
@@ -454,6 +462,11 @@ public class IngameObjectPool : MonoBehaviour
         {
             // 원본 오브젝트인 경우, 단순히 비활성화 해준다.
             m_instance.GotObjects.Remove(gobject);
+            if (gobject != m_instance.Pools[name].prefab)
+            {
+                Destroy(gobject);
+                return;
+            }
 
             gobject.transform.parent = m_instance.PoolList.transform;
             gobject.SetActive(false);
