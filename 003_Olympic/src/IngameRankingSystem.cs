@@ -432,8 +432,7 @@ public class IngameRankingSystem : MonoBehaviour
 
     void CompareTournament(Tournament tournament, int a, int b, out GamePlayer win, out GamePlayer lose)
     {
-        // On a tied score neither branch runs, so win and lose stay null and callers that read
-        // win.isMe will throw.
+        // On a tied score index a is taken as the winner, so win and lose are always set.
         win = lose = null;
         
         // Index a is treated as the player and b as the AI, going by the existing comments.
@@ -446,7 +445,7 @@ public class IngameRankingSystem : MonoBehaviour
             win = tournament.players[b];
             lose = tournament.players[a];
         }
-        else if (tournament.GetScore(a) > tournament.GetScore(b))      // 플레이어가 승리.
+        else                                                           // 플레이어가 승리.
         {
             tournament.SetWin(true, a);
             tournament.SetWin(false, b);

@@ -220,6 +220,8 @@ public class SportsTests : ServerTestBase
         Assert.Equal(eMedal.Silver, PlayBracket(ranking, 3, 1, CommonDefine.TournamentType.Final, 1, 4));
         Assert.Equal(eMedal.Bronze, PlayBracket(ranking, 0, 2, CommonDefine.TournamentType.ConsolationFinal, 5, 3));
         Assert.Equal(eMedal.None, PlayBracket(ranking, 0, 2, CommonDefine.TournamentType.ConsolationFinal, 1, 3));
+        // A tie goes to the player.
+        Assert.Equal(eMedal.Gold, PlayBracket(ranking, 2, 2, CommonDefine.TournamentType.Final, 3, 3));
     }
 
     // The bracket set up anew, then the scores a main game's OnRankingGame writes after each match
