@@ -557,7 +557,12 @@ public class LoginManager : MonoBehaviour
 
     void Step03_AccountSwitchResponseFromBribevel(string notify)
     {
-        // The publisher response payload is not checked; the game server request is always sent.
+        // The game server request is sent only when the publisher member choice succeeded.
+        if (SelleDorClientManager.Instance.ResponseCallbackFailed)
+        {
+            MessageBoxManager.Instance.PlayRetryPopup(Step02_AccountSwitch, SceneManager.Instance.OfflineMode);
+            return;
+        }
         PacketManager.Instance.ResponseCallback = Step04_AccountSwitchResponseFromGameServer; // 3. 성공이면 게임서버 설정 세팅
 
         PacketManager.Instance.RequestAccountChange(SelleDorClientManager.Instance.tempSNSMemberID.ToString(), SelleDorClientManager.Instance.tempGuestMemberID.ToString(), UIPopupPanelAccountChange.SelectedAccount);
@@ -576,6 +581,8 @@ public class LoginManager : MonoBehaviour
             FacebookManager.Instance.CallFBLogout();
             AccountManager.Instance.Clear();
             AccountManager.Instance.SaveAccountInfo();
+            StopNetwokLoading();
+            SceneManager.Instance.GoTitle();
         }
     }
 
