@@ -838,9 +838,9 @@ public class PacketManager : MonoBehaviour
                 // 국적코드 3자리 변환
                 BaseCommon.BaseCountry_Code _bcc;
                 // BelowRank arrives with a two-letter code and is changed to three letters here.
-                // An unknown code makes _bcc null and throws.
+                // An unknown code makes _bcc null and leaves the code as it is.
                 _bcc = TableManager.Instance.Country.GetCode2(notify.BelowRank.CountryCode);
-                notify.BelowRank.CountryCode = _bcc.CountryCode3;
+                if (_bcc != null) notify.BelowRank.CountryCode = _bcc.CountryCode3;
                 listRank.Add(notify.BelowRank);
     
                 SportRankingDataManager.Instance.AssignRankingChangeData(ref listRank);
