@@ -90,8 +90,10 @@ public class PlayerPrefsADCount
                 return 0f;
 
             // The time is stored with the device's current culture, so parsing assumes the same
-            // culture as when it was saved.
-            DateTime destDayTime = DateTime.Parse(m_lastDataTime);
+            // culture as when it was saved; a value that no longer parses reads as expired.
+            DateTime destDayTime;
+            if (!DateTime.TryParse(m_lastDataTime, out destDayTime))
+                return 0f;
             TimeSpan nowTime = (destDayTime - DateTime.Now);
 
             if(nowTime.TotalSeconds > 0f)
