@@ -51,7 +51,10 @@ public class PlayerPrefsCooltime
             if (string.IsNullOrEmpty(m_lastDataTime))
                 return 0f;
 
-            DateTime preDateTime = DateTime.Parse(m_lastDataTime);
+            // A value that no longer parses (saved under another culture) reads as over.
+            DateTime preDateTime;
+            if (!DateTime.TryParse(m_lastDataTime, out preDateTime))
+                return 0f;
             TimeSpan timeSpan = DateTime.Now - preDateTime;
 
             // Remaining is the length minus the elapsed time, e.g. 300 s length and 120 s elapsed
