@@ -44,16 +44,24 @@ public class PluginFyberManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Always returns the Android values; the iOS ID and token are set but not read here.
+    /// Returns the iOS values on iOS builds and the Android values otherwise.
     /// </summary>
     public string AppID
     {
+#if UNITY_IOS
+        get { return m_appid_ios; }
+#else
         get { return m_appid_aos; }
+#endif
     }
 
     public string SecurityToken
     {
+#if UNITY_IOS
+        get { return m_token_ios; }
+#else
         get { return m_token_aos; }
+#endif
     }
 
     public string UserID
