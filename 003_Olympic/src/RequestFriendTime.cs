@@ -148,6 +148,8 @@ public class RequestFriendTime
         {
             m_dictAcceptRevengeUtcTime.Add(uid, nextSendUtcTime);
         }
+
+        Save();
     }
 
     /// <summary>
@@ -503,16 +505,21 @@ public class RequestFriendTime
     }
 
     /// <summary>
-    /// Counts invites whose cooldown ends at or after the current window end. For a window opened
-    /// at T (ending T+86,400), an invite sent at T ends at T+2,678,400, which is past the window
-    /// end, so it counts. With the window end at 0, every stored invite counts.
+    /// Counts invites whose cooldown ends at or after the current window start plus the invite
+    /// delay. For a window opened at T (ending T+86,400), an invite sent at T ends at T+2,678,400,
+    /// so it counts, while invites sent before T do not. With the window ended or at 0, the count is 0.
     /// </summary>
     int GetTodayInviteCount()
     {
         int todayInviteCount = 0;
+        if (m_firstInviteEndUtcTime < Utility.CurrentUtcTime())
+        {
+            return todayInviteCount;
+        }
+        int windowInviteEndTime = m_firstInviteEndUtcTime - send_invite_first_delay_time + send_invite_delay_time;
         foreach (Int32 inviteEndTime in m_dictNextInviteUtcTime.Values)
         {
-            if (inviteEndTime >= m_firstInviteEndUtcTime)
+            if (inviteEndTime >= windowInviteEndTime)
             {
                 todayInviteCount++;
             }
