@@ -261,6 +261,11 @@ public class ResourceManager
                         Directory.CreateDirectory(Path.Combine(storagePath, subDirName));
                     }
 
+                    if (theEntry.IsDirectory || fileName2.Length == 0)
+                    {
+                        continue;
+                    }
+
                     using (FileStream streamWriter = File.Create(path))
                     {
                         int size = 2048;
