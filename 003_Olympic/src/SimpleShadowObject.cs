@@ -21,13 +21,13 @@ public class SimpleShadowObject : MonoBehaviourObject
 	Color m_shadowColor;
 
 	/// <summary>
-	/// When no shadow is assigned, the object loaded from Resources is used directly.
+	/// When no shadow is assigned, an instance of the object loaded from Resources is used.
 	/// </summary>
 	private void Awake()
 	{
 		if (shadowGameObject == null)
 		{
-			shadowGameObject = Resources.Load("ShadowGameObject") as GameObject;
+			shadowGameObject = Instantiate(Resources.Load("ShadowGameObject") as GameObject);
 		}
 				
 		m_renderer = shadowGameObject.GetComponent<Renderer>();
