@@ -164,9 +164,8 @@ public class SoccerBall : MonoBehaviourObject
                     case "soccer_targetnormal":
                     case "goalline1":
                         {
-                            // With fever the first goal hit scores Target1 and returns; otherwise
-                            // the loop keeps going, so several goal colliders in one sweep can
-                            // each report Default.
+                            // With fever the first goal hit scores Target1, otherwise Default;
+                            // either way the first goal hit ends the check.
                             if (m_isMaxFever)
                             {
                                 Goal(SoccerDefine.GoalType.Target1);
@@ -175,6 +174,7 @@ public class SoccerBall : MonoBehaviourObject
                             else
                             {
                                 Goal(SoccerDefine.GoalType.Default);
+                                return;
                             }
                         }
                         break;
