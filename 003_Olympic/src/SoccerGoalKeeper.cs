@@ -220,7 +220,7 @@ public class SoccerGoalKeeper : MonoBehaviourObject
             case DefenseAnimationState.Random:
                 {
                     // The random dive waits until the ball passes this depth.
-                    if (other.transform.position.z < 17.900002f)
+                    if (other.transform.position.z > 17.900002f)
                     {
                         m_bIsDefense = true;
                         RandomAction();
