@@ -110,8 +110,8 @@ public class SoccerPlayer : MonoBehaviour
 		{
 			CurrentBall.Restoration();
 		}
-		// This uses m_ball even when CurrentBall is null.
-		goalKeeper.Reset(SoccerGameSystem.Instance.IsMaxFever, m_ball._position);
+		// Without a current ball, the keeper is reset against the shot's start position.
+		goalKeeper.Reset(SoccerGameSystem.Instance.IsMaxFever, m_ball != null ? m_ball._position : ballStartPosition[m_iCameraIndex].position);
 		SoccerGameSystem.Instance.defenderManager.Reset();
 	}
 
@@ -126,7 +126,7 @@ public class SoccerPlayer : MonoBehaviour
 		int iCamera = Mathf.Min(m_iCameraIndex, cameraInformation.Length - 1);
 		SoccerGameSystem.Instance.aniCamera.Reset(m_ball, cameraInformation[iCamera]);
 
-		SoccerGameSystem.Instance.SetDefenderManager(ballStartPosition[iCamera]);
+		SoccerGameSystem.Instance.SetDefenderManager(ballStartPosition[m_iCameraIndex]);
 	}
 
 	public void PlayCount(SoccerBall ball, bool isFever)
@@ -149,7 +149,7 @@ public class SoccerPlayer : MonoBehaviour
 		int iCamera = Mathf.Min(m_iCameraIndex, cameraInformation.Length - 1);
 		SoccerGameSystem.Instance.aniCamera.Reset(m_ball, cameraInformation[iCamera]);
 
-		SoccerGameSystem.Instance.SetDefenderManager(ballStartPosition[iCamera]);
+		SoccerGameSystem.Instance.SetDefenderManager(ballStartPosition[m_iCameraIndex]);
 		m_isPick = false;
 		onUpdateDragState = null;
 		dragHelper.Stop();
