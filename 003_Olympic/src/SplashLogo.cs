@@ -32,6 +32,9 @@ public class SplashLogo : MonoBehaviour
 
 	void Awake()
 	{
+		if (isAwake)
+			return;
+
 		CurLogo = defualtLogo;
 
 		for (int i = 0; i < logos.Length; ++i)
