@@ -131,7 +131,10 @@ public class StaminaData {
 		int nSubNum = stamina - CurrentStamina;
 		if( nSubNum < 0 )
 		{
-			float fDiff = StaminaTimer - (Mathf.Abs((float)nSubNum) * StaminaRecoveryTime);
+			float fTimer = StaminaTimer;
+			if( IsMaxStamina == false )
+				fTimer = Mathf.Min(fTimer, (MaxStamina - m_stamina) * StaminaRecoveryTime);
+			float fDiff = fTimer - (Mathf.Abs((float)nSubNum) * StaminaRecoveryTime);
 			m_lastDataTime = DateTime.Now.AddSeconds(-fDiff).ToString();
 			PlayerPrefs.SetString(key_cooltime, m_lastDataTime );
 		}
