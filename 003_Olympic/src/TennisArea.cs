@@ -29,7 +29,7 @@ public class TennisArea : MonoBehaviour {
         rect[3] = GetPoint(2);
         rect[4] = GetPoint(0);
 
-        return SliceRectPoints(rect, from, to);
+        return SliceRectPoints(rect, IngameUtility.GetXZ(from), IngameUtility.GetXZ(to));
     }
 
     /// <summary>
