@@ -35,6 +35,7 @@ public class UIFrieldListSlotContent : MonoBehaviour
 		}
 		
 		m_labelName.text	= strName;
+		m_isSelected		= bSelected;
 		m_spriteCheck.gameObject.SetActive(bSelected);
 	}
 
@@ -47,8 +48,7 @@ public class UIFrieldListSlotContent : MonoBehaviour
 	{
 		if(go == gameObject)
 		{
-			// Local selection starts false and Play does not set it, so a cell shown as checked by
-			// Play needs two clicks to deselect.
+			// Local selection starts from the state that Play set, so one click toggles the cell.
 			m_isSelected = !m_isSelected;
 
 			m_spriteCheck.gameObject.SetActive(m_isSelected);
