@@ -38,6 +38,7 @@ public class UIIngameCommonVerdict : MonoBehaviour
             }
             else
             {
+                m_index = 0;
                 this.gameObject.SetActive(false);
             }
         }
