@@ -31,6 +31,7 @@ public class UINationSelectSlotContent : MonoBehaviour {
 				// Matching is by the three-letter country code, which is also the sprite and label
 				// name.
 				bool isSelect = NationList[getNationIndex].CountryCode3.Equals(_selectNationName);
+				m_slotNation[i].gameObject.SetActive(true);
 				m_slotNation[i].Play(NationList[getNationIndex].CountryCode3, isSelect, _onSelectNation);
 
 				if (isSelect)
