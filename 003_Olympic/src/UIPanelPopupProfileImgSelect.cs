@@ -63,6 +63,7 @@ public class UIPanelPopupProfileImgSelect : UIPopupPanel
 	protected override void OnIn(bool IsFirstCall)
 	{		
 		uiWrapContentList.Play(m_listProfile.Count, null);
+		m_isClickedScroll = false;
 		OnClickedScroll(m_selectProfileIndex);
 	}
 
@@ -222,11 +223,13 @@ public class UIPanelPopupProfileImgSelect : UIPopupPanel
 					if(profileIndex ==  m_listProfile[j])
 					{	
 						ChangePage(i-j);
-						break;
+						return;
 					}	
 				}
 			}
 		}
+
+		m_isClickedScroll = false;
 	}
 	
 	/// <summary>
@@ -319,7 +322,7 @@ public class UIPanelPopupProfileImgSelect : UIPopupPanel
 			}
 			else
 			{
-				subPosition = (0 == subPosition ? (uiWrapContentList.ItemSize * index) : (subPosition * index));
+				subPosition = (0 == subPosition ? (uiWrapContentList.ItemSize * index) : (-subPosition + uiWrapContentList.ItemSize * (index + 1)));
 			}
 		}
 		else
@@ -330,7 +333,7 @@ public class UIPanelPopupProfileImgSelect : UIPopupPanel
 			}
 			else
 			{
-				subPosition = 0 == subPosition ? uiWrapContentList.ItemSize * index : (subPosition * index);
+				subPosition = 0 == subPosition ? uiWrapContentList.ItemSize * index : (0 == index ? 0 : subPosition + uiWrapContentList.ItemSize * (index - 1));
 			}
 		}
 		
