@@ -58,6 +58,7 @@ public class UIPanelPopupSendStamina : UIPopupPanel
 		m_currentViewMode = eViewMode_FriendList.eFBFriend;
 		// 팝업 열릴 때 리퀘스트 됬던거 삭제
 		FacebookManager.Instance.m_listFriendUIDToRequest.Clear();
+		DeactivateAllSelect();
 		PlayFriendList(FacebookManager.Instance.m_listTotalFBFriendList);
 
 		m_toggleFBFriend.startsActive = true;
