@@ -124,7 +124,11 @@ public class UIPanelSub : UIPanel
                     m_renderer.sharedMaterial = m_originMaterial;
                 }
 
-                m_renderer.sharedMaterial.renderQueue = m_originRenderQueue;
+                if( null != m_renderer.sharedMaterial &&
+                    m_originMaterial == m_renderer.sharedMaterial )
+                {
+                    m_renderer.sharedMaterial.renderQueue = m_originRenderQueue;
+                }
 
                 if( m_editMaterial != null )
                 {
