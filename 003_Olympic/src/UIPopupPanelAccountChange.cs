@@ -78,6 +78,7 @@ public class UIPopupPanelAccountChange : UIPopupPanel
         // Guest is the default choice each time the popup opens, matching the selection marks
         // below.
         SelleDorClientManager.Instance.tempMemberIDToSelect = SelleDorClientManager.Instance.tempGuestMemberID;
+        SelectedAccount = eAccount.Guest;
         
 		m_SelectGuest.SetActive(true);
 		m_SelectSNS.SetActive(false);
