@@ -119,8 +119,8 @@ public class UIPopupPanelHUDInOutro4P : UIPopupPanel
 
                 if(semifinal.IsWin(2))
                 {
-                    IngameUtility.SetActive(goMatch3P, true);
-                    IngameUtility.SetActive(goMatch4P, false);
+                    IngameUtility.SetActive(goMatch3P, false);
+                    IngameUtility.SetActive(goMatch4P, true);
                 }
                 else
                 {
