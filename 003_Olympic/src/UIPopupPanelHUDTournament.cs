@@ -213,6 +213,7 @@ public class UIPopupPanelHUDTournament : UIPopupPanelIngameBase
         Animation animation = go.GetComponent<Animation>();
         if (null != animation)
         {
+            clip = IngameUtility.GetClip(animation, 0);
             animation.Stop();
             animation.Play();
             yield return null;
@@ -222,7 +223,7 @@ public class UIPopupPanelHUDTournament : UIPopupPanelIngameBase
         {
             yield return new WaitForSeconds(delay);
         }
-        else
+        else if (null != clip)
         {
             yield return IngameUtility.WaitForAnimation(animation, clip.name);
         }
