@@ -24,6 +24,9 @@ public class UIPopupPanelIngameLevelSelect : UIPopupPanel
     
     protected override void OnIn( bool isFirstCall )
     {
+        UIEventListener.Get( btnPlus ).onClick -= OnClickFunction;
+        UIEventListener.Get( btnMinus ).onClick -= OnClickFunction;
+        UIEventListener.Get( btnOk ).onClick -= OnClickFunction;
         UIEventListener.Get( btnPlus ).onClick += OnClickFunction;
         UIEventListener.Get( btnMinus ).onClick += OnClickFunction;
         UIEventListener.Get( btnOk ).onClick += OnClickFunction;
@@ -41,6 +44,9 @@ public class UIPopupPanelIngameLevelSelect : UIPopupPanel
 
     void OnClickFunction( GameObject go )
     {
+        if ( m_levelData == null )
+            return;
+
         if ( btnPlus == go )
         {
             // Clamped to 10 in int math, then cast back to byte, so 10 + 1 stays 10.
