@@ -39,6 +39,7 @@ public class UIPopupPanelIngameVs : UIPopupPanel
     protected override void OnIn(bool isFirstCall)
     {
         UpdateInfo();
+        m_lastIndex = -1;
         PlayAnim(0);
         StartCoroutine(UpdateVS());
     }
