@@ -116,7 +116,14 @@ namespace Olympic.Host
             Popup("PanelPopupProfile", typeof(UIPopupPanelProfile), c => Elements(c, "slots", 6));
             Popup("PanelPopupProfileEdit", typeof(UIPopupPanelProfileEdit));
             Popup("PanelPopupMsg", typeof(UIPopupPanelMsg));
-            Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c => Slot<UIPortraitListSlot>(c, "uiWrapContentList"));
+            // The portraits go round, left to right.
+            Popup("PanelPopupImgSelect", typeof(UIPanelPopupProfileImgSelect), c =>
+            {
+                UIWrapContentsList list = Get<UIWrapContentsList>(c, "uiWrapContentList");
+                list.isVertical = false;
+                list.isRepect = true;
+                Slot<UIPortraitListSlot>(c, "uiWrapContentList");
+            });
             // A row for each sport, in the order of eSport.
             Popup("PanelPopupLastRanking", typeof(UIPopupPanelLastRanking), c => Elements(c, "m_sportInformation", 6));
             Popup("PanelReward", typeof(UIPanelPopupRewardCenter), MenuPanel);

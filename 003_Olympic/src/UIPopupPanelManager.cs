@@ -294,13 +294,28 @@ public class UIPopupPanelManager : MonoBehaviourObject
 
         if (panelInfo.IsReservation)
         {
-            // The closing reserved info is assumed to be at the head of the queue. Dequeue throws
-            // if the queue is already empty.
-            m_qReservationPanel.Dequeue();
-            if (0 < m_qReservationPanel.Count)
+            // The shown head is dequeued and the next one is shown. A waiting reserved info is
+            // only taken out of the queue.
+            if (0 < m_qReservationPanel.Count && m_qReservationPanel.Peek() == panelInfo)
             {
-                // The next reserved popup is shown at once, without the one-frame delay.
-                AddPopupPanel(m_qReservationPanel.Peek(), true);
+                m_qReservationPanel.Dequeue();
+                if (0 < m_qReservationPanel.Count)
+                {
+                    // The next reserved popup is shown at once, without the one-frame delay.
+                    AddPopupPanel(m_qReservationPanel.Peek(), true);
+                }
+            }
+            else
+            {
+                Queue<UIPopupPanelInfo> qRemain = new Queue<UIPopupPanelInfo>();
+                foreach (UIPopupPanelInfo info in m_qReservationPanel)
+                {
+                    if (info != panelInfo)
+                    {
+                        qRemain.Enqueue(info);
+                    }
+                }
+                m_qReservationPanel = qRemain;
             }
         }
         else
@@ -347,9 +362,9 @@ public class UIPopupPanelManager : MonoBehaviourObject
                     nextPanelInfo.PanelFocus();
                 }
                 
-                // The current info only advances when the previous one existed and had a collider.
-                // Starting from null it stays null, so CheckTouch never blocks touch then.
-                if (null != m_currentPanelInfo && false == m_currentPanelInfo.IsNonBoxCollider)
+                // The current info advances when there was none, or when the previous one had a
+                // collider.
+                if (null == m_currentPanelInfo || false == m_currentPanelInfo.IsNonBoxCollider)
                 {
                     m_currentPanelInfo = nextPanelInfo;
                 }
@@ -623,7 +638,7 @@ public class UIPopupPanelManager : MonoBehaviourObject
             // and come back on once it ends or the panel is gone.
             while (true)
             {
-                if (null == m_currentPanelInfo.MainPanel)
+                if (null == m_currentPanelInfo || null == m_currentPanelInfo.MainPanel)
                 {
                     break;
                 }

@@ -143,9 +143,10 @@ public class LoginTests : ServerTestBase
         Tap("m_slotNation0");
         Tap("m_btnOK");
         Tap("btnPortrait");
-        // The portraits scroll to the current one first; once they stand, the third is portrait 2.
+        // The portraits scroll to the current one first; once they stand, the one showing portrait 2.
         Do("wait 2");
-        Tap("originSlot#3");
+        UIPortraitListSlot[] slots = Opened<UIPanelPopupProfileImgSelect>().GetComponentsInChildren<UIPortraitListSlot>();
+        Tap("originSlot#" + (System.Array.FindIndex(slots, slot => slot.ProfileIndex == 2) + 1));
         Tap("m_btnOK");
         Assert.Equal("Runner", Label("labelPlayerName"));
         string nation = Label("labelNationalityName");

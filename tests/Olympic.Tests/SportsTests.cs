@@ -198,7 +198,8 @@ public class SportsTests : ServerTestBase
         Do("wait 2", "tap BtnOK", "wait 2", "back", "wait 1", "tap BtnTennis", "wait 6");
         Assert.True(PlayUntil(() => TennisMainGame.Instance.CurrGameState == GameBase.GameState.Play, "wait 0.5", 30));
 
-        Do("wait 0.5", "tap btnPause", "tap BtnQuit");
+        Do("wait 0.5", "tap btnPause");
+        Tap("BtnQuit");
         Assert.True(RunUntil(() => Application.loadedLevelName == "MainMenu"));
         Assert.Contains("GameStart", requests.ToString());
         Assert.DoesNotContain("GameFinish", requests.ToString());
