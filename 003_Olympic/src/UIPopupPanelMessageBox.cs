@@ -22,8 +22,13 @@ public class UIPopupPanelMessageBox : UIPopupPanel
     private Action m_onOK;
     private Action m_onCancel;
 
+    private string m_defaultOkText;
+    private string m_defaultCancelText;
+
     private void Awake()
     {
+        m_defaultOkText = labelOk.text;
+        m_defaultCancelText = labelCancel.text;
         UIEventListener.Get(btnOk).onClick += OnClickFunction;
         UIEventListener.Get(btnCenterOk).onClick += OnClickFunction;
         UIEventListener.Get(btnCancel).onClick += OnClickFunction;
@@ -84,8 +89,8 @@ public class UIPopupPanelMessageBox : UIPopupPanel
 
     void UpdateButton(MessageBoxManager.ButtonType buttonType)
     {
-        // Labels are only overwritten for the custom types; OK and OKCancel keep whatever text an
-        // earlier call left on the shared labels.
+        // Labels are overwritten for the custom types; OKCancel restores the original OK and Cancel
+        // text on the shared labels.
         m_buttonType = buttonType;
 
         switch (buttonType)
@@ -99,6 +104,8 @@ public class UIPopupPanelMessageBox : UIPopupPanel
                 btnOk.SetActive(true);
                 btnCenterOk.SetActive(false);
                 btnCancel.SetActive(true);
+                labelOk.text = m_defaultOkText;
+                labelCancel.text = m_defaultCancelText;
                 break;
             // SendCancel shows only Cancel, so there is no way to reach m_onOK from this layout.
             case MessageBoxManager.ButtonType.SendCancel:
