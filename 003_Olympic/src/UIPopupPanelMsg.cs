@@ -114,7 +114,7 @@ public class UIPopupPanelMsg : UIPopupPanel
 		SettingUI(MessageType.SetNickname);
 		m_labelTitle.text = I2.Loc.LocalizationManager.GetTermTranslation("Msg_SetNickname_Title");
 		// The input is cleared on every open, so a nickname typed earlier does not carry over.
-		m_labelSetNickname.text = _nickname; m_inputSetNickname.value = string.Empty;
+		m_labelSetNickname.text = _nickname; m_inputSetNickname.value = string.Empty; m_inputNickname = string.Empty;
 		onOk = _onOk;
 	}
 

@@ -154,6 +154,17 @@ public class ShopTests : ServerTestBase
         Assert.Equal("0", Label("slots0/score"));
         Assert.Equal(account.User.Nickname, Label("labelPlayerName"));
         Tap("btnProfileEdit");
+
+        // A name typed and then not paid for is not offered again by the next empty box.
+        Tap("btnNick");
+        Do("type m_inputSetNickname Again");
+        Tap("m_btnOK");
+        Tap("m_btnCancel");
+        Tap("btnNick");
+        Tap("m_btnOK");
+        Assert.True(RunUntil(() => "Msg_SetNickname_MyMessage" == Label("labelText")), Screen());
+        Tap("btnCenterOk");
+
         Tap("btnNick");
         Do("type m_inputSetNickname Renamed");
         Tap("m_btnOK");
