@@ -61,13 +61,13 @@ public class UIPopupPanelNationCurrent : UIPopupPanel
 			AccountManager.Instance.SaveAccountInfo();
 			AccountManager.Instance.Save();
 
-			// Looked up by three-letter code but sent as the two-letter code; data is used
-			// unchecked, so an unknown code throws here.
+			// Looked up by three-letter code but sent as the two-letter code; a code that is not
+			// found as three-letter is sent as it is.
 			BaseCountry_Code data = TableManager.Instance.Country.GetCode3( currentNationName );
 			// Only the response triggers OnClickEvent, and setting ResponseCallback replaces
 			// whatever handler was there.
 			PacketManager.Instance.ResponseCallback = OnResponseChangeNation;
-			PacketManager.Instance.RequestProfileChangeCountry( data.CountryCode2 );
+			PacketManager.Instance.RequestProfileChangeCountry( data != null ? data.CountryCode2 : currentNationName );
 
 			Out();
 		}
