@@ -35,9 +35,10 @@ public class UIPopupPanelNavi : UIPopupPanel
     {
         // Icons are only laid out on the first entry and only once a menu is known; later
         // selections animate through IconAnimation.
+        if (isFirstCall)
+            m_isFirstCall = true;
         if (isFirstCall && currentEnabledMenu != UINaviIcon.IconOrder.None)
         {
-            m_isFirstCall = isFirstCall;
             foreach (UINaviIcon icon in uiNaviIcon)
             {
                 icon.Play(currentEnabledMenu);
