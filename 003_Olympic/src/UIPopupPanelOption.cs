@@ -43,6 +43,7 @@ public class UIPopupPanelOption : UIPopupPanel
 		if ( btnFacebookLogin != null )
 		{
 			UIEventListener.Get( btnFacebookLogin ).onClick				= OnClickFunction;
+			UIEventListener.Get( btnFacebookLogout ).onClick			= OnClickFunction;
 		}
 	}
 
@@ -176,6 +177,13 @@ public class UIPopupPanelOption : UIPopupPanel
 			if ( AccountManager.Instance.IsPlatformSNS == false )
 			{
 				LoginManager.Instance.LoginFacebook( SceneManager.Instance.GoMainMenu );			
+			}
+		}
+		else if ( go == btnFacebookLogout )
+		{
+			if ( AccountManager.Instance.IsPlatformSNS == true )
+			{
+				OnOkFacebookLogoutConfirmMsg();
 			}
 		}
 		else if ( go == btnCredits )

@@ -195,6 +195,17 @@ public class ShopTests : ServerTestBase
     }
 
     [Fact]
+    public void J39_TheFacebookLogoutGoesBackToTheTitle()
+    {
+        GuestAtHome();
+        LinkFacebook();
+        Tap("BtnOption");
+        Tap("btnFacebookLogout");
+        Assert.True(RunUntil(() => Application.loadedLevelName == "Title"), Screen());
+        Assert.False(FB.IsLoggedIn);
+    }
+
+    [Fact]
     public void J40_AChosenLanguageShowsItsTerms()
     {
         GuestAtHome();
