@@ -34,6 +34,14 @@ public class UIPopupPanelOutFromButton : MonoBehaviour
     private bool m_isOuting = false;
 
     /// <summary>
+    /// 활성화 시 퇴장 상태를 초기화한다.
+    /// </summary>
+    void OnEnable()
+    {
+        m_isOuting = false;
+    }
+
+    /// <summary>
     /// 초기화 함수.
     /// </summary>
     void Start()
@@ -84,8 +92,8 @@ public class UIPopupPanelOutFromButton : MonoBehaviour
     /// </summary>
     void DoOut()
     {
-        // Further presses are ignored after the first close, and the flag is never reset on this
-        // component.
+        // Further presses are ignored after the first close, until the component is enabled
+        // again.
         if (true == m_isOuting)
         {
             return;
