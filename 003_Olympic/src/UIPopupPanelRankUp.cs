@@ -16,6 +16,8 @@ public class UIPopupPanelRankUp : UIPopupPanel
 
 	void Awake()
 	{
+		if (m_isAwake)
+			return;
 		UIEventListener.Get (btnOk).onClick += OnEventClick;
 		UIEventListener.Get (btnBoast).onClick += OnEventClick;
 		m_isAwake = true;
