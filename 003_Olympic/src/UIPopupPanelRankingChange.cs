@@ -40,9 +40,8 @@ public class UIPopupPanelRankingChange : UIPopupPanel
 			return;
 		}
 
-		// Reads rankList[i] for every slot, so the list must hold at least rankSlot.Length
-		// entries.
-		for(int i = 0; i < rankSlot.Length; i++)
+		// Reads rankList[i] for each slot that has a matching entry in the list.
+		for(int i = 0; i < rankSlot.Length && i < rankList.Count; i++)
 		{
 			// 1~3등까지만 보여준다
 			rankSlot[i].Setting(rankList[i]);
