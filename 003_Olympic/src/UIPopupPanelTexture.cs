@@ -14,6 +14,8 @@ public class UIPopupPanelTexture : UIPopupPanel {
 
 	private float m_alpha = 0f;
 	private bool m_isFade = true;
+	private int m_baseWidth = 0;
+	private int m_baseHeight = 0;
 
 	void Awake()
 	{
@@ -27,8 +29,15 @@ public class UIPopupPanelTexture : UIPopupPanel {
 		uiTexture.material = CreateMaterial();
 		uiTexture.mainTexture = _texture;
 
-		int width = uiTexture.width;
-		int height = uiTexture.height;
+		if( m_baseWidth == 0 )
+		{
+			m_baseWidth = uiTexture.width;
+			m_baseHeight = uiTexture.height;
+		}
+		int width = m_baseWidth;
+		int height = m_baseHeight;
+		uiTexture.width = width;
+		uiTexture.height = height;
 
 		float sw = Screen.width;
 		float sh = Screen.height;
