@@ -201,9 +201,14 @@ public class UIPopupPanelWorldRankingLine : UIPopupPanel {
 		PacketManager.Instance.ResponseCallback = null;
 
 		NetworkLoading.Stop("RequestSportRankingData");
-		// A null or failed response leaves the previous list untouched.
+		// A null or failed response clears the list and top rankers.
 		if (notify == null || notify.ErrorCode != 0)
 		{
+			uiWrapContentList.AllDelete();
+			for (int i = 0; i < topRanker.Length; i++)
+			{
+				topRanker[i].gameObject.SetActive(false);
+			}
 			return;
 		}
 		ShowRankList();
