@@ -192,8 +192,12 @@ public class UIPopupStorage : MonoBehaviourObject
     public T LoadPopup<T>(bool _isDestroy) where T : UIPopupPanel
     {
         T popupPanel = m_popupResource.LoadResource<T>();
+        if (null == popupPanel)
+        {
+            return null;
+        }
 
-        // No null check here. A missing resource throws instead of returning null.
+        // A missing resource returns null instead of throwing.
         popupPanel.isDestroy = _isDestroy;
 
         m_listPopupPanel.Add(popupPanel);
