@@ -106,10 +106,15 @@ public class UIScrollMessage : MonoBehaviour
 
         MessageInfo info = new MessageInfo();
         
+        info.label = FindFreeLabel();
+        if (info.label == null)
+        {
+            return;
+        }
+
         IngameUtility.Clear(m_strBuilder);
         m_strBuilder.Append(UserNoticeManager.Instance.GetMessage());
 
-        info.label = FindFreeLabel();
         info.label.text = m_strBuilder.ToString();
         UILabelEffect labelEffect = info.label.GetComponent<UILabelEffect>();
         if(null != labelEffect)
