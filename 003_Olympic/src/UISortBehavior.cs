@@ -54,7 +54,7 @@ public class UISortBehavior : MonoBehaviour
             return;
 
         int queue = originRenderQueue;
-        if (sortType == WidgetSortType.Front)
+        if (sortType == WidgetSortType.Back)
         {
             // NGUI draws higher render queues later, so one less than the widget's draw call puts
             // these materials before it, under the widget.
