@@ -228,7 +228,7 @@ public class UIWrapContentsList : MonoBehaviourObject
 					// counts back from the end.
 					int index = Mathf.RoundToInt(m_listSlot[i].transform.localPosition.y / uiWrapContent.itemSize);
 					int realIndex = Mathf.Abs(index) % m_maxItemCount;
-					realIndex = index > 0 ? (m_maxItemCount - realIndex) : realIndex;
+					realIndex = (index > 0 && realIndex != 0) ? (m_maxItemCount - realIndex) : realIndex;
 					InitSlot(m_listSlot[i], realIndex, false );
 				}
 				
@@ -241,7 +241,7 @@ public class UIWrapContentsList : MonoBehaviourObject
 					int realIndex = Mathf.Abs(index) % m_maxItemCount;
 					// Horizontal is the mirror case: a negative x index counts back from the end.
 					// With 5 items and index -2, this gives item 3.
-					realIndex = index < 0 ? (m_maxItemCount - realIndex) : realIndex;
+					realIndex = (index < 0 && realIndex != 0) ? (m_maxItemCount - realIndex) : realIndex;
 					InitSlot(m_listSlot[i], realIndex, false );
 				}
 			}
@@ -254,23 +254,23 @@ public class UIWrapContentsList : MonoBehaviourObject
 	// index : 시작 인덱스 _maxListCount : 현재 리스트 아이템 수  _showListCount : 처음에 보여지는 아이템 수
 	public void SetPosition(int _index)
 	{
-		SetPosition(_index, 0, maxSlotCount, 0, true, true);
+		SetPosition(_index, 0, maxSlotCount, 0, isVertical, true);
 	}
 
 	// index : 시작 인덱스 _maxListCount : 전체 리스트 아이템 수
 	public void SetPosition(int _index, int _maxListCount)
 	{
-		SetPosition(_index, _maxListCount, maxSlotCount, 0, true, true);
+		SetPosition(_index, _maxListCount, maxSlotCount, 0, isVertical, true);
 	}
 
 	public void SetPosition(int _index, int _maxListCount, float _remainPecent)
 	{
-		SetPosition(_index, _maxListCount, maxSlotCount, _remainPecent, true, true);
+		SetPosition(_index, _maxListCount, maxSlotCount, _remainPecent, isVertical, true);
 	}
 
 	public void SetPositionNoSpring(int _index, int _maxListCount)
 	{
-		SetPosition(_index, _maxListCount, maxSlotCount, 0, true, false);
+		SetPosition(_index, _maxListCount, maxSlotCount, 0, isVertical, false);
 	}
 
 	// index : 시작 인덱스 _maxListCount : 전체 리스트 아이템 수  _showListCount : 처음에 보여지는 아이템 수
