@@ -192,9 +192,14 @@ public class Utility
 
             // Read the decrypted data out of the crypto stream
             // and place it into the temporary buffer.
-            csDecrypt.Read(fromEncrypt, 0, fromEncrypt.Length);
+            int total = 0;
+            int read;
+            while (total < fromEncrypt.Length && (read = csDecrypt.Read(fromEncrypt, total, fromEncrypt.Length - total)) > 0)
+            {
+                total += read;
+            }
 
-            return new System.Text.ASCIIEncoding().GetString(fromEncrypt);
+            return new System.Text.ASCIIEncoding().GetString(fromEncrypt, 0, total);
         }
         catch (CryptographicException e)
         {
