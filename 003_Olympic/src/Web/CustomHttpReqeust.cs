@@ -133,18 +133,25 @@ namespace Web
 
         void _ReadCallback(IAsyncResult result)
         {
-            HttpWebRequest webRequest = result.AsyncState as HttpWebRequest;
-
-            using (Stream requestStream = webRequest.EndGetRequestStream(result))
+            try
             {
-                // Reads _requestMessage here, so it must not change before the stream callback
-                // runs.
-                byte[] requestmessageData = System.Text.Encoding.UTF8.GetBytes(_requestMessage);
-                requestStream.Write(requestmessageData, 0, requestmessageData.Length);
-                requestStream.Flush();
-            }
+                HttpWebRequest webRequest = result.AsyncState as HttpWebRequest;
 
-            _BeginResponse();
+                using (Stream requestStream = webRequest.EndGetRequestStream(result))
+                {
+                    // Reads _requestMessage here, so it must not change before the stream callback
+                    // runs.
+                    byte[] requestmessageData = System.Text.Encoding.UTF8.GetBytes(_requestMessage);
+                    requestStream.Write(requestmessageData, 0, requestmessageData.Length);
+                    requestStream.Flush();
+                }
+
+                _BeginResponse();
+            }
+            catch (Exception)
+            {
+                ErrorMessageBox();
+            }
         }
 
         void ErrorMessageBox()
