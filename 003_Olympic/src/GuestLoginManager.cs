@@ -73,8 +73,8 @@ public class GuestLoginManager
     private void LoadJson(string json)
     {
         // The file holds {"time":[...]} with one entry per recorded play.
-        var dic = (Dictionary<string, object>)Json.Deserialize(json);
-        if(dic.ContainsKey(json_time))
+        var dic = Json.Deserialize(json) as Dictionary<string, object>;
+        if(null != dic && dic.ContainsKey(json_time))
 		{
 			List<object> list = (List<object>)dic[json_time];
             foreach(object obj in list)

@@ -211,9 +211,11 @@ public class OptionManager
 
     private void LoadJson(string json)
     {
-        // Expects the file to hold a JSON object. A missing key falls back to the same default as
-        // a fresh install.
-        Dictionary<string, object> data = (Dictionary<string, object>)MiniJSON.Json.Deserialize(json);
+        // A file that holds no JSON object reads as empty. A missing key falls back to the same
+        // default as a fresh install.
+        Dictionary<string, object> data = MiniJSON.Json.Deserialize(json) as Dictionary<string, object>;
+        if (null == data)
+            data = new Dictionary<string, object>();
         if (data.ContainsKey(json_bgm))
         {
             m_optionInformation.isBgm = Convert.ToBoolean(data[json_bgm]);

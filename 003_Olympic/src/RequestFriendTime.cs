@@ -302,7 +302,9 @@ public class RequestFriendTime
     private void LoadJson(string json)
     {
         int nowUtcTime = Utility.CurrentUtcTime();
-        Dictionary<string, object> data = (Dictionary<string, object>)MiniJSON.Json.Deserialize(json);
+        Dictionary<string, object> data = MiniJSON.Json.Deserialize(json) as Dictionary<string, object>;
+        if (null == data)
+            data = new Dictionary<string, object>();
 
         // A window end already in the past is reset to 0, so the first invite after loading opens
         // a new window.

@@ -260,8 +260,10 @@ public class TutorialManager
 
     private void LoadJson(string json)
     {
-        // Expects a JSON object at the top level; other content makes this cast fail.
-        Dictionary<string, object> dic = (Dictionary<string, object>)MiniJSON.Json.Deserialize(json);
+        // Other content than a JSON object at the top level is read as no keys.
+        Dictionary<string, object> dic = MiniJSON.Json.Deserialize(json) as Dictionary<string, object>;
+        if (null == dic)
+            return;
 
 		for( int i = 0; i < json_keys.Length; ++i )
 		{
