@@ -59,8 +59,11 @@ public class StaminaData {
 			if( string.IsNullOrEmpty(m_lastDataTime) == true )
 				return 0f;
 
-			// Parsed with the current culture, matching how it was written by ToString.
-			DateTime time = DateTime.Parse(m_lastDataTime);	
+			// Parsed with the current culture, matching how it was written by ToString; a value
+			// that no longer parses counts as no time passed.
+			DateTime time;
+			if( DateTime.TryParse(m_lastDataTime, out time) == false )
+				return 0f;
 			TimeSpan ts = DateTime.Now - time;
 
 			// A timestamp in the future counts as no elapsed time.
