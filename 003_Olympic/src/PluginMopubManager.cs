@@ -23,7 +23,13 @@ public class PluginMopubManager : MonoBehaviour
 	}
 	private const string AdIdForIOS = "YOUR_MOPUB_IOS_AD_UNIT_ID";
 	private const string AdIdForAOS = "YOUR_MOPUB_ANDROID_AD_UNIT_ID";
-	public string AdUnitID { get { return AdIdForAOS; } }
+	public string AdUnitID {
+#if UNITY_IOS
+		get { return AdIdForIOS; }
+#else
+		get { return AdIdForAOS; }
+#endif
+	}
 
     public Action onCloseEvent;
 
