@@ -376,7 +376,7 @@ public class UIPopupPanelProfileEdit : UIPopupPanel
             BaseCommon.BaseCountry_Code data = TableManager.Instance.Country.GetCode3(m_currentNationality);
 
             PacketManager.Instance.ResponseCallback = ReponseProfileChange;
-            PacketManager.Instance.RequestProfileChange(m_currentNickname, data.CountryCode2, m_currentImage);
+            PacketManager.Instance.RequestProfileChange(m_currentNickname, data != null ? data.CountryCode2 : m_currentNationality, m_currentImage);
 
             NetworkLoading.Play("RequestProfileChange");
         }
