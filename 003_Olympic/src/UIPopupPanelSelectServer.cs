@@ -21,6 +21,8 @@ public class UIPopupPanelSelectServer : UIPopupPanel
     // Use this for initialization
     void Awake()
     {
+        if (m_isAwake)
+            return;
         // The flag lets OnIn run Awake itself if the popup is entered before Unity has called
         // Awake.
         m_isAwake = true;
