@@ -643,9 +643,10 @@ public class UIPopupPanelWorldRanking : UIPopupPanel {
 		NetworkLoading.Stop("RequestSportRankingData");
 		if (notify != null)
 		{
-			// On an error code, the previous list stays on screen.
+			// On an error code, the previous list is cleared (its slots would read the new tab's data).
 			if (notify.ErrorCode != 0)
 			{
+				uiWrapContentList.AllDelete();
 				return;
 			}
 		}
