@@ -1,15 +1,4 @@
 using System;
-using UnityEngine;
- 
-public delegate void Callback();
-public delegate void Callback<T>( T arg1 );
-public delegate void Callback<T, U>( T arg1, U arg2 );
-public delegate void Callback<T, U, V>( T arg1, U arg2, V arg3 );
-
-public enum MessengerMode {
-    DONT_REQUIRE_LISTENER = 0,
-    REQUIRE_LISTENER = 1,
-}
 
 /// <summary>
 /// Each member is one bit, so attributes combine with |. All is 0x7FFFFFFF, every bit of a
