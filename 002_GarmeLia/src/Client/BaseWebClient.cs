@@ -159,7 +159,7 @@ namespace GarmeLia.Client
             webRequest.CookieContainer = GetCookieContainer();
 
             allDone.Reset();
-            IAsyncResult getResult = webRequest.BeginGetRequestStream(new AsyncCallback(_ReadCallback), webRequest);
+            IAsyncResult getResult = webRequest.BeginGetRequestStream(new AsyncCallback(_WriteRequestCallback), webRequest);
             allDone.WaitOne();
 
             getResult = webRequest.BeginGetResponse(new AsyncCallback(_FinishWebRequest), webRequest);
@@ -169,9 +169,9 @@ namespace GarmeLia.Client
             return true;
         }
 
-        private void _ReadCallback(IAsyncResult result)
+        private void _WriteRequestCallback(IAsyncResult result)
         {
-            OnProtocolLog("_ReadCallback ({0})", Thread.CurrentThread.ManagedThreadId);
+            OnProtocolLog("_WriteRequestCallback ({0})", Thread.CurrentThread.ManagedThreadId);
 
             HttpWebRequest requestObj = result.AsyncState as HttpWebRequest;
             try

@@ -59,13 +59,13 @@ namespace Web
 
                             _webRequest = (HttpWebRequest)WebRequest.Create(url);
                             _webRequest.Method = method.ToString();
-                            // The POST body is written as UTF-8 in _ReadCallback once the request
+                            // The POST body is written as UTF-8 in _WriteRequestCallback once the request
                             // stream is available.
                             _webRequest.ContentType = "application/x-www-form-urlencoded";
                             _webRequest.Timeout = timeout;
 
                             _requestMessage = HTML_String;
-                            IAsyncResult result = _webRequest.BeginGetRequestStream(_ReadCallback, _webRequest);
+                            IAsyncResult result = _webRequest.BeginGetRequestStream(_WriteRequestCallback, _webRequest);
                         }
                         break;
                 }
@@ -131,7 +131,7 @@ namespace Web
             }
         }
 
-        void _ReadCallback(IAsyncResult result)
+        void _WriteRequestCallback(IAsyncResult result)
         {
             try
             {
