@@ -123,79 +123,79 @@ namespace Olympic.Server
             return MiniJSON.Json.Serialize(Dispatch(session, command ?? string.Empty, request));
         }
 
-        private Dictionary<string, object> Dispatch(GameSession s, string command, Dictionary<string, object> r)
+        private Dictionary<string, object> Dispatch(GameSession session, string command, Dictionary<string, object> json)
         {
             switch (command)
             {
                 case "Synchronization":
-                    return Reply<SynchronizationRequest, SynchronizationNotify>(s, r, JsonConvert.Deserialize_SynchronizationRequest, JsonConvert.Serialize_SynchronizationNotify, Synchronization, false);
+                    return Reply<SynchronizationRequest, SynchronizationNotify>(session, json, JsonConvert.Deserialize_SynchronizationRequest, JsonConvert.Serialize_SynchronizationNotify, Synchronization, false);
                 case "GameStart":
-                    return Reply<GameStartRequest, GameStartNotify>(s, r, JsonConvert.Deserialize_GameStartRequest, JsonConvert.Serialize_GameStartNotify, GameStart, true);
+                    return Reply<GameStartRequest, GameStartNotify>(session, json, JsonConvert.Deserialize_GameStartRequest, JsonConvert.Serialize_GameStartNotify, GameStart, true);
                 case "GameFinish":
-                    return Reply<GameFinishRequest, GameFinishNotify>(s, r, JsonConvert.Deserialize_GameFinishRequest, JsonConvert.Serialize_GameFinishNotify, GameFinish, true);
+                    return Reply<GameFinishRequest, GameFinishNotify>(session, json, JsonConvert.Deserialize_GameFinishRequest, JsonConvert.Serialize_GameFinishNotify, GameFinish, true);
                 case "AccountLoad":
-                    return Reply<AccountLoadRequest, AccountLoadLNotify>(s, r, JsonConvert.Deserialize_AccountLoadRequest, JsonConvert.Serialize_AccountLoadLNotify, AccountLoad, false);
+                    return Reply<AccountLoadRequest, AccountLoadLNotify>(session, json, JsonConvert.Deserialize_AccountLoadRequest, JsonConvert.Serialize_AccountLoadLNotify, AccountLoad, false);
                 case "AccountSwitch":
-                    return Reply<AccountSwitchRequest, AccountSwitchNotify>(s, r, JsonConvert.Deserialize_AccountSwitchRequest, JsonConvert.Serialize_AccountSwitchNotify, AccountSwitch, false);
+                    return Reply<AccountSwitchRequest, AccountSwitchNotify>(session, json, JsonConvert.Deserialize_AccountSwitchRequest, JsonConvert.Serialize_AccountSwitchNotify, AccountSwitch, false);
                 case "ProfileLoad":
-                    return Reply<ProfileLoadRequest, ProfileLoadNotify>(s, r, JsonConvert.Deserialize_ProfileLoadRequest, JsonConvert.Serialize_ProfileLoadNotify, ProfileLoad, true);
+                    return Reply<ProfileLoadRequest, ProfileLoadNotify>(session, json, JsonConvert.Deserialize_ProfileLoadRequest, JsonConvert.Serialize_ProfileLoadNotify, ProfileLoad, true);
                 case "ProfileChange":
-                    return Reply<ProfileChangeRequest, ProfileChangeNotify>(s, r, JsonConvert.Deserialize_ProfileChangeRequest, JsonConvert.Serialize_ProfileChangeNotify, ProfileChange, true);
+                    return Reply<ProfileChangeRequest, ProfileChangeNotify>(session, json, JsonConvert.Deserialize_ProfileChangeRequest, JsonConvert.Serialize_ProfileChangeNotify, ProfileChange, true);
                 case "RankMedalCountry":
-                    return Reply<RankMedalCountryRequest, RankMedalCountryNotify>(s, r, JsonConvert.Deserialize_RankMedalCountryRequest, JsonConvert.Serialize_RankMedalCountryNotify,
-                        (x, q) => RankMedal(new RankMedalCountryNotify(), x.Account, Group(x.Account, "Country"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankMedalCountryRequest, RankMedalCountryNotify>(session, json, JsonConvert.Deserialize_RankMedalCountryRequest, JsonConvert.Serialize_RankMedalCountryNotify,
+                        (x, q) => RankMedal(new RankMedalCountryNotify(), x.Account, Group(x.Account, "Country"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankMedalFriend":
-                    return Reply<RankMedalFriendRequest, RankMedalFriendNotify>(s, r, JsonConvert.Deserialize_RankMedalFriendRequest, JsonConvert.Serialize_RankMedalFriendNotify,
-                        (x, q) => RankMedal(new RankMedalFriendNotify(), x.Account, Group(x.Account, "Friend"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankMedalFriendRequest, RankMedalFriendNotify>(session, json, JsonConvert.Deserialize_RankMedalFriendRequest, JsonConvert.Serialize_RankMedalFriendNotify,
+                        (x, q) => RankMedal(new RankMedalFriendNotify(), x.Account, Group(x.Account, "Friend"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankMedalFacebook":
-                    return Reply<RankMedalFacebookRequest, RankMedalFacebookNofity>(s, r, JsonConvert.Deserialize_RankMedalFacebookRequest, JsonConvert.Serialize_RankMedalFacebookNofity,
-                        (x, q) => RankMedal(new RankMedalFacebookNofity(), x.Account, Group(x.Account, "Friend"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankMedalFacebookRequest, RankMedalFacebookNofity>(session, json, JsonConvert.Deserialize_RankMedalFacebookRequest, JsonConvert.Serialize_RankMedalFacebookNofity,
+                        (x, q) => RankMedal(new RankMedalFacebookNofity(), x.Account, Group(x.Account, "Friend"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankMedalWorld":
-                    return Reply<RankWorldRequest, RankWorldNotify>(s, r, JsonConvert.Deserialize_RankWorldRequest, JsonConvert.Serialize_RankWorldNotify,
-                        (x, q) => RankMedal(new RankWorldNotify(), x.Account, Group(x.Account, "World"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankWorldRequest, RankWorldNotify>(session, json, JsonConvert.Deserialize_RankWorldRequest, JsonConvert.Serialize_RankWorldNotify,
+                        (x, q) => RankMedal(new RankWorldNotify(), x.Account, Group(x.Account, "World"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankSportCountry":
-                    return Reply<RankSportCountryRequest, RankSportCountryNotify>(s, r, JsonConvert.Deserialize_RankSportCountryRequest, JsonConvert.Serialize_RankSportCountryNotify,
-                        (x, q) => RankSport(new RankSportCountryNotify(), x.Account, q.Sport, Group(x.Account, "Country"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankSportCountryRequest, RankSportCountryNotify>(session, json, JsonConvert.Deserialize_RankSportCountryRequest, JsonConvert.Serialize_RankSportCountryNotify,
+                        (x, q) => RankSport(new RankSportCountryNotify(), x.Account, q.Sport, Group(x.Account, "Country"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankSportFriend":
-                    return Reply<RankSportFriendRequest, RankSportFriendNotify>(s, r, JsonConvert.Deserialize_RankSportFriendRequest, JsonConvert.Serialize_RankSportFriendNotify,
-                        (x, q) => RankSport(new RankSportFriendNotify(), x.Account, q.Sport, Group(x.Account, "Friend"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankSportFriendRequest, RankSportFriendNotify>(session, json, JsonConvert.Deserialize_RankSportFriendRequest, JsonConvert.Serialize_RankSportFriendNotify,
+                        (x, q) => RankSport(new RankSportFriendNotify(), x.Account, q.Sport, Group(x.Account, "Friend"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankSportFacebook":
-                    return Reply<RankSportFacebookRequest, RankSportFacebookNotify>(s, r, JsonConvert.Deserialize_RankSportFacebookRequest, JsonConvert.Serialize_RankSportFacebookNotify,
-                        (x, q) => RankSport(new RankSportFacebookNotify(), x.Account, q.Sport, Group(x.Account, "Friend"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankSportFacebookRequest, RankSportFacebookNotify>(session, json, JsonConvert.Deserialize_RankSportFacebookRequest, JsonConvert.Serialize_RankSportFacebookNotify,
+                        (x, q) => RankSport(new RankSportFacebookNotify(), x.Account, q.Sport, Group(x.Account, "Friend"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankSportWorld":
-                    return Reply<RankSportWorldRequest, RankSportWorldNotify>(s, r, JsonConvert.Deserialize_RankSportWorldRequest, JsonConvert.Serialize_RankSportWorldNotify,
-                        (x, q) => RankSport(new RankSportWorldNotify(), x.Account, q.Sport, Group(x.Account, "World"), (n, e, l, m) => { n.EndTimeTS = e; n.Ranks = l; n.MyRank = m; }), true);
+                    return Reply<RankSportWorldRequest, RankSportWorldNotify>(session, json, JsonConvert.Deserialize_RankSportWorldRequest, JsonConvert.Serialize_RankSportWorldNotify,
+                        (x, q) => RankSport(new RankSportWorldNotify(), x.Account, q.Sport, Group(x.Account, "World"), (notify, endTime, ranks, myRank) => { notify.EndTimeTS = endTime; notify.Ranks = ranks; notify.MyRank = myRank; }), true);
                 case "RankResult":
-                    return Reply<RankResultRequest, RankResultNotify>(s, r, JsonConvert.Deserialize_RankResultRequest, JsonConvert.Serialize_RankResultNotify, RankResult, true);
+                    return Reply<RankResultRequest, RankResultNotify>(session, json, JsonConvert.Deserialize_RankResultRequest, JsonConvert.Serialize_RankResultNotify, RankResult, true);
                 case "ShopPurchaseStart":
-                    return Reply<ShopPurchaseStartRequest, ShopPurchaseStartNotify>(s, r, JsonConvert.Deserialize_ShopPurchaseStartRequest, JsonConvert.Serialize_ShopPurchaseStartNotify, ShopPurchaseStart, true);
+                    return Reply<ShopPurchaseStartRequest, ShopPurchaseStartNotify>(session, json, JsonConvert.Deserialize_ShopPurchaseStartRequest, JsonConvert.Serialize_ShopPurchaseStartNotify, ShopPurchaseStart, true);
                 case "ShopPurchaseEnd":
-                    return Reply<ShopPurchaseEndRequest, ShopPurchaseEndNotify>(s, r, JsonConvert.Deserialize_ShopPurchaseEndRequest, JsonConvert.Serialize_ShopPurchaseEndNotify, ShopPurchaseEnd, true);
+                    return Reply<ShopPurchaseEndRequest, ShopPurchaseEndNotify>(session, json, JsonConvert.Deserialize_ShopPurchaseEndRequest, JsonConvert.Serialize_ShopPurchaseEndNotify, ShopPurchaseEnd, true);
                 case "ShopPurchase":
-                    return Reply<ShopPurchaseRequest, ShopPurchaseNotify>(s, r, JsonConvert.Deserialize_ShopPurchaseRequest, JsonConvert.Serialize_ShopPurchaseNotify, ShopPurchase, true);
+                    return Reply<ShopPurchaseRequest, ShopPurchaseNotify>(session, json, JsonConvert.Deserialize_ShopPurchaseRequest, JsonConvert.Serialize_ShopPurchaseNotify, ShopPurchase, true);
                 case "ConsumableItemPurchase":
-                    return Reply<ConsumableItemPurchaseRequest, ConsumableItemPurchaseNotify>(s, r, JsonConvert.Deserialize_ConsumableItemPurchaseRequest, JsonConvert.Serialize_ConsumableItemPurchaseNotify, ConsumableItemPurchase, true);
+                    return Reply<ConsumableItemPurchaseRequest, ConsumableItemPurchaseNotify>(session, json, JsonConvert.Deserialize_ConsumableItemPurchaseRequest, JsonConvert.Serialize_ConsumableItemPurchaseNotify, ConsumableItemPurchase, true);
                 case "EquipLevelUp":
-                    return Reply<EquipLevelUpRequest, EquipLevelUpNotify>(s, r, JsonConvert.Deserialize_EquipLevelUpRequest, JsonConvert.Serialize_EquipLevelUpNotify, EquipLevelUp, true);
+                    return Reply<EquipLevelUpRequest, EquipLevelUpNotify>(session, json, JsonConvert.Deserialize_EquipLevelUpRequest, JsonConvert.Serialize_EquipLevelUpNotify, EquipLevelUp, true);
                 case "MailboxLoad":
-                    return Reply<MailboxLoadRequest, MailboxLoadNotify>(s, r, JsonConvert.Deserialize_MailboxLoadRequest, JsonConvert.Serialize_MailboxLoadNotify, MailboxLoad, true);
+                    return Reply<MailboxLoadRequest, MailboxLoadNotify>(session, json, JsonConvert.Deserialize_MailboxLoadRequest, JsonConvert.Serialize_MailboxLoadNotify, MailboxLoad, true);
                 case "MailboxReceive":
-                    return Reply<MailboxReceiveRequest, MailboxReceiveNotify>(s, r, JsonConvert.Deserialize_MailboxReceiveRequest, JsonConvert.Serialize_MailboxReceiveNotify, MailboxReceive, true);
+                    return Reply<MailboxReceiveRequest, MailboxReceiveNotify>(session, json, JsonConvert.Deserialize_MailboxReceiveRequest, JsonConvert.Serialize_MailboxReceiveNotify, MailboxReceive, true);
                 case "RewardCenter":
-                    return Reply<RewardCenterRequest, RewardCenterNotify>(s, r, JsonConvert.Deserialize_RewardCenterRequest, JsonConvert.Serialize_RewardCenterNotify, RewardCenter, true);
+                    return Reply<RewardCenterRequest, RewardCenterNotify>(session, json, JsonConvert.Deserialize_RewardCenterRequest, JsonConvert.Serialize_RewardCenterNotify, RewardCenter, true);
                 case "StaminaGift":
-                    return Reply<StaminaGiftRequest, StaminaGiftNotify>(s, r, JsonConvert.Deserialize_StaminaGiftRequest, JsonConvert.Serialize_StaminaGiftNotify,
+                    return Reply<StaminaGiftRequest, StaminaGiftNotify>(session, json, JsonConvert.Deserialize_StaminaGiftRequest, JsonConvert.Serialize_StaminaGiftNotify,
                         (x, q) => SendStaminaMail(new StaminaGiftNotify(), x.Account, q.Friends, eMailType.Gift), true);
                 case "StaminaDemand":
-                    return Reply<StaminaDemandRequest, StaminaDemandNotify>(s, r, JsonConvert.Deserialize_StaminaDemandRequest, JsonConvert.Serialize_StaminaDemandNotify,
+                    return Reply<StaminaDemandRequest, StaminaDemandNotify>(session, json, JsonConvert.Deserialize_StaminaDemandRequest, JsonConvert.Serialize_StaminaDemandNotify,
                         (x, q) => SendStaminaMail(new StaminaDemandNotify(), x.Account, q.Friends, eMailType.Demand), true);
                 case "CrossPromotion":
-                    return Reply<CrossPromotionRequest, CrossPromotionNotify>(s, r, JsonConvert.Deserialize_CrossPromotionRequest, JsonConvert.Serialize_CrossPromotionNotify,
+                    return Reply<CrossPromotionRequest, CrossPromotionNotify>(session, json, JsonConvert.Deserialize_CrossPromotionRequest, JsonConvert.Serialize_CrossPromotionNotify,
                         (x, q) => { CrossPromotionNotify n = Ok(new CrossPromotionNotify()); n.ImageUrl = PromotionImageUrl; n.DownloadUrl = PromotionDownloadUrl; return n; }, true);
                 case "CrossPromotionReward":
                     // The reward (one stamina, by mail from the game's operator) is given once per player
                     // while a promotion runs; IsPromotionReward then marks it received.
-                    return Reply<CrossPromotionRewardRequest, CrossPromotionRewardNotify>(s, r, JsonConvert.Deserialize_CrossPromotionRewardRequest, JsonConvert.Serialize_CrossPromotionRewardNotify,
+                    return Reply<CrossPromotionRewardRequest, CrossPromotionRewardNotify>(session, json, JsonConvert.Deserialize_CrossPromotionRewardRequest, JsonConvert.Serialize_CrossPromotionRewardNotify,
                         (x, q) =>
                         {
                             if (!x.Account.IsPromotionReward && !string.IsNullOrEmpty(PromotionDownloadUrl))
@@ -206,18 +206,18 @@ namespace Olympic.Server
                             return Ok(new CrossPromotionRewardNotify());
                         }, true);
                 case "WebView":
-                    return Reply<WebViewRequest, WebViewNotify>(s, r, JsonConvert.Deserialize_WebViewRequest, JsonConvert.Serialize_WebViewNotify,
+                    return Reply<WebViewRequest, WebViewNotify>(session, json, JsonConvert.Deserialize_WebViewRequest, JsonConvert.Serialize_WebViewNotify,
                         (x, q) => Ok(new WebViewNotify()), true);
                 case "PushOnOff":
-                    return Reply<PushOnOffRequest, PushOnOffNotify>(s, PushDateOrNone(r), JsonConvert.Deserialize_PushOnOffRequest, JsonConvert.Serialize_PushOnOffNotify, PushOnOff, true);
+                    return Reply<PushOnOffRequest, PushOnOffNotify>(session, PushDateOrNone(json), JsonConvert.Deserialize_PushOnOffRequest, JsonConvert.Serialize_PushOnOffNotify, PushOnOff, true);
                 case "FacebookRefresh":
-                    return Reply<FacebookRefreshRequest, FacebookRefreshNotify>(s, r, JsonConvert.Deserialize_FacebookRefreshRequest, JsonConvert.Serialize_FacebookRefreshNotify, FacebookRefresh, true);
+                    return Reply<FacebookRefreshRequest, FacebookRefreshNotify>(session, json, JsonConvert.Deserialize_FacebookRefreshRequest, JsonConvert.Serialize_FacebookRefreshNotify, FacebookRefresh, true);
                 case "LINETimeline":
                     // There is no LINE here; the post is taken as done.
-                    return Reply<LINETimelineRequest, LINETimelineNotify>(s, r, JsonConvert.Deserialize_LINETimelineRequest, JsonConvert.Serialize_LINETimelineNotify,
+                    return Reply<LINETimelineRequest, LINETimelineNotify>(session, json, JsonConvert.Deserialize_LINETimelineRequest, JsonConvert.Serialize_LINETimelineNotify,
                         (x, q) => Ok(new LINETimelineNotify()), true);
                 case "LINERefresh":
-                    return Reply<LINERefreshRequest, LINERefreshNotify>(s, r, JsonConvert.Deserialize_LINERefreshRequest, JsonConvert.Serialize_LINERefreshNotify,
+                    return Reply<LINERefreshRequest, LINERefreshNotify>(session, json, JsonConvert.Deserialize_LINERefreshRequest, JsonConvert.Serialize_LINERefreshNotify,
                         (x, q) => Ok(new LINERefreshNotify()), true);
                 default:
                     Dictionary<string, object> reply = new Dictionary<string, object>();
