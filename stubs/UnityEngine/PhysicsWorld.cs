@@ -58,10 +58,10 @@ namespace UnityEngine
             }
             long key = Key(sphere, other);
             touching[key] = new Collider[] { sphere, other };
-            bool was = s_touching.ContainsKey(key);
+            bool wasTouching = s_touching.ContainsKey(key);
             if (sphere.isTrigger || other.isTrigger)
             {
-                Send(sphere, other, was ? "OnTriggerStay" : "OnTriggerEnter");
+                Send(sphere, other, wasTouching ? "OnTriggerStay" : "OnTriggerEnter");
                 return;
             }
             // A centre already inside the other shape is sent back the way it came.
@@ -73,7 +73,7 @@ namespace UnityEngine
                 body.velocity = velocity - normal * into;
                 body.transform.position += normal * (sphere.WorldRadius - (center - closest).magnitude);
             }
-            if (!was)
+            if (!wasTouching)
             {
                 Collision hitOther = new Collision();
                 hitOther.m_collider = other;
