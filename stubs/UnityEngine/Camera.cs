@@ -114,21 +114,21 @@ namespace UnityEngine
             Vector3[] points = new Vector3[6];
             if (orthographic)
             {
-                float hh = orthographicSize;
-                float hw = hh * aspect;
-                normals[0] = Vector3.right; points[0] = new Vector3(-hw, 0f, 0f);
-                normals[1] = Vector3.left; points[1] = new Vector3(hw, 0f, 0f);
-                normals[2] = Vector3.up; points[2] = new Vector3(0f, -hh, 0f);
-                normals[3] = Vector3.down; points[3] = new Vector3(0f, hh, 0f);
+                float halfHeight = orthographicSize;
+                float halfWidth = halfHeight * aspect;
+                normals[0] = Vector3.right; points[0] = new Vector3(-halfWidth, 0f, 0f);
+                normals[1] = Vector3.left; points[1] = new Vector3(halfWidth, 0f, 0f);
+                normals[2] = Vector3.up; points[2] = new Vector3(0f, -halfHeight, 0f);
+                normals[3] = Vector3.down; points[3] = new Vector3(0f, halfHeight, 0f);
             }
             else
             {
-                float th = HalfFovTan;
-                float tw = th * aspect;
-                normals[0] = new Vector3(1f, 0f, tw);
-                normals[1] = new Vector3(-1f, 0f, tw);
-                normals[2] = new Vector3(0f, 1f, th);
-                normals[3] = new Vector3(0f, -1f, th);
+                float tanHalfHeight = HalfFovTan;
+                float tanHalfWidth = tanHalfHeight * aspect;
+                normals[0] = new Vector3(1f, 0f, tanHalfWidth);
+                normals[1] = new Vector3(-1f, 0f, tanHalfWidth);
+                normals[2] = new Vector3(0f, 1f, tanHalfHeight);
+                normals[3] = new Vector3(0f, -1f, tanHalfHeight);
             }
             normals[4] = Vector3.forward; points[4] = new Vector3(0f, 0f, nearClipPlane);
             normals[5] = Vector3.back; points[5] = new Vector3(0f, 0f, farClipPlane);
