@@ -89,7 +89,7 @@ namespace Prime31
 
         public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
         {
-            Achievement achievement = Find(achievementId, 0);
+            Achievement achievement = FindOrAdd(achievementId, 0);
             bool newlyUnlocked = !achievement.isUnlocked;
             achievement.isUnlocked = true;
 
@@ -98,7 +98,7 @@ namespace Prime31
 
         public static void incrementAchievement(string achievementId, int numSteps)
         {
-            Achievement achievement = Find(achievementId, 1);
+            Achievement achievement = FindOrAdd(achievementId, 1);
             achievement.completedSteps += numSteps;
 
             // The step total that unlocks an incremental achievement is set in the Play console, which the
@@ -119,7 +119,7 @@ namespace Prime31
             return list;
         }
 
-        private static Achievement Find(string achievementId, int type)
+        private static Achievement FindOrAdd(string achievementId, int type)
         {
             Achievement achievement = m_achievements.Find(a => a.id == achievementId);
             if (null == achievement)
