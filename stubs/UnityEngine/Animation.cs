@@ -171,8 +171,7 @@ namespace UnityEngine
             {
                 if (e.time >= from && (e.time < to || (end && e.time <= to)) && !string.IsNullOrEmpty(e.functionName))
                 {
-                    object arg = e.stringParameter;
-                    m_owner.gameObject.SendMessage(e.functionName, arg, SendMessageOptions.DontRequireReceiver);
+                    m_owner.gameObject.SendMessage(e.functionName, e.stringParameter, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }

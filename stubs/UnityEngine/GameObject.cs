@@ -438,8 +438,7 @@ namespace UnityEngine
             {
                 m_Transform.GetChild(i).gameObject.DestroyNow();
             }
-            List<Component> comps = ComponentsSnapshot();
-            foreach (Component c in comps)
+            foreach (Component c in ComponentsSnapshot())
             {
                 if (!c.m_Destroyed && !(c is Transform))
                 {
