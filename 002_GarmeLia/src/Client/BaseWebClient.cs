@@ -149,9 +149,7 @@ namespace GarmeLia.Client
         {
             OnProtocolLog("_RequestStep2 ({0})", Thread.CurrentThread.ManagedThreadId);
 
-            string requestUrl = url;
-
-            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(requestUrl);
+            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(url);
 
             webRequest.Method = "POST";
             webRequest.ContentType = "application/json; charset=utf-8";
@@ -219,13 +217,10 @@ namespace GarmeLia.Client
                 if (response == null)
                     return;
 
-                string appLog = response.Headers.ToString();
-
                 //.. Cookie List
                 bool isResendCookie = true;
                 foreach (Cookie cookie in response.Cookies)
                 {
-                    string cookieheaderString = cookie.Value;
                     if (cookie.Name.ToLower().Contains("sessionid"))
                     {
                         OnProtocolLog("Cookie : ({0})", cookie.Name);
@@ -256,7 +251,6 @@ namespace GarmeLia.Client
                 //.. Cookie List
                 foreach (Cookie cookie in response.Cookies)
                 {
-                    string cookieheaderString = cookie.Value;
                     if (cookie.Name.ToLower().Contains("uid"))
                     {
                         string encUID = cookie.Value;
