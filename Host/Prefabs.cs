@@ -169,7 +169,7 @@ namespace Olympic.Host
                 Get<GameObject>(c, "m_btnFBLogin").transform.parent = Get<GameObject>(c, "m_objFacebook").transform;
                 Get<UILabel>(c, "m_RankingListRequiresMedal").transform.parent = Get<GameObject>(c, "m_objNotAssignedRanking").transform;
                 Slot<UIFriendRankingListSlotContent>(c, "uiWrapContentList");
-                Each<UICustomAnimationObject>(c, "m_animObject", 4, (tab, i) => tab.tab = (ERankTab)i);
+                Each<UICustomAnimationObject>(c, "m_animObject", (int)ERankTab.eCount, (tab, i) => tab.tab = (ERankTab)i);
                 Elements(c, "m_TopRanker", 3);
                 Each<GameObject>(c, "sportObject", 7, (sport, i) => Clips(sport.AddComponent<Animation>(),
                     "RankingListContinetIdle1", "RankingListContinetIdle2", "RankingListContinetIdle3", "RankingListContinetIdle4",
