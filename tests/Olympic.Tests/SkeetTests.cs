@@ -69,12 +69,12 @@ public class SkeetTests : ServerTestBase
         // the final, and the player goes on to the final or the third-place match.
         Assert.Equal(2, semi.GetScore(0));
         Assert.True(semi.GetScore(1) + semi.GetScore(2) + semi.GetScore(3) > 0);
-        List<int> order = Enumerable.Range(0, 4).OrderByDescending(i => semi.GetScore(i)).ThenBy(i => i).ToList();
+        List<int> order = Enumerable.Range(0, IngameRankingSystem.TOTAL_PLAYER_COUNT).OrderByDescending(i => semi.GetScore(i)).ThenBy(i => i).ToList();
         IngameRankingSystem.Tournament final = system.RankingSystem.GetTournament(CommonDefine.TournamentType.Final);
         Assert.Equal(2, final.Count());
         Assert.Contains(semi.players[order[0]], final.players);
         Assert.Contains(semi.players[order[1]], final.players);
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < IngameRankingSystem.TOTAL_PLAYER_COUNT; ++i)
         {
             Assert.Equal(order.IndexOf(i) < 2, semi.IsWin(i));
             Assert.Equal(order.IndexOf(i) + 1, semi.GetRank(i));
