@@ -133,7 +133,7 @@ namespace UnityEngine
             normals[4] = Vector3.forward; points[4] = new Vector3(0f, 0f, nearClipPlane);
             normals[5] = Vector3.back; points[5] = new Vector3(0f, 0f, farClipPlane);
             Plane[] planes = new Plane[6];
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < planes.Length; i++)
             {
                 planes[i] = new Plane(rot * normals[i], pos + rot * points[i]);
             }
