@@ -1,5 +1,5 @@
 // Design tables shipped with the game: Resources/Temp/bt_*.xml loaded by TableManager.Instance as the
-// program loads them (Pnix_Xts/Galnevex_Xts TextAsset -> DataManager.OnLoadData), read through the table views.
+// program loads them (Galnevex_Xts TextAsset -> DataManager.OnLoadData), read through the table views.
 
 using System;
 using System.IO;

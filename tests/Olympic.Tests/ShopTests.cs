@@ -256,7 +256,7 @@ public class ShopTests : ServerTestBase
         Assert.Null(Shown("BtnCrossPromotion"));
     }
 
-    #region J43 the review prompt after gold medals (the matches are not played here yet)
+    #region J43 the review prompt after gold medals (the matches are reported to the server, not played)
     /// <summary>
     /// One match won with gold, as a sport scene reports it.
     /// </summary>

@@ -1,9 +1,9 @@
-// The sports' rules through their own classes as their main games drive them (J15, J17-J20, J22-J24).
+// The sports' rules through their own classes as their main games drive them (J15, J19, J20, J22-J24).
 // Table tennis and tennis, and the match flow all sports share, load their scenes by name as the Host
 // registers them (from the home, or straight by name after the login), open their popups from the
 // registered prefabs and take the player's input through the Host's commands (tap, drag), with the
-// game server stand-in answering GameStart and GameFinish. The basketball and soccer tests build the
-// scene objects their scenes hold and put panels built like their prefabs on the popup storage's shelf.
+// game server stand-in answering GameStart and GameFinish. Basketball and soccer (J17, J18) are tested in
+// BallSportsTests, in their scenes as the Host registers them.
 
 using System;
 using System.Collections.Generic;
