@@ -8,30 +8,30 @@ public class AlarmControl : MonoBehaviour
 {
 	public static void LocalNotification( int iSecond, string strTitle, string strContent, int iAlarmId )
 	{
-		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		
 		// The current activity is passed to the plugin as its context.
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		AndroidJavaClass jb	=new AndroidJavaClass("com.neowizgames.activity.LocalPush");
+		AndroidJavaClass localPushClass	=new AndroidJavaClass("com.neowizgames.activity.LocalPush");
 		
-		AndroidJavaObject jsb=jb.CallStatic<AndroidJavaObject>("GetInstance");
+		AndroidJavaObject localPush=localPushClass.CallStatic<AndroidJavaObject>("GetInstance");
 		
 		// Parameter order must match the Java method signature, because the call is resolved by
 		// name and argument types.
-		jsb.Call("LocalNotification", jo, iSecond, strTitle, strContent, iAlarmId );
+		localPush.Call("LocalNotification", currentActivity, iSecond, strTitle, strContent, iAlarmId );
 	}
 	
 	public static void CancelLocalNotification()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		AndroidJavaClass jb	=new AndroidJavaClass("com.neowizgames.activity.LocalPush");
+		AndroidJavaClass localPushClass	=new AndroidJavaClass("com.neowizgames.activity.LocalPush");
 		
-		AndroidJavaObject jsb=jb.CallStatic<AndroidJavaObject>("GetInstance");
+		AndroidJavaObject localPush=localPushClass.CallStatic<AndroidJavaObject>("GetInstance");
 		
-		jsb.Call("CancelNotification", jo );
+		localPush.Call("CancelNotification", currentActivity );
     }
 }
