@@ -102,14 +102,14 @@ public class ArcheryUICombo : MonoBehaviour
 		m_animationGold.Update(Time.realtimeSinceStartup, Time.deltaTime, Time.timeScale);
 	}
 	
-	private void PlayAnimScore(int _index, int isGoldzone)
+	private void PlayAnimScore(int _index, int goldzone)
 	{
 		// The score clip list must end with two goldzone clips: goldzone 1 uses the last clip,
 		// goldzone 2 the one before it.
 		_index = Mathf.Clamp(_index, 0, (m_animateNamesScore.Length - 3));
-		if (isGoldzone == 1 || isGoldzone == 2)
+		if (goldzone == 1 || goldzone == 2)
 		{
-			_index = m_animateNamesScore.Length - isGoldzone;
+			_index = m_animateNamesScore.Length - goldzone;
 		}
 		m_animationScore.Play(AnimateObjectScore, m_animateNamesScore[_index], false);
 	}
