@@ -107,21 +107,21 @@ public class AssetBundleManager
     {
         // "{0:00}" pads to at least two digits. Index 3 gives "Profile03", and 123 gives
         // "Profile123".
-        string tempFileName = string.Format("Profile{0:00}", _imageIndex);
-        string xmlPath = Path.Combine(PROFILE_IMGAE_PATH, tempFileName);
-        return Resources.Load(xmlPath) as Texture2D;
+        string fileName = string.Format("Profile{0:00}", _imageIndex);
+        string resPath = Path.Combine(PROFILE_IMGAE_PATH, fileName);
+        return Resources.Load(resPath) as Texture2D;
     }
 
     public Texture2D GetProfileImage()
     {
-        string xmlPath = Path.Combine(PROFILE_IMGAE_PATH, "IconUser");
-        return Resources.Load(xmlPath) as Texture2D;
+        string resPath = Path.Combine(PROFILE_IMGAE_PATH, "IconUser");
+        return Resources.Load(resPath) as Texture2D;
     }
 
     public Texture2D GetFlagImage(string _imageName)
     {
-        string xmlPath = Path.Combine(FLAG_IMGAE_PATH, _imageName);
-        return Resources.Load(xmlPath) as Texture2D;
+        string resPath = Path.Combine(FLAG_IMGAE_PATH, _imageName);
+        return Resources.Load(resPath) as Texture2D;
     }
 
     public Texture2D GetEyecatchImage(int _imageIndex)
@@ -186,16 +186,16 @@ public class AssetBundleManager
         // FileShare.None makes this open throw if another handle already has the source file open.
         FileStream file = new FileStream(_filePath, FileMode.Open, FileAccess.Read, FileShare.None);
         // The whole file is read into one buffer, so memory use grows with file size.
-        byte[] bb = new byte[file.Length];
-        file.Read(bb, 0, bb.Length);
+        byte[] fileBytes = new byte[file.Length];
+        file.Read(fileBytes, 0, fileBytes.Length);
         file.Close();
 
         // Size and time are set before PutNextEntry, which writes the entry header.
-        ent.Size = bb.Length;
+        ent.Size = fileBytes.Length;
         ent.DateTime = System.DateTime.Now;
 
         zipOut.PutNextEntry(ent);
-        zipOut.Write(bb, 0, bb.Length);
+        zipOut.Write(fileBytes, 0, fileBytes.Length);
 
         //반드시 닫아준다 
         zipOut.Close(); 
