@@ -464,17 +464,17 @@ public class IngameRankingSystem : MonoBehaviour
         }
 
         GamePlayer[] players = new GamePlayer[TOTAL_PLAYER_COUNT];
-        Tournament tournament0 = GetTournament(CommonDefine.TournamentType.Win1st);
-        Tournament tournament1 = GetTournament(CommonDefine.TournamentType.Final);
-        Tournament tournament2 = GetTournament(CommonDefine.TournamentType.Win3rd);
-        Tournament tournament3 = GetTournament(CommonDefine.TournamentType.ConsolationFinal);
+        Tournament win1st = GetTournament(CommonDefine.TournamentType.Win1st);
+        Tournament final = GetTournament(CommonDefine.TournamentType.Final);
+        Tournament win3rd = GetTournament(CommonDefine.TournamentType.Win3rd);
+        Tournament consolationFinal = GetTournament(CommonDefine.TournamentType.ConsolationFinal);
 
-        players[0] = tournament0.players[0];
+        players[0] = win1st.players[0];
         // Second place is whoever did not win the final; the third and fourth places are found the
         // same way.
-        players[1] = tournament1.IsWin(0) ? tournament1.players[1] : tournament1.players[0];
-        players[2] = tournament2.players[0];
-        players[3] = tournament3.IsWin(0) ? tournament3.players[1] : tournament3.players[0];
+        players[1] = final.IsWin(0) ? final.players[1] : final.players[0];
+        players[2] = win3rd.players[0];
+        players[3] = consolationFinal.IsWin(0) ? consolationFinal.players[1] : consolationFinal.players[0];
 
         return players;
     }
