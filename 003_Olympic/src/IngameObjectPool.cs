@@ -223,92 +223,92 @@ public class IngameObjectPool : MonoBehaviour
         return Get(type.ToString(), parent, position, rotation, isBase);
     }
 
-    public static T2 Get<T1, T2>(T1 type1, Transform parent, out T2 type2) where T1 : struct, IConvertible where T2 : Component
+    public static T2 Get<T1, T2>(T1 key, Transform parent, out T2 component) where T1 : struct, IConvertible where T2 : Component
     {
-        type2 = null;
+        component = null;
 
         if (true == typeof(T1).IsEnum)
         {
-            GameObject temp = Get(type1.ToString(), parent, Vector3.zero, Quaternion.identity, false);
-            if (null != temp)
-                type2 = temp.GetComponent<T2>();
+            GameObject obj = Get(key.ToString(), parent, Vector3.zero, Quaternion.identity, false);
+            if (null != obj)
+                component = obj.GetComponent<T2>();
         }
 
-        return type2;
+        return component;
     }
 
-    public static T2 Get<T1, T2>(T1 type1, Transform parent, bool isBase, out T2 type2) where T1 : struct, IConvertible where T2 : Component
+    public static T2 Get<T1, T2>(T1 key, Transform parent, bool isBase, out T2 component) where T1 : struct, IConvertible where T2 : Component
     {
-        type2 = null;
+        component = null;
 
         if (true == typeof(T1).IsEnum)
         {
-            GameObject temp = Get(type1.ToString(), parent, Vector3.zero, Quaternion.identity, isBase);
-            if (null != temp)
-                type2 = temp.GetComponent<T2>();
+            GameObject obj = Get(key.ToString(), parent, Vector3.zero, Quaternion.identity, isBase);
+            if (null != obj)
+                component = obj.GetComponent<T2>();
         }
 
-        return type2;
+        return component;
     }
 
-    public static T2 Get<T1, T2>(T1 type1, Transform parent, Vector3 position, bool isBase, out T2 type2) where T1 : struct, IConvertible where T2 : Component
+    public static T2 Get<T1, T2>(T1 key, Transform parent, Vector3 position, bool isBase, out T2 component) where T1 : struct, IConvertible where T2 : Component
     {
-        type2 = null;
+        component = null;
 
         if (true == typeof(T1).IsEnum)
         {
-            GameObject temp = Get(type1.ToString(), parent, position, Quaternion.identity, isBase);
-            if (null != temp)
-                type2 = temp.GetComponent<T2>();
+            GameObject obj = Get(key.ToString(), parent, position, Quaternion.identity, isBase);
+            if (null != obj)
+                component = obj.GetComponent<T2>();
         }
 
-        return type2;
+        return component;
     }
 
-    public static T2 Get<T1, T2>(T1 type1, Transform parent, Vector3 position, Quaternion rotation, bool isBase, out T2 type2) where T1 : struct, IConvertible where T2 : Component
+    public static T2 Get<T1, T2>(T1 key, Transform parent, Vector3 position, Quaternion rotation, bool isBase, out T2 component) where T1 : struct, IConvertible where T2 : Component
     {
-        type2 = null;
+        component = null;
 
         if (true == typeof(T1).IsEnum)
         {
-            GameObject temp = Get(type1.ToString(), parent, position, rotation, isBase);
-            if (null != temp)
-                type2 = temp.GetComponent<T2>();
+            GameObject obj = Get(key.ToString(), parent, position, rotation, isBase);
+            if (null != obj)
+                component = obj.GetComponent<T2>();
         }
 
-        return type2;
+        return component;
     }
 
-    public static T Get<T>(string type1, Transform parent, out T type2) where T : Component
+    public static T Get<T>(string key, Transform parent, out T component) where T : Component
     {
-        GameObject temp = Get(type1, parent, Vector3.zero, Quaternion.identity, false);
-        type2 = (null != temp) ? temp.GetComponent<T>() : null;
+        GameObject obj = Get(key, parent, Vector3.zero, Quaternion.identity, false);
+        component = (null != obj) ? obj.GetComponent<T>() : null;
 
-        return type2;
+        return component;
     }
 
-    public static T Get<T>(string type1, Transform parent, bool isBase, out T type2) where T : Component
+    public static T Get<T>(string key, Transform parent, bool isBase, out T component) where T : Component
     {
-        GameObject temp = Get(type1, parent, Vector3.zero, Quaternion.identity, isBase);
-        type2 = (null != temp) ? temp.GetComponent<T>() : null;
+        GameObject obj = Get(key, parent, Vector3.zero, Quaternion.identity, isBase);
+        component = (null != obj) ? obj.GetComponent<T>() : null;
 
-        return type2;
+        return component;
     }
 
-    public static T Get<T>(string type1, Transform parent, Vector3 position, bool isBase, out T type2) where T : Component
+    public static T Get<T>(string key, Transform parent, Vector3 position, bool isBase, out T component) where T : Component
     {
-        GameObject temp = Get(type1, parent, position, Quaternion.identity, isBase);
-        type2 = (null != temp) ? temp.GetComponent<T>() : null;
+        GameObject obj = Get(key, parent, position, Quaternion.identity, isBase);
+        component = (null != obj) ? obj.GetComponent<T>() : null;
 
-        return type2;
+        return component;
     }
 
-    public static T Get<T>(string type1, Transform parent, Vector3 position, Quaternion rotation, bool isBase, out T type2) where T : Component
+    public static T Get<T>(string key, Transform parent, Vector3 position, Quaternion rotation, bool isBase, out T component) where T : Component
     {
-        GameObject temp = Get(type1, parent, position, rotation, isBase);
-        type2 = (null != temp) ? temp.GetComponent<T>() : null;
+        GameObject obj = Get(key, parent, position, rotation, isBase);
+        component = (null != obj) ? obj.GetComponent<T>() : null;
 
-        return type2;
+        return component;
     }
 
     public static GameObject Get(string name, Transform parent = null)
