@@ -209,26 +209,26 @@ public class ClayCamera : IngameCamera {
     {
         ClipPlanePoints clipPlanePoints = new ClipPlanePoints();
 
-        Vector3 transfrom = transform.position;
+        Vector3 cameraPosition = transform.position;
         float halfFOV = (GetComponent<Camera>().fieldOfView * 0.5f) * Mathf.Deg2Rad;
         float aspect = GetComponent<Camera>().aspect;
 
         float height = Mathf.Tan(halfFOV) * distance;
         float width = height * aspect;
 
-        clipPlanePoints.LowerRight = transfrom + transform.forward * distance;
+        clipPlanePoints.LowerRight = cameraPosition + transform.forward * distance;
         clipPlanePoints.LowerRight += transform.right * width;
         clipPlanePoints.LowerRight -= transform.up * height;
 
-        clipPlanePoints.LowerLeft = transfrom + transform.forward * distance;
+        clipPlanePoints.LowerLeft = cameraPosition + transform.forward * distance;
         clipPlanePoints.LowerLeft -= transform.right * width;
         clipPlanePoints.LowerLeft -= transform.up * height;
 
-        clipPlanePoints.UpperRight = transfrom + (transform.forward * distance);
+        clipPlanePoints.UpperRight = cameraPosition + (transform.forward * distance);
         clipPlanePoints.UpperRight += transform.right * width;
         clipPlanePoints.UpperRight += transform.up * height;
 
-        clipPlanePoints.UpperLeft = transfrom + (transform.forward * distance);
+        clipPlanePoints.UpperLeft = cameraPosition + (transform.forward * distance);
         clipPlanePoints.UpperLeft -= transform.right * width;
         clipPlanePoints.UpperLeft += transform.up * height;
 
