@@ -531,7 +531,7 @@ public class FacebookManager : MonoBehaviour
 						if( dictPicture.ContainsKey("data") )
 						{
 							Dictionary<string, object> dictPictureData = (Dictionary<string, object>) dictPicture["data"];
-							bool bIsPictureUrl = Convert.ToBoolean( dictPictureData["is_silhouette"] );
+							bool isSilhouette = Convert.ToBoolean( dictPictureData["is_silhouette"] );
 							
 							string profileImageUrl = dictPictureData["url"].ToString();
 							data.profileImageUrl = profileImageUrl;
@@ -595,7 +595,7 @@ public class FacebookManager : MonoBehaviour
 						if( dictPicture.ContainsKey("data") )
 						{
 							Dictionary<string, object> dictPictureData = (Dictionary<string, object>) dictPicture["data"];
-							bool bIsPictureUrl = Convert.ToBoolean( dictPictureData["is_silhouette"] );
+							bool isSilhouette = Convert.ToBoolean( dictPictureData["is_silhouette"] );
 							
 							string profileImageUrl = dictPictureData["url"].ToString();
 							data.profileImageUrl = profileImageUrl;
@@ -746,9 +746,9 @@ public class FacebookManager : MonoBehaviour
 						string st_item = item;
 						// Find returns null when no friend matches, and the nickname access then
 						// throws.
-						FBFriend Name = m_listTotalFBFriendList.Find( x=> x.userid == st_item );
-						if(Name.nickname != null)
-							m_strFBReqFailedNames += "'" + Name.nickname + "' ";
+						FBFriend friend = m_listTotalFBFriendList.Find( x=> x.userid == st_item );
+						if(friend.nickname != null)
+							m_strFBReqFailedNames += "'" + friend.nickname + "' ";
 					}
 				}
 			}
