@@ -533,8 +533,7 @@ public class FacebookManager : MonoBehaviour
 							Dictionary<string, object> dictPictureData = (Dictionary<string, object>) dictPicture["data"];
 							bool isSilhouette = Convert.ToBoolean( dictPictureData["is_silhouette"] );
 							
-							string profileImageUrl = dictPictureData["url"].ToString();
-							data.profileImageUrl = profileImageUrl;
+							data.profileImageUrl = dictPictureData["url"].ToString();
 						}
 					}
 
@@ -597,8 +596,7 @@ public class FacebookManager : MonoBehaviour
 							Dictionary<string, object> dictPictureData = (Dictionary<string, object>) dictPicture["data"];
 							bool isSilhouette = Convert.ToBoolean( dictPictureData["is_silhouette"] );
 							
-							string profileImageUrl = dictPictureData["url"].ToString();
-							data.profileImageUrl = profileImageUrl;
+							data.profileImageUrl = dictPictureData["url"].ToString();
 						}
 					}
 
