@@ -44,10 +44,10 @@ public class BasketBallLevelManager : MonoBehaviourObject {
 			Awake();
 		}
 
-		BasketballLevelTable tableMoveStartQuarter = TableManager.Instance.BasketballLevel;
+		BasketballLevelTable table = TableManager.Instance.BasketballLevel;
 		// Difficulty level selects the table row that sets the quarter when hoop moves start and
 		// their speed.
-		BaseBasketball _baseBasketball = tableMoveStartQuarter.GetBaseBasketball(_gameLevel);
+		BaseBasketball _baseBasketball = table.GetBaseBasketball(_gameLevel);
 		m_moveStartQuarter = _baseBasketball.MoveStartQuarter;
 		m_moveSpeed = _baseBasketball.MoveSpeed;
 	}
