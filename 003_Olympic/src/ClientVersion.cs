@@ -75,6 +75,4 @@ public class ClientVersion
             return m_Version;
         }
     }
-
-    static Dictionary<string, int> kg;
 }
