@@ -40,7 +40,7 @@ public class ArcheryPlayer : MonoBehaviourObject
 
 	private Vector3 m_touchPos;
 	private State m_state;
-	private float m_shareValue;
+	private float m_drawValue;
 	private bool m_isPress;
 
 	private float m_outTime;
@@ -117,7 +117,7 @@ public class ArcheryPlayer : MonoBehaviourObject
 					// fps; 1.5 is passed as the second Move argument.
 					m_standardCamera.Move(newPos * ArcheryTimer.Instance.DeltaTime * 60f * 4f, 1.5f);
 				}
-				bow.Drawing(m_shareValue);
+				bow.Drawing(m_drawValue);
 			}
 		}
 		else
@@ -165,7 +165,7 @@ public class ArcheryPlayer : MonoBehaviourObject
 				AudioManager.Instance.StopAudioClip(readyAudio);
 
 			m_state = State.Holding;
-			m_shareValue = 0f;
+			m_drawValue = 0f;
 		}
 
 		bow.Holding();
@@ -205,7 +205,7 @@ public class ArcheryPlayer : MonoBehaviourObject
 				AudioManager.Instance.PlayAudioClip(readyAudio);
 
 			m_state = State.Drawing;
-			m_shareValue = 0f;
+			m_drawValue = 0f;
 		}
 		
 		if (InputHelper.IsPress == false)
@@ -222,8 +222,8 @@ public class ArcheryPlayer : MonoBehaviourObject
 		{
 			// Draw value grows 15 per second of ArcheryTimer time until bow.Drawing reports full
 			// draw.
-			m_shareValue += ArcheryTimer.Instance.DeltaTime * 15f;
-			if (bow.Drawing(m_shareValue) == true)
+			m_drawValue += ArcheryTimer.Instance.DeltaTime * 15f;
+			if (bow.Drawing(m_drawValue) == true)
 			{
 				m_updateState = new UpdateState(UpdateAiming);
 			}
