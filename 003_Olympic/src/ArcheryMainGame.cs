@@ -377,7 +377,7 @@ public class ArcheryMainGame : GameBase {
 	protected void OnAwardCeremonyGame()
     {
 		// Offline play skips the server report and the award popup entirely.
-		if((AccountManager.Instance as AccountManager).IsOfflineMode)
+		if(AccountManager.Instance.IsOfflineMode)
         {
 			SceneManager.Instance.ChangeSceneAsync(SceneManager.Scene.MainMenu);
 			return;
