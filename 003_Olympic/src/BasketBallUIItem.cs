@@ -15,7 +15,7 @@ public class BasketBallUIItem : MonoBehaviour
 
     public void Play(CommonDefine.ItemBoxItemType itemType)
     {
-        int idx = (int)CommonDefine.ItemBoxItemTypeToIndex(itemType);
+        int idx = CommonDefine.ItemBoxItemTypeToIndex(itemType);
         // m_lastIdx is -1 until the first item, so nothing needs hiding then.
         if (0 <= m_lastIdx)
             itemObjects[m_lastIdx].SetActive(false);
