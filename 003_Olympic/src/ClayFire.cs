@@ -40,7 +40,7 @@ public class ClayFire : MonoBehaviourObject
         EquipDataAddLevelUp equip = EquipManager.Instance.m_listPlayerEqups.Find(x => x.SportKey.Equals(eSport.Skeet));
         if (equip != null)
         {
-            MeshRenderer mesh = ((MonoBehaviourObject)m_clayGun).transform.GetComponent<MeshRenderer>();
+            MeshRenderer mesh = m_clayGun.transform.GetComponent<MeshRenderer>();
 
             var skeetEquipTable = TableManager.Instance.Equip.GetEquip(eSport.Skeet, equip.Level);
             mesh.material.mainTexture = AssetBundleManager.Instance.GetEquipmentMap(skeetEquipTable.AssetID, string.Empty);
