@@ -51,7 +51,7 @@ public class ClayGameSystem : GameSystemBase
         // give 2 + 2 = 4.
         ComboScoreBonus = 0.0f;
 
-        int comboBonus = (int)(Combo / ClayDefine.TargetComboNextColor);
+        int comboBonus = Combo / ClayDefine.TargetComboNextColor;
         int feverBonus = (int)(feverSystem.CurrentFeverPoint / 30);
         return comboBonus + feverBonus;
     }
