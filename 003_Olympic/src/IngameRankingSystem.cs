@@ -136,7 +136,7 @@ public class IngameRankingSystem : MonoBehaviour
         }
         
 
-        int imageIndex = System.Convert.ToInt32(_matchingData.ImageIndex);
+        int imageIndex = _matchingData.ImageIndex;
         player.imageIndex = imageIndex;
         player.imageUrl = _matchingData.ProfileImageUrl;
         player.uid = _matchingData.UID.ToString();
@@ -181,7 +181,7 @@ public class IngameRankingSystem : MonoBehaviour
                 player.name = AccountManager.Instance.NickName;
             }
 
-            int imageIndex = System.Convert.ToInt32(_matchingDatas[i].ImageIndex);
+            int imageIndex = _matchingDatas[i].ImageIndex;
             player.imageIndex = imageIndex;
             player.imageUrl = _matchingDatas[i].ProfileImageUrl;
             player.uid = _matchingDatas[i].UID.ToString();
