@@ -128,8 +128,7 @@ public class AssetBundleManager
     {
         // EYECATCH_IMAGE_PATH has no trailing slash, so the format adds one. Index 7 gives
         // "UI/Textures/Eyecatch/Eyecatch_07".
-        Texture2D currentYeayecatchTexture2D = Resources.Load(string.Format("{0}/Eyecatch_{1:00}", EYECATCH_IMAGE_PATH, _imageIndex)) as Texture2D;
-        return currentYeayecatchTexture2D;
+        return Resources.Load(string.Format("{0}/Eyecatch_{1:00}", EYECATCH_IMAGE_PATH, _imageIndex)) as Texture2D;
     }
 
     public AudioClip GetNationalAnthemSound(string national)
