@@ -13,8 +13,7 @@ public class EquipTable : BaseTable {
 	/// </summary>
 	public BaseEquip GetEquip( Olympic.Common.eSport sport, int level )
 	{
-		var Equip = Data.BaseEquips_SportKey_Level[(int)(sport), level];
-		return Equip;
+		return Data.BaseEquips_SportKey_Level[(int)(sport), level];
 	}
     
 }
