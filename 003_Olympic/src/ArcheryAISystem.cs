@@ -79,8 +79,6 @@ public class ArcheryAISystem : AISystem
         // infinity.
         float z = Mathf.Sqrt(-2 * Mathf.Log(x)) * Mathf.Sin(2 * Mathf.PI * y);
 
-        double m = _mean + _deviation * z;
-
-        return m;
+        return _mean + _deviation * z;
     }
 }
