@@ -90,8 +90,7 @@ public class ItemManager : MonoBehaviour {
 		itemTypes.Add(CommonDefine.ItemBoxItemType.AddScoreBonus);
 		itemTypes.Add(CommonDefine.ItemBoxItemType.AddFeverPoint);
 
-		CommonDefine.ItemBoxItemType itemType = itemTypes[Random.Range(0, itemTypes.Count)];
-		return itemType;
+		return itemTypes[Random.Range(0, itemTypes.Count)];
 	}
 	
 	/// <summary>
