@@ -898,10 +898,9 @@ public abstract class GameSystemBase : MonoBehaviourObject
     /// <param name="time">지속 시간</param>
     public void ScoreBonusItem(float bonus, float time)
     {
-        float duration = time;
         // Example: applied at CurrentTime 10 with time 5, the bonus lasts until CurrentTime passes
         // 15. A later call replaces both bonus and end time instead of stacking.
-        m_fScoreBonusItemEndTime = CurrentTime + duration;
+        m_fScoreBonusItemEndTime = CurrentTime + time;
         m_fItemScoreBonus = bonus;
     }
 
@@ -1015,10 +1014,8 @@ public abstract class GameSystemBase : MonoBehaviourObject
     /// <param name="_score">score</param>
     protected void AddScore(float _score, bool isfever, bool isCombo)  //점수
     {
-        float bonusScore = 0;
-        bonusScore = _score;
         // This overload adds the score without combo or item bonuses.
-        AddScoreBase(bonusScore, isfever, false);
+        AddScoreBase(_score, isfever, false);
     }
 
     /// <summary>
@@ -1127,8 +1124,7 @@ public abstract class GameSystemBase : MonoBehaviourObject
     /// <param name="distance">달린 거리</param>
     protected void AddDistance(float distance)
     {
-        float prev = m_fRunDistance;
-        m_fRunDistance = prev + distance;
+        m_fRunDistance += distance;
     }
 
     /// <summary>
