@@ -54,7 +54,7 @@ public class BalloonManager : MonoBehaviour
     protected float MakeNextItemTimeDelay()
     {
         //아이템 발생확률.
-        float MinimumRate = Mathf.Clamp(0.11f, 0.11f, 0.5f);
+        float MinimumRate = Mathf.Clamp(CommonDefine.item_default_percent, CommonDefine.item_default_percent, CommonDefine.item_max_percent);
         //아이템 발생에 대한 랜덤한수를 생성.
         float RandTime = Random.Range(0.0f, 1.0f);
         //랜덤한수와 아이템 발생확률에 따라 벌룬수를 측정.
@@ -62,6 +62,6 @@ public class BalloonManager : MonoBehaviour
 
         // RandTime lies in 0..1, so BalloonCount lies in 1..10 and the delay in 5..50 seconds; for
         // example, 0.3 / 0.11 gives 2, plus 1 gives 3, which makes 15 seconds.
-        return BalloonCount * 5.0f;//벌룬수에 따라 다음 발생 시간 계산
+        return BalloonCount * CommonDefine.item_delay_time;//벌룬수에 따라 다음 발생 시간 계산
     }
 }

@@ -21,7 +21,7 @@ public abstract class ItemBoxBase : MonoBehaviourObject
         m_isPlay = true;
         // Fixed five-second run from the given time. Play(12) stops once UpdateTime sees a time
         // above 17.
-        m_fStopTime = currentTime + 5;
+        m_fStopTime = currentTime + CommonDefine.item_box_livetime;
         OnPlay();
     }
     public void Stop()

@@ -103,12 +103,12 @@ public class ItemManager : MonoBehaviour {
 		
 		float probabilityCheck = 1.0f;
 		
-		probabilityCheck = Mathf.Clamp(0.11f, 0.11f, 0.5f);
+		probabilityCheck = Mathf.Clamp(CommonDefine.item_default_percent, CommonDefine.item_default_percent, CommonDefine.item_max_percent);
 		
 		// For example, a value of 0.3 gives 2 + 1 = 3, a 15-second delay.
 		createTime = ((int)(UnityEngine.Random.value / probabilityCheck)) + 1;
 		
-		return createTime * 5.0f;
+		return createTime * CommonDefine.item_delay_time;
 	}
 	#endregion
 	
