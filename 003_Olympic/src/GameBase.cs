@@ -204,7 +204,7 @@ public abstract class GameBase : MonoBehaviourObject
     {
         //게임머니 정지
         if ((m_gameMoneyEndTime != 0.0f && m_gameMoneyEndTime < CurrentTime)
-            || 9 <= m_gameMoneyCount)
+            || CommonDefine.item_coin_count <= m_gameMoneyCount)
         {
             // Both fields are cleared before the stop event fires, so listeners that read
             // IsGameMoney already see it as false.
@@ -841,7 +841,7 @@ public abstract class GameBase : MonoBehaviourObject
             case CommonDefine.ItemBoxItemType.AddGameMoney:
                 // Each pickup opens a fresh ten second window and resets the collection count, for
                 // example picked at 42s it runs until 52s.
-                m_gameMoneyEndTime = CurrentTime + 10.0f;
+                m_gameMoneyEndTime = CurrentTime + CommonDefine.item_coin_time;
                 m_gameMoneyCount = 0;
                 if (null != EventPlayGameMoney)
                 {
