@@ -440,7 +440,7 @@ public class AccountManager : MonoBehaviour
         else
         {
             returnValue =
-                (playedStageCntToday >= 3)
+                (playedStageCntToday >= CommonDefine.StagePlayCountToReview)
                 && (day != m_reviewShowedDate)
                 && SportRankingDataManager.Instance.m_boolGoldMedalAcquired
                 ;
