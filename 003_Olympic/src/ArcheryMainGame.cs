@@ -432,7 +432,7 @@ public class ArcheryMainGame : GameBase {
             iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.ArcheryEnthusiast_x30, 30);
             iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.ArcheryEnthusiast_x100, 100);
             //점수가 2000점이 넘으면
-            if (gameFinish.Offset.After >= 2000)
+            if (gameFinish.Offset.After >= CommonDefine.TOP_SCORE)
             {
                 //만점
                 GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.ArcheryTopScore, 1);

@@ -382,7 +382,7 @@ public class BasketBallMainGame : GameBase {
 			iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballEnthusiast_x100, 100);
 
 			// Top score is unlocked only once Offset.After reaches 2000.
-			if (gameFinishNotify.Offset.After >= 2000)
+			if (gameFinishNotify.Offset.After >= CommonDefine.TOP_SCORE)
 			{
 				GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballTopScore, 1d);
 				iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballTopScore, 1);

@@ -341,7 +341,7 @@ public class ClayMaingame : GameBase
             iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.SkeetEnthusiast_x30, 30);
             iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.SkeetEnthusiast_x100, 100);
 
-            if (notify.Offset.After >= 2000)
+            if (notify.Offset.After >= CommonDefine.TOP_SCORE)
             {
                 GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.SkeetTopScore, 1d);
                 iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.SkeetTopScore, 1);
