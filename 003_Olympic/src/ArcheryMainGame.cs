@@ -90,7 +90,7 @@ public class ArcheryMainGame : GameBase {
 		var rankUserData = GameData.Instance.GetRankUserData();
 		// The bracket always has four seats; slots past the ranked users are filled with null, and
 		// only index 0 is flagged as the local player.
-		for (int i = 0; i < 4; ++i)
+		for (int i = 0; i < IngameRankingSystem.TOTAL_PLAYER_COUNT; ++i)
 		{
 			if (i < rankUserData.Count)
 				gameSystem.RankingSystem.AddPlayer(rankUserData[i], (i == 0));

@@ -120,7 +120,7 @@ public class BasketBallMainGame : GameBase {
 
 		List<MatchingData> _rankUsers = GameData.Instance.GetRankUserData();
 		// Always four ranking slots; empty ones get null players.
-		for( int i = 0; i < 4; ++i) {
+		for( int i = 0; i < IngameRankingSystem.TOTAL_PLAYER_COUNT; ++i) {
 			if( i < _rankUsers.Count ) {
 				gameSystem.RankingSystem.AddPlayer( _rankUsers[i], i == 0 );
 			} else {
