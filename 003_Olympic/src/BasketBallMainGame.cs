@@ -184,10 +184,10 @@ public class BasketBallMainGame : GameBase {
 		
 		// Rounds 0 to 3 are quarters 1 to 4, and the fourth shows the final-quarter flag. Any
 		// later round is overtime and uses the last voice clip.
-		if( basketBallRoundManager.RoundCount < 4 ) {
+		if( basketBallRoundManager.RoundCount < BasketBallDefine.round_max_count ) {
 			AudioManager.Instance.PlayAudioClip( audioVoxQaurter[basketBallRoundManager.RoundCount] );
 			int _quarter = basketBallRoundManager.RoundCount + 1;
-			m_panelHUD.PlayQuarter( PlayGame, _quarter, _quarter >= 4, 1.5f );
+			m_panelHUD.PlayQuarter( PlayGame, _quarter, _quarter >= BasketBallDefine.round_max_count, 1.5f );
 			BasketBallAISystem.Instance.NextRound( false );
 		} else {
 			AudioManager.Instance.PlayAudioClip( audioVoxQaurter[audioVoxQaurter.Length - 1] );
@@ -405,6 +405,6 @@ public class BasketBallMainGame : GameBase {
 	}
 
 	private bool IsReplayGame() {
-		return basketBallRoundManager.RoundCount < 4 || BasketBallGameSystem.Instance.MySocer == BasketBallGameSystem.Instance.OtherSocer;
+		return basketBallRoundManager.RoundCount < BasketBallDefine.round_max_count || BasketBallGameSystem.Instance.MySocer == BasketBallGameSystem.Instance.OtherSocer;
 	}
 }
