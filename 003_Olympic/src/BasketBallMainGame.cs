@@ -101,7 +101,7 @@ public class BasketBallMainGame : GameBase {
 		}
 
 		// Each period lasts 15 seconds; the HUD shows the time left.
-		m_panelHUD.PlayTime( 15.0f - basketBallRoundManager.GameTime );
+		m_panelHUD.PlayTime( BasketBallDefine.endgame_time - basketBallRoundManager.GameTime );
 
 		// Fever points gathered during the hold are kept and reapplied at level 2 after the gauge
 		// is cleared.
@@ -194,7 +194,7 @@ public class BasketBallMainGame : GameBase {
 			m_panelHUD.PlayOverTime( PlayGame, 1.5f );
 			BasketBallAISystem.Instance.NextRound( true );
 		}
-		m_panelHUD.PlayTime( 15.0f );
+		m_panelHUD.PlayTime( BasketBallDefine.endgame_time );
 		basketBallRoundManager.onActionCount = OnCountDown;
 		AudioManager.Instance.PlayAudioClip( startWhistleSound );
 		basketBallManager.AllClear();

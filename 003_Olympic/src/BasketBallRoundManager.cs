@@ -11,7 +11,7 @@ public class BasketBallRoundManager : MonoBehaviour
 	/// <summary>
 	/// A round lasts 15 seconds; the countdown below uses the same constant.
 	/// </summary>
-	public bool IsEndGame	{ get { return m_gameTime > 15; } }
+	public bool IsEndGame	{ get { return m_gameTime > BasketBallDefine.endgame_time; } }
 
 
 	public System.Action<int> onActionCount;
