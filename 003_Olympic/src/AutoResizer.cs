@@ -32,7 +32,7 @@ public class AutoResizer : MonoBehaviourObject
         float height = Screen.height;
 
         float currentRatio = height / width;
-        float resolution = 1.5f;
+        float resolution = DEFAULT_SCREEN_HEIGHT / DEFAULT_SCREEN_WIDTH;
 
         // Exact float equality, so near-1.5 screens still get a tiny rescale.
         if (resolution == currentRatio)
