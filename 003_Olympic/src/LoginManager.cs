@@ -60,7 +60,7 @@ public class LoginManager : MonoBehaviour
         // The loading indicator is keyed by this class name and stopped by onFinishState once the
         // last step completes, or by a Facebook cancel. The 3600-second limit only bounds how long
         // it can stay up if neither happens.
-        NetworkLoading.Play(GetType().Name, 3600f);
+        NetworkLoading.Play(GetType().Name, CommonDefine.oneHour);
     }
 
     public void LoginFacebook(System.Action response)
@@ -82,7 +82,7 @@ public class LoginManager : MonoBehaviour
         
         DelayCall(m_sInfo.Next, 0f);
 
-        NetworkLoading.Play(GetType().Name, 3600f);
+        NetworkLoading.Play(GetType().Name, CommonDefine.oneHour);
     }
 
     public void AutoLoginFacebook(System.Action response)
@@ -121,7 +121,7 @@ public class LoginManager : MonoBehaviour
         m_sInfo.onFinishState = StopNetwokLoading;
         
         DelayCall(m_sInfo.Next, 0f);
-        NetworkLoading.Play(GetType().Name, 3600f);
+        NetworkLoading.Play(GetType().Name, CommonDefine.oneHour);
     }
     
     private void FBLogin()
