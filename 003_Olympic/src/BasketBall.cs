@@ -130,7 +130,7 @@ public class BasketBall : MonoBehaviourObject
 			m_animBall.Play
 			(
 				0.0f,
-				6.28318548f,
+				Mathf.PI * 2f,
 				Mathf.PI,
 				true
 			);
