@@ -374,8 +374,8 @@ public class BasketBallMainGame : GameBase {
 			GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballNovice, 1d);
 			// Each match reports progress as a fraction on Google Play (1/30 and 1/100) and as a
 			// target count on Game Center.
-			GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballEnthusiast_x30, 0.033333335071802139);
-			GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballEnthusiast_x100, 0.0099999997764825821);
+			GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballEnthusiast_x30, 1 / 30f);
+			GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballEnthusiast_x100, 1 / 100f);
 
 			iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballNovice, 1);
 			iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.BasketballEnthusiast_x30, 30);
