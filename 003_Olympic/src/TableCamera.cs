@@ -22,7 +22,7 @@ public class TableCamera : IngameCamera
 	private Quaternion		m_rotation			= Quaternion.identity;
 	private Vector3			m_position			= Vector3.zero;
 
-	private Vector3			m_velocity			= Vector3.zero;
+	private Vector3			m_followOffset			= Vector3.zero;
 
 	private bool			isPlay		= false;
 
@@ -58,19 +58,19 @@ public class TableCamera : IngameCamera
 		
 		// Each frame closes a fraction deltaTime × moveSpeed of the gap, easing the offset towards
 		// the target.
-		m_velocity.x += (pos.x - m_velocity.x) * Time.deltaTime * moveSpeed.x;
-		m_velocity.y += (pos.y - m_velocity.y) * Time.deltaTime * moveSpeed.y;
-		m_velocity.z += (pos.z - m_velocity.z) * Time.deltaTime * moveSpeed.z;
+		m_followOffset.x += (pos.x - m_followOffset.x) * Time.deltaTime * moveSpeed.x;
+		m_followOffset.y += (pos.y - m_followOffset.y) * Time.deltaTime * moveSpeed.y;
+		m_followOffset.z += (pos.z - m_followOffset.z) * Time.deltaTime * moveSpeed.z;
 		
 		// The offset is applied to the position saved in Awake, not accumulated onto the current
 		// one.
-		transform.position = m_position + m_velocity;
+		transform.position = m_position + m_followOffset;
 	}
 	#endregion
 
 	void OnReadyGame()
 	{
-		m_velocity	= Vector3.zero;
+		m_followOffset	= Vector3.zero;
 
 		// Ready returns the camera to its start pose and clears the follow offset.
 		transform.position = m_position;

@@ -22,7 +22,7 @@ public class TennisCamera : IngameCamera {
   Animation m_animation;
   string[] m_animationNames;
   Vector3 m_position;
-  Vector3 m_velocity;
+  Vector3 m_followOffset;
   bool isPlay;
   Action onEventShot;
 
@@ -54,7 +54,7 @@ public class TennisCamera : IngameCamera {
   void OnReadyGame() {
 
     transform.position = m_position;
-    m_velocity = Vector3.zero;
+    m_followOffset = Vector3.zero;
     isPlay = false;
   }
 
@@ -70,15 +70,15 @@ public class TennisCamera : IngameCamera {
     pos.y = TennisBall.Instance._position.y * ratioRange.y;
     pos.z = TennisBall.Instance._position.z * ratioRange.z;
 
-    // Despite its name m_velocity is an offset that closes a fraction of the gap each frame, e.g.
+    // m_followOffset closes a fraction of its gap to the target each frame, e.g.
     // deltaTime 0.02 and moveSpeed 5 closes 10% per frame; deltaTime times moveSpeed above 1
     // overshoots.
-    m_velocity.x += (pos.x - m_velocity.x) * Time.deltaTime * moveSpeed.x;
-    m_velocity.y += (pos.y - m_velocity.y) * Time.deltaTime * moveSpeed.y;
-    m_velocity.z += (pos.z - m_velocity.z) * Time.deltaTime * moveSpeed.z;
+    m_followOffset.x += (pos.x - m_followOffset.x) * Time.deltaTime * moveSpeed.x;
+    m_followOffset.y += (pos.y - m_followOffset.y) * Time.deltaTime * moveSpeed.y;
+    m_followOffset.z += (pos.z - m_followOffset.z) * Time.deltaTime * moveSpeed.z;
 
     // 부드럽게 위치 변경
-    transform.position = m_position + m_velocity;
+    transform.position = m_position + m_followOffset;
   }
 
   public void Play() {
