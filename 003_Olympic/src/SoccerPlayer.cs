@@ -19,7 +19,7 @@ public class SoccerPlayer : MonoBehaviour
 	SoccerBall m_ball;
 	SoccerBall m_pervBall;
 
-	float m_bStandbyShot = 0f;
+	float m_standbyShotTime = 0f;
 	private bool m_isPick = false;
 	private bool m_isLong = false;
 	private int m_iCameraIndex = 0;
@@ -95,7 +95,7 @@ public class SoccerPlayer : MonoBehaviour
 			if (onUpdateDragState == null && InputHelper.IsPressed && m_isPick == false && m_ball != null)
 				onUpdateDragState = UpdateDragStart;
 
-			m_bStandbyShot += Time.deltaTime;
+			m_standbyShotTime += Time.deltaTime;
 
 			if (onUpdateDragState != null && SoccerGameSystem.Instance.IsPlaying == true)
 			{
@@ -137,7 +137,7 @@ public class SoccerPlayer : MonoBehaviour
 		}
 		m_iCameraIndex = SoccerLevelManager.Instance.GetShotPositionIndex();
 		m_ball = ball;
-		m_bStandbyShot = 0f;
+		m_standbyShotTime = 0f;
 
 		// The int Random.Range upper bound is exclusive, so the last target position is never
 		// chosen.
