@@ -6,12 +6,12 @@ using System.Collections;
 /// </summary>
 public class SoccerCamera : IngameCamera
 {
-    private const float zTempValue = 120f;
+    private const float zFullDistance = 120f;
     public Vector3 PrintCameraPosition;
     public Vector3 PrintCameraRotation;
-    private float m_fTempTime;
+    private float m_zShrinkTime;
     private bool m_isFollwBall;
-    private float m_fTemp = zTempValue;
+    private float m_zDistanceLeft = zFullDistance;
     private Vector3 m_lastPosition;
     private Vector3 m_cameraVector;
     private bool m_isFinish;
@@ -38,8 +38,8 @@ public class SoccerCamera : IngameCamera
                 m_lastPosition = position;
                 m_cameraVector.y += Time.deltaTime * 0.3f;
             }
-            // z moves forward as m_fTemp shrinks from 120.
-            position.z = zTempValue - m_fTemp;
+            // z moves forward as m_zDistanceLeft shrinks from 120.
+            position.z = zFullDistance - m_zDistanceLeft;
             return position;
         }
     }
@@ -50,7 +50,7 @@ public class SoccerCamera : IngameCamera
         m_lastPosition = m_ball._position;
         _position = cameraInframtion.position;
         _transform.rotation = cameraInframtion.rotation;
-        m_fTemp = zTempValue;
+        m_zDistanceLeft = zFullDistance;
         _animation.Stop();
         m_isFollwBall = false;
     }
@@ -70,15 +70,15 @@ public class SoccerCamera : IngameCamera
         if (m_isFollwBall)
         {
             
-            m_fTempTime += Time.deltaTime;
-            if (m_fTempTime > 0.01f)
+            m_zShrinkTime += Time.deltaTime;
+            if (m_zShrinkTime > 0.01f)
             {
-                // Shrinks m_fTemp by 0.1% per 0.01 s, independent of frame rate; after 1 s about
+                // Shrinks m_zDistanceLeft by 0.1% per 0.01 s, independent of frame rate; after 1 s about
                 // 120*(1-0.999^100) ≈ 11.4 units.
-                while (m_fTempTime > 0.01f)
+                while (m_zShrinkTime > 0.01f)
                 {
-                    m_fTempTime -= 0.01f;
-                    m_fTemp *= 0.999f;
+                    m_zShrinkTime -= 0.01f;
+                    m_zDistanceLeft *= 0.999f;
                 }
             }
             _position = Vector3.Lerp(_position, ballPosition + m_cameraVector, Time.deltaTime * 10);
