@@ -123,112 +123,112 @@ namespace Olympic.Common
                 }
                 case "CrossPromotion":
                 {
-                    CrossPromotionNotify notify2 = new CrossPromotionNotify();
-                    JsonConvert.Deserialize_CrossPromotionNotify(ref notify2, json);
+                    CrossPromotionNotify notify = new CrossPromotionNotify();
+                    JsonConvert.Deserialize_CrossPromotionNotify(ref notify, json);
                     if (OnCrossPromotion == null)
                     {
                         break;
                     }
-                    this.OnCrossPromotion(notify2);
+                    this.OnCrossPromotion(notify);
                     return true;
                 }
                 case "CrossPromotionReward":
                 {
-                    CrossPromotionRewardNotify notify3 = new CrossPromotionRewardNotify();
-                    JsonConvert.Deserialize_CrossPromotionRewardNotify(ref notify3, json);
+                    CrossPromotionRewardNotify notify = new CrossPromotionRewardNotify();
+                    JsonConvert.Deserialize_CrossPromotionRewardNotify(ref notify, json);
                     if (OnCrossPromotionReward == null)
                     {
                         break;
                     }
-                    this.OnCrossPromotionReward(notify3);
+                    this.OnCrossPromotionReward(notify);
                     return true;
                 }
                 case "EquipLevelUp":
                 {
-                    EquipLevelUpNotify notify4 = new EquipLevelUpNotify();
-                    JsonConvert.Deserialize_EquipLevelUpNotify(ref notify4, json);
+                    EquipLevelUpNotify notify = new EquipLevelUpNotify();
+                    JsonConvert.Deserialize_EquipLevelUpNotify(ref notify, json);
                     if (OnEquipLevelUp == null)
                     {
                         break;
                     }
-                    this.OnEquipLevelUp(notify4);
+                    this.OnEquipLevelUp(notify);
                     return true;
                 }
                 case "FacebookRefresh":
                 {
-                    FacebookRefreshNotify notify5 = new FacebookRefreshNotify();
-                    JsonConvert.Deserialize_FacebookRefreshNotify(ref notify5, json);
+                    FacebookRefreshNotify notify = new FacebookRefreshNotify();
+                    JsonConvert.Deserialize_FacebookRefreshNotify(ref notify, json);
                     if (OnFacebookRefresh == null)
                     {
                         break;
                     }
-                    this.OnFacebookRefresh(notify5);
+                    this.OnFacebookRefresh(notify);
                     return true;
                 }
                 case "LINERefresh":
                 {
-                    LINERefreshNotify notify6 = new LINERefreshNotify();
-                    JsonConvert.Deserialize_LINERefreshNotify(ref notify6, json);
+                    LINERefreshNotify notify = new LINERefreshNotify();
+                    JsonConvert.Deserialize_LINERefreshNotify(ref notify, json);
                     if (OnLINERefresh == null)
                     {
                         break;
                     }
-                    this.OnLINERefresh(notify6);
+                    this.OnLINERefresh(notify);
                     return true;
                 }
                 case "LINETimeline":
                 {
-                    LINETimelineNotify notify7 = new LINETimelineNotify();
-                    JsonConvert.Deserialize_LINETimelineNotify(ref notify7, json);
+                    LINETimelineNotify notify = new LINETimelineNotify();
+                    JsonConvert.Deserialize_LINETimelineNotify(ref notify, json);
                     if (OnLINETimeline == null)
                     {
                         break;
                     }
-                    this.OnLINETimeline(notify7);
+                    this.OnLINETimeline(notify);
                     return true;
                 }
                 case "MailboxLoad":
                 {
-                    MailboxLoadNotify notify8 = new MailboxLoadNotify();
-                    JsonConvert.Deserialize_MailboxLoadNotify(ref notify8, json);
+                    MailboxLoadNotify notify = new MailboxLoadNotify();
+                    JsonConvert.Deserialize_MailboxLoadNotify(ref notify, json);
                     if (OnMailboxLoad == null)
                     {
                         break;
                     }
-                    this.OnMailboxLoad(notify8);
+                    this.OnMailboxLoad(notify);
                     return true;
                 }
                 case "MailboxReceive":
                 {
-                    MailboxReceiveNotify notify9 = new MailboxReceiveNotify();
-                    JsonConvert.Deserialize_MailboxReceiveNotify(ref notify9, json);
+                    MailboxReceiveNotify notify = new MailboxReceiveNotify();
+                    JsonConvert.Deserialize_MailboxReceiveNotify(ref notify, json);
                     if (OnMailboxReceive == null)
                     {
                         break;
                     }
-                    this.OnMailboxReceive(notify9);
+                    this.OnMailboxReceive(notify);
                     return true;
                 }
                 case "PushOnOff":
                 {
-                    PushOnOffNotify notify10 = new PushOnOffNotify();
-                    JsonConvert.Deserialize_PushOnOffNotify(ref notify10, json);
+                    PushOnOffNotify notify = new PushOnOffNotify();
+                    JsonConvert.Deserialize_PushOnOffNotify(ref notify, json);
                     if (OnPushOnOff == null)
                     {
                         break;
                     }
-                    this.OnPushOnOff(notify10);
+                    this.OnPushOnOff(notify);
                     return true;
                 }
                 case "RewardCenter":
                 {
-                    RewardCenterNotify notify11 = new RewardCenterNotify();
-                    JsonConvert.Deserialize_RewardCenterNotify(ref notify11, json);
+                    RewardCenterNotify notify = new RewardCenterNotify();
+                    JsonConvert.Deserialize_RewardCenterNotify(ref notify, json);
                     if (OnRewardCenter == null)
                     {
                         break;
                     }
-                    this.OnRewardCenter(notify11);
+                    this.OnRewardCenter(notify);
                     return true;
                 }
                 case "ShopPurchaseEnd":
@@ -266,211 +266,211 @@ namespace Olympic.Common
                 }
                 case "StaminaDemand":
                 {
-                    StaminaDemandNotify notify15 = new StaminaDemandNotify();
-                    JsonConvert.Deserialize_StaminaDemandNotify(ref notify15, json);
+                    StaminaDemandNotify notify = new StaminaDemandNotify();
+                    JsonConvert.Deserialize_StaminaDemandNotify(ref notify, json);
                     if (OnStaminaDemand == null)
                     {
                         break;
                     }
-                    this.OnStaminaDemand(notify15);
+                    this.OnStaminaDemand(notify);
                     return true;
                 }
                 case "StaminaGift":
                 {
-                    StaminaGiftNotify notify16 = new StaminaGiftNotify();
-                    JsonConvert.Deserialize_StaminaGiftNotify(ref notify16, json);
+                    StaminaGiftNotify notify = new StaminaGiftNotify();
+                    JsonConvert.Deserialize_StaminaGiftNotify(ref notify, json);
                     if (OnStaminaGift == null)
                     {
                         break;
                     }
-                    this.OnStaminaGift(notify16);
+                    this.OnStaminaGift(notify);
                     return true;
                 }
                 case "WebView":
                 {
-                    WebViewNotify notify17 = new WebViewNotify();
-                    JsonConvert.Deserialize_WebViewNotify(ref notify17, json);
+                    WebViewNotify notify = new WebViewNotify();
+                    JsonConvert.Deserialize_WebViewNotify(ref notify, json);
                     if (OnWebView == null)
                     {
                         break;
                     }
-                    this.OnWebView(notify17);
+                    this.OnWebView(notify);
                     return true;
                 }
                 case "AccountSwitch":
                 {
-                    AccountSwitchNotify notify18 = new AccountSwitchNotify();
-                    JsonConvert.Deserialize_AccountSwitchNotify(ref notify18, json);
+                    AccountSwitchNotify notify = new AccountSwitchNotify();
+                    JsonConvert.Deserialize_AccountSwitchNotify(ref notify, json);
                     if (OnAccountSwitch == null)
                     {
                         break;
                     }
-                    this.OnAccountSwitch(notify18);
+                    this.OnAccountSwitch(notify);
                     return true;
                 }
                 case "AccountLoad":
                 {
-                    AccountLoadLNotify notify19 = new AccountLoadLNotify();
-                    JsonConvert.Deserialize_AccountLoadLNotify(ref notify19, json);
+                    AccountLoadLNotify notify = new AccountLoadLNotify();
+                    JsonConvert.Deserialize_AccountLoadLNotify(ref notify, json);
                     if (OnAccountLoad == null)
                     {
                         break;
                     }
-                    this.OnAccountLoad(notify19);
+                    this.OnAccountLoad(notify);
                     return true;
                 }
                 case "GameFinish":
                 {
-                    GameFinishNotify notify20 = new GameFinishNotify();
-                    JsonConvert.Deserialize_GameFinishNotify(ref notify20, json);
+                    GameFinishNotify notify = new GameFinishNotify();
+                    JsonConvert.Deserialize_GameFinishNotify(ref notify, json);
                     if (OnGameFinish == null)
                     {
                         break;
                     }
-                    this.OnGameFinish(notify20);
+                    this.OnGameFinish(notify);
                     return true;
                 }
                 case "GameStart":
                 {
-                    GameStartNotify notify21 = new GameStartNotify();
-                    JsonConvert.Deserialize_GameStartNotify(ref notify21, json);
+                    GameStartNotify notify = new GameStartNotify();
+                    JsonConvert.Deserialize_GameStartNotify(ref notify, json);
                     if (OnGameStart == null)
                     {
                         break;
                     }
-                    this.OnGameStart(notify21);
+                    this.OnGameStart(notify);
                     return true;
                 }
                 case "ProfileChange":
                 {
-                    ProfileChangeNotify notify22 = new ProfileChangeNotify();
-                    JsonConvert.Deserialize_ProfileChangeNotify(ref notify22, json);
+                    ProfileChangeNotify notify = new ProfileChangeNotify();
+                    JsonConvert.Deserialize_ProfileChangeNotify(ref notify, json);
                     if (OnProfileChange == null)
                     {
                         break;
                     }
-                    this.OnProfileChange(notify22);
+                    this.OnProfileChange(notify);
                     return true;
                 }
                 case "ProfileLoad":
                 {
-                    ProfileLoadNotify notify23 = new ProfileLoadNotify();
-                    JsonConvert.Deserialize_ProfileLoadNotify(ref notify23, json);
+                    ProfileLoadNotify notify = new ProfileLoadNotify();
+                    JsonConvert.Deserialize_ProfileLoadNotify(ref notify, json);
                     if (OnProfileLoad == null)
                     {
                         break;
                     }
-                    this.OnProfileLoad(notify23);
+                    this.OnProfileLoad(notify);
                     return true;
                 }
                 case "RankMedalCountry":
                 {
-                    RankMedalCountryNotify notify24 = new RankMedalCountryNotify();
-                    JsonConvert.Deserialize_RankMedalCountryNotify(ref notify24, json);
+                    RankMedalCountryNotify notify = new RankMedalCountryNotify();
+                    JsonConvert.Deserialize_RankMedalCountryNotify(ref notify, json);
                     if (OnRankMedalCountry == null)
                     {
                         break;
                     }
-                    this.OnRankMedalCountry(notify24);
+                    this.OnRankMedalCountry(notify);
                     return true;
                 }
                 case "RankMedalFriend":
                 {
-                    RankMedalFriendNotify notify25 = new RankMedalFriendNotify();
-                    JsonConvert.Deserialize_RankMedalFriendNotify(ref notify25, json);
+                    RankMedalFriendNotify notify = new RankMedalFriendNotify();
+                    JsonConvert.Deserialize_RankMedalFriendNotify(ref notify, json);
                     if (OnRankMedalFriend == null)
                     {
                         break;
                     }
-                    this.OnRankMedalFriend(notify25);
+                    this.OnRankMedalFriend(notify);
                     return true;
                 }
                 case "RankMedalFacebook":
                 {
-                    RankMedalFacebookNofity notify26 = new RankMedalFacebookNofity();
-                    JsonConvert.Deserialize_RankMedalFacebookNofity(ref notify26, json);
+                    RankMedalFacebookNofity notify = new RankMedalFacebookNofity();
+                    JsonConvert.Deserialize_RankMedalFacebookNofity(ref notify, json);
                     if (OnRankMedalFacebook == null)
                     {
                         break;
                     }
-                    this.OnRankMedalFacebook(notify26);
+                    this.OnRankMedalFacebook(notify);
                     return true;
                 }
                 case "RankMedalWorld":
                 {
-                    RankWorldNotify notify27 = new RankWorldNotify();
-                    JsonConvert.Deserialize_RankWorldNotify(ref notify27, json);
+                    RankWorldNotify notify = new RankWorldNotify();
+                    JsonConvert.Deserialize_RankWorldNotify(ref notify, json);
                     if (OnRankMedalWorld == null)
                     {
                         break;
                     }
-                    this.OnRankMedalWorld(notify27);
+                    this.OnRankMedalWorld(notify);
                     return true;
                 }
                 case "RankResult":
                 {
-                    RankResultNotify notify28 = new RankResultNotify();
-                    JsonConvert.Deserialize_RankResultNotify(ref notify28, json);
+                    RankResultNotify notify = new RankResultNotify();
+                    JsonConvert.Deserialize_RankResultNotify(ref notify, json);
                     if (OnRankResult == null)
                     {
                         break;
                     }
-                    this.OnRankResult(notify28);
+                    this.OnRankResult(notify);
                     return true;
                 }
                 case "RankSportFacebook":
                 {
-                    RankSportFacebookNotify notify29 = new RankSportFacebookNotify();
-                    JsonConvert.Deserialize_RankSportFacebookNotify(ref notify29, json);
+                    RankSportFacebookNotify notify = new RankSportFacebookNotify();
+                    JsonConvert.Deserialize_RankSportFacebookNotify(ref notify, json);
                     if (OnRankSportFacebook == null)
                     {
                         break;
                     }
-                    this.OnRankSportFacebook(notify29);
+                    this.OnRankSportFacebook(notify);
                     return true;
                 }
                 case "RankSportFriend":
                 {
-                    RankSportFriendNotify notify30 = new RankSportFriendNotify();
-                    JsonConvert.Deserialize_RankSportFriendNotify(ref notify30, json);
+                    RankSportFriendNotify notify = new RankSportFriendNotify();
+                    JsonConvert.Deserialize_RankSportFriendNotify(ref notify, json);
                     if (OnRankSportFriend == null)
                     {
                         break;
                     }
-                    this.OnRankSportFriend(notify30);
+                    this.OnRankSportFriend(notify);
                     return true;
                 }
                 case "RankSportWorld":
                 {
-                    RankSportWorldNotify notify31 = new RankSportWorldNotify();
-                    JsonConvert.Deserialize_RankSportWorldNotify(ref notify31, json);
+                    RankSportWorldNotify notify = new RankSportWorldNotify();
+                    JsonConvert.Deserialize_RankSportWorldNotify(ref notify, json);
                     if (OnRankSportWorld == null)
                     {
                         break;
                     }
-                    this.OnRankSportWorld(notify31);
+                    this.OnRankSportWorld(notify);
                     return true;
                 }
                 case "RankSportCountry":
                 {
-                    RankSportCountryNotify notify32 = new RankSportCountryNotify();
-                    JsonConvert.Deserialize_RankSportCountryNotify(ref notify32, json);
+                    RankSportCountryNotify notify = new RankSportCountryNotify();
+                    JsonConvert.Deserialize_RankSportCountryNotify(ref notify, json);
                     if (OnRankSportCountry == null)
                     {
                         break;
                     }
-                    this.OnRankSportCountry(notify32);
+                    this.OnRankSportCountry(notify);
                     return true;
                 }
                 case "Synchronization":
                 {
-                    SynchronizationNotify notify33 = new SynchronizationNotify();
-                    JsonConvert.Deserialize_SynchronizationNotify(ref notify33, json);
+                    SynchronizationNotify notify = new SynchronizationNotify();
+                    JsonConvert.Deserialize_SynchronizationNotify(ref notify, json);
                     if (OnSynchronization == null)
                     {
                         break;
                     }
-                    this.OnSynchronization(notify33);
+                    this.OnSynchronization(notify);
                     return true;
                 }
                 default:
