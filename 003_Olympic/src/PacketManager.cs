@@ -161,10 +161,10 @@ public class PacketManager : MonoBehaviour
 
         WebClientManager.Instance.EventDelegate.OnGameFinish = OnGameFinish;
 
-        GameFinishRequest gSReq = new GameFinishRequest();
-        gSReq.Medal = medal;
-        gSReq.AiPoint = capacity;
-        WebClientManager.Instance.Command.GameFinish(gSReq);
+        GameFinishRequest gameFinishReq = new GameFinishRequest();
+        gameFinishReq.Medal = medal;
+        gameFinishReq.AiPoint = capacity;
+        WebClientManager.Instance.Command.GameFinish(gameFinishReq);
 
         switch (medal)
         {
@@ -396,9 +396,9 @@ public class PacketManager : MonoBehaviour
 	
 	    WebClientManager.Instance.EventDelegate.OnRankSportFriend = OnResponseRankSportFriend;
 	
-	    RankSportFriendRequest rankMedalFriendReq	= new RankSportFriendRequest();
-	    rankMedalFriendReq.Sport = sportType;
-	    WebClientManager.Instance.Command.RankSportFriend(rankMedalFriendReq);
+	    RankSportFriendRequest rankSportFriendReq	= new RankSportFriendRequest();
+	    rankSportFriendReq.Sport = sportType;
+	    WebClientManager.Instance.Command.RankSportFriend(rankSportFriendReq);
     }
 
     /// <summary>
