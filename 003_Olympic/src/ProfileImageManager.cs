@@ -112,13 +112,13 @@ public class ProfileImageManager : MonoBehaviour
 		#region PrivateMethod
 
 		//@brief 이미지 갱신 하기
-		private void OnRefresh(bool isBoolean)
+		private void OnRefresh(bool isActive)
 		{
 			try
 			{
 				if (null != m_gobject && null != m_gobject.GetComponent<Transform>())
 				{
-					m_gobject.SetActive(isBoolean);
+					m_gobject.SetActive(isActive);
 				}
 			}
 			catch (System.Exception)
