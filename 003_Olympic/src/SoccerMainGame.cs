@@ -344,11 +344,11 @@ public class SoccerMainGame : GameBase
 				break;
 
 			case CommonDefine.TournamentType.SemiFinal:
-				IngameRankingSystem.Tournament semiSips = gameSystem.RankingSystem.GetTournament(m_gameState);
-				IngameRnkingSystemUtility.SetScore(semiSips, SoccerGameSystem.Instance.MyScoer, 0);
-				IngameRnkingSystemUtility.SetScore(semiSips, SoccerGameSystem.Instance.OtherScoer, 1);
-				IngameRnkingSystemUtility.SetScore(semiSips, UnityEngine.Random.Range(0, 5), 2);
-				IngameRnkingSystemUtility.SetScore(semiSips, UnityEngine.Random.Range(6, 10), 3);
+				IngameRankingSystem.Tournament semiFinal = gameSystem.RankingSystem.GetTournament(m_gameState);
+				IngameRnkingSystemUtility.SetScore(semiFinal, SoccerGameSystem.Instance.MyScoer, 0);
+				IngameRnkingSystemUtility.SetScore(semiFinal, SoccerGameSystem.Instance.OtherScoer, 1);
+				IngameRnkingSystemUtility.SetScore(semiFinal, UnityEngine.Random.Range(0, 5), 2);
+				IngameRnkingSystemUtility.SetScore(semiFinal, UnityEngine.Random.Range(6, 10), 3);
 				gameSystem.RankingSystem.Calculation(m_gameState);
 				break;
 		}
