@@ -106,8 +106,8 @@ public class TableTarget : MonoBehaviour {
     }
 
     void OnServe() {
-        Vector3 pos, ball;
-        TableBall.Instance.GetNextBallPosition(Random.value, out pos, out ball);
+        Vector3 pos, endPos;
+        TableBall.Instance.GetNextBallPosition(Random.value, out pos, out endPos);
         // The computed target is overwritten with the hand position; the call is kept only for its
         // side effects, if any.
         pos = m_charInfo.HandPosition;
@@ -115,10 +115,10 @@ public class TableTarget : MonoBehaviour {
     }
 
     void OnServeShot() {
-        Vector3 pos, ball;
-        TableBall.Instance.GetNextBallPosition(Random.value, out pos, out ball);
+        Vector3 pos, endPos;
+        TableBall.Instance.GetNextBallPosition(Random.value, out pos, out endPos);
         pos.x = this.transform.position.x;
-        TableBall.Instance.Play(pos, ball, 1, m_chancePercent >= maxChancePercent);
+        TableBall.Instance.Play(pos, endPos, 1, m_chancePercent >= maxChancePercent);
 
         m_isShot = false;
     }
@@ -172,10 +172,10 @@ public class TableTarget : MonoBehaviour {
     void ShotBall() {
         PlayAnimShot();
 
-        Vector3 pos, ball;
-        TableBall.Instance.GetNextBallPosition(Random.value, out pos, out ball);
+        Vector3 pos, endPos;
+        TableBall.Instance.GetNextBallPosition(Random.value, out pos, out endPos);
         pos.x = this.transform.position.x;
-        TableBall.Instance.Play(pos, ball, 1, m_isSmash);
+        TableBall.Instance.Play(pos, endPos, 1, m_isSmash);
 
         if(m_isSmash) {
             m_isSmash = false;
@@ -255,11 +255,11 @@ public class TableTarget : MonoBehaviour {
     TableCharInfo GetCharInfo() {
         IngameRankingSystem.Tournament tournament = TableGameSystem.Instance.RankingSystem.GetCurrentTournament();
 
-        int popup_index = tournament.players[1].imageIndex;
+        int imageIndex = tournament.players[1].imageIndex;
         // Indexes above 7 have no matching character asset, so one of 0..7 is picked at random.
-        if(popup_index > 7)
-            popup_index = Random.Range(0, 8);
-        GameObject origin = AssetBundleManager.Instance.GetCharacter("Tabletennis", popup_index.ToString());
+        if(imageIndex > 7)
+            imageIndex = Random.Range(0, 8);
+        GameObject origin = AssetBundleManager.Instance.GetCharacter("Tabletennis", imageIndex.ToString());
         GameObject go = GameObject.Instantiate(origin) as GameObject;
         TableCharInfo charInfo = go.GetComponent<TableCharInfo>();
 
