@@ -31,11 +31,11 @@ public class TablePlayer : MonoBehaviourObject
 
         if (_equip != null)
         {
-            var _material = m_tableEquipment.GetComponent<MeshRenderer>();
+            var _renderer = m_tableEquipment.GetComponent<MeshRenderer>();
 
             BaseEquip _itemdata = TableManager.Instance.Equip.GetEquip(Olympic.Common.eSport.TableTennis, _equip.Level);
 
-            _material.material.mainTexture = AssetBundleManager.Instance.GetEquipmentMap(_itemdata.AssetID, string.Empty);
+            _renderer.material.mainTexture = AssetBundleManager.Instance.GetEquipmentMap(_itemdata.AssetID, string.Empty);
         }
     }
 
