@@ -971,8 +971,8 @@ public class TennisEnemy : MonoBehaviourObject
             index = UnityEngine.Random.Range(0, 8);
         }
 
-        GameObject ret = AssetBundleManager.Instance.GetCharacter("Tennis", index.ToString());
-        GameObject gobj = Instantiate(ret);
+        GameObject prefab = AssetBundleManager.Instance.GetCharacter("Tennis", index.ToString());
+        GameObject gobj = Instantiate(prefab);
 
         Transform trans = gobj.transform;
         trans.parent = transform;
