@@ -64,7 +64,7 @@ public class UIPopupPanelHUDInOutro4P : UIPopupPanel
 		goLine3Set.SetActive(type == CommonDefine.TournamentType.ConsolationFinal);
 
         IngameRankingSystem.Tournament semifinal    = rankingSystem.GetTournament(CommonDefine.TournamentType.SemiFinal);
-        IngameRankingSystem.Tournament SettingType  = rankingSystem.GetTournament(type);
+        IngameRankingSystem.Tournament currentTournament = rankingSystem.GetTournament(type);
 
         this.spriteHead.spriteName          = CommonSpriteName.GetIntroHead(GameData.Instance.CurrentGame);
         this.labelSportName.text            = I2.Loc.LocalizationManager.GetTermTranslation(GameData.Instance.CurrentGame.ToString()).ToUpper();
@@ -81,10 +81,10 @@ public class UIPopupPanelHUDInOutro4P : UIPopupPanel
         // player list.
         for (int i = 0; i < semifinal.Count(); i++)
         {
-            for (int j = 0; j < SettingType.Count(); j++)
+            for (int j = 0; j < currentTournament.Count(); j++)
             {
                 slots[i].Show(false);
-                if (SettingType.players[j] == semifinal.players[i])
+                if (currentTournament.players[j] == semifinal.players[i])
                 {
                     slots[i].Show(true);
                     break;
