@@ -23,7 +23,7 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 	
 	Action<string> onSelectNation;
 
-	int continentCount;
+	int continentIndex;
 	
 	string selectNationName;
 	
@@ -44,7 +44,7 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 		selectNationName = _selectNationName;
 
 		// Defaults to continent 1 when the given name is empty or matches neither code table.
-		continentCount = 1;
+		continentIndex = 1;
 
 		if ( !string.IsNullOrEmpty( selectNationName ) )
 		{
@@ -56,7 +56,7 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 			{
 				selectNationName = countryCode.CountryCode3;
 				
-				continentCount = (int)CommonDefine.StringToContinental( countryCode.Continental );
+				continentIndex = (int)CommonDefine.StringToContinental( countryCode.Continental );
 			}
 			else
 			{
@@ -64,7 +64,7 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 				
 				if ( countryCode != null )
 				{
-					continentCount = (int)CommonDefine.StringToContinental( countryCode.Continental );
+					continentIndex = (int)CommonDefine.StringToContinental( countryCode.Continental );
 				}
 			}
 		}	
@@ -79,7 +79,7 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 		if ( content != null )
 		{
 			// A slot returns the nation matching selectNationName if it holds one, otherwise null.
-			UINationSelectSlotNation selectSlotNation = content.Play( _index, continentCount, selectNationName, OnSelectNation );
+			UINationSelectSlotNation selectSlotNation = content.Play( _index, continentIndex, selectNationName, OnSelectNation );
 			
 			// Keeps a found selection; a null result only overwrites while nothing has been found
 			// yet.
@@ -102,12 +102,12 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 		}
 		else if(go == m_btnPrevContinent )
 		{
-			continentCount--;
+			continentIndex--;
 			SelectContinent();
 		}
 		else if(go == m_btnNextContinent )
 		{
-			continentCount++;
+			continentIndex++;
 			SelectContinent();
 		}
 	}
@@ -117,23 +117,23 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 	/// </summary>
 	void SelectContinent()
 	{
-		if ( continentCount < 1 )
+		if ( continentIndex < 1 )
 		{
-			continentCount = 5;
+			continentIndex = 5;
 		}
-		else if ( continentCount > 5 )
+		else if ( continentIndex > 5 )
 		{
-			continentCount = 1;
+			continentIndex = 1;
 		}
 		
 		// Sprite names are two-digit padded, e.g. continent 3 gives "Continent03".
-		m_spriteContinent.spriteName = string.Format("Continent{0:D2}", continentCount);
+		m_spriteContinent.spriteName = string.Format("Continent{0:D2}", continentIndex);
 		m_spriteContinent.MakePixelPerfect();
 
-		string strCategoryCode = string.Format("NationSelect_{0}", ((CommonDefine.Continental)continentCount).ToString());
+		string strCategoryCode = string.Format("NationSelect_{0}", ((CommonDefine.Continental)continentIndex).ToString());
 		m_labelContinent.text = I2.Loc.LocalizationManager.GetTermTranslation(strCategoryCode);
 		
-		int nationCount = TableManager.Instance.Country.GetContinental( (CommonDefine.Continental)continentCount ).Count;
+		int nationCount = TableManager.Instance.Country.GetContinental( (CommonDefine.Continental)continentIndex ).Count;
 		
 		// Rows of five rounded up, e.g. 12 nations give 2 + 1 = 3 rows.
 		int countList = nationCount / 5;
