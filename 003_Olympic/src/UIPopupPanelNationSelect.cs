@@ -44,7 +44,7 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 		selectNationName = _selectNationName;
 
 		// Defaults to continent 1 when the given name is empty or matches neither code table.
-		continentIndex = 1;
+		continentIndex = (int)CommonDefine.Continental.Europe;
 
 		if ( !string.IsNullOrEmpty( selectNationName ) )
 		{
@@ -117,13 +117,13 @@ public class UIPopupPanelNationSelect : UIPopupPanel
 	/// </summary>
 	void SelectContinent()
 	{
-		if ( continentIndex < 1 )
+		if ( continentIndex < (int)CommonDefine.Continental.Europe )
 		{
-			continentIndex = 5;
+			continentIndex = (int)CommonDefine.Continental.Africa;
 		}
-		else if ( continentIndex > 5 )
+		else if ( continentIndex > (int)CommonDefine.Continental.Africa )
 		{
-			continentIndex = 1;
+			continentIndex = (int)CommonDefine.Continental.Europe;
 		}
 		
 		// Sprite names are two-digit padded, e.g. continent 3 gives "Continent03".
