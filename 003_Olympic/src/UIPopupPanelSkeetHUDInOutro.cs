@@ -84,21 +84,21 @@ public class UIPopupPanelSkeetHUDInOutro : UIPopupPanel
         {
             IngameRankingSystem.Tournament tournament = rankingSystem.GetTournament(type);
 
-            int myRank = 0;
+            int opponentSlot = 0;
             // Finds which semi-final slot holds the second player of this tournament; slot 0 is
-            // skipped, so myRank stays 0 when no match is found.
+            // skipped, so opponentSlot stays 0 when no match is found.
             for (int i = 1; i < IngameRnkingSystemUtility.Count(tournamentSemiFinal); ++i)
             {
                 if (tournament.players[1] == tournamentSemiFinal.players[i])
                 {
-                    myRank = i;
+                    opponentSlot = i;
                     break;
                 }
             }
 
-            switch (myRank)
+            switch (opponentSlot)
             {
-                // A myRank of 0 shows no match layout.
+                // An opponentSlot of 0 shows no match layout.
                 case 1: IngameUtility.SetActive(gobjMatch2P, true); break;
                 case 2: IngameUtility.SetActive(gobjMatch3P, true); break;
                 case 3: IngameUtility.SetActive(gobjMatch4P, true); break;
@@ -119,7 +119,7 @@ public class UIPopupPanelSkeetHUDInOutro : UIPopupPanel
             {
                 // The back sprite is hidden for slot 0 and for the matched opponent, shown for the
                 // others.
-                players[i].back.enabled = (i != 0 && myRank != i);
+                players[i].back.enabled = (i != 0 && opponentSlot != i);
             }
         }
 
