@@ -165,8 +165,8 @@ public class UIPopupPanelTopBar : UIPopupPanel
 				// 자신의 정보 얻어옴.
 				if (notify.Result == true)
 				{
-					UIPopupPanelProfile uiPacjpingProfile = UIPopupPanelManager.PlayPopup<UIPopupPanelProfile>(PopupAttribute.BackOut);
-					uiPacjpingProfile.Play(( notify as ProfileLoadNotify ).Scores, SettingsPlayer);
+					UIPopupPanelProfile profilePopup = UIPopupPanelManager.PlayPopup<UIPopupPanelProfile>(PopupAttribute.BackOut);
+					profilePopup.Play(( notify as ProfileLoadNotify ).Scores, SettingsPlayer);
 				}
 			};
 			
