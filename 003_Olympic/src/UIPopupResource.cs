@@ -86,13 +86,13 @@ public class UIPopupResource : MonoBehaviourObject
             Debug.LogError(prefab + " Asset is not exsist!");
         }
 #endif
-        UIPopupPanel uil = popupObj.GetComponent<UIPopupPanel>();
+        UIPopupPanel popupPanel = popupObj.GetComponent<UIPopupPanel>();
 
-        if (null != uil)
+        if (null != popupPanel)
         {
-            uil._gameObject.name = prefab.name;
-            uil._gameObject.SetActive(false);
-            return uil;
+            popupPanel._gameObject.name = prefab.name;
+            popupPanel._gameObject.SetActive(false);
+            return popupPanel;
         }
 
         if(m_clearCache == false)
