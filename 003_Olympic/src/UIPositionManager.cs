@@ -95,9 +95,9 @@ public class UIPositionManager
                 // If neither this entry nor any earlier registration found a camera, _camera is
                 // null and the conversion call fails.
                 Camera _camera = posInfo.camera == null ? m_lastCamera : posInfo.camera;
-                Vector3 _localPos = posInfo.trans == null ? posInfo.lastPos : posInfo.trans.position;
+                Vector3 _worldPos = posInfo.trans == null ? posInfo.lastPos : posInfo.trans.position;
 
-                return IngameUtility.Convert3Dto2Dto3D(_localPos, _camera, _camera.nearClipPlane);
+                return IngameUtility.Convert3Dto2Dto3D(_worldPos, _camera, _camera.nearClipPlane);
             }
         }
 
