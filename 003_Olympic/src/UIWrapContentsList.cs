@@ -292,14 +292,14 @@ public class UIWrapContentsList : MonoBehaviourObject
 
 		// With spring on, the spring strength grows with the target index up to 10; with spring
 		// off, it is always 10.
-		int commonWidth = isSpring? Mathf.Clamp(_index, 0, 10):10;
+		int springStrength = isSpring? Mathf.Clamp(_index, 0, 10):10;
 
 		// 세로 스크롤
 		if( isVertical )
-			SpringPanel.Begin(uiScrollView.panel.cachedGameObject, scrollPosition + Vector3.up * posValue, commonWidth);
+			SpringPanel.Begin(uiScrollView.panel.cachedGameObject, scrollPosition + Vector3.up * posValue, springStrength);
 		// 가로 스크롤
 		else
-			SpringPanel.Begin(uiScrollView.panel.cachedGameObject, scrollPosition + Vector3.right * posValue, commonWidth);
+			SpringPanel.Begin(uiScrollView.panel.cachedGameObject, scrollPosition + Vector3.right * posValue, springStrength);
 	}
 
 	/// <summary>
