@@ -340,10 +340,10 @@ public class Utility
         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 
         HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-        StreamReader reader1 = new StreamReader(response.GetResponseStream());
-        string ret = reader1.ReadToEnd();
-        reader1.Close();
-        reader1.Dispose();
+        StreamReader reader = new StreamReader(response.GetResponseStream());
+        string ret = reader.ReadToEnd();
+        reader.Close();
+        reader.Dispose();
         return ret;
     }
 }
