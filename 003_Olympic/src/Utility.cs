@@ -48,38 +48,33 @@ public class Utility
 
     public static string ToString(byte[] byteArray)
     {
-        string str = System.Text.Encoding.UTF8.GetString(byteArray);
-        return str;
+        return System.Text.Encoding.UTF8.GetString(byteArray);
     }
 
     // Convert integer to hex. string. (Ex. 123 -> 7b)
     public static string ToHexString(int intValue)
     {
-        string strResult = intValue.ToString("x");
-        return strResult;
+        return intValue.ToString("x");
     }
 
     // Convert unsigned integer to hex. string. (Ex. 4000000000 -> ee6b2800)
     public static string ToHexString(uint uintValue)
     {
-        string strResult = uintValue.ToString("x");
-        return strResult;
+        return uintValue.ToString("x");
     }
 
     // Convert hex. string to integer. (Ex. 0x7b -> 123)
     public static int ToInt(string hexString)
     {
         string strWithoutHeaderPrefix = DeleteHexPrefix(hexString);
-        int intValue = int.Parse(strWithoutHeaderPrefix, System.Globalization.NumberStyles.HexNumber);
-        return intValue;
+        return int.Parse(strWithoutHeaderPrefix, System.Globalization.NumberStyles.HexNumber);
     }
 
     // Convert hex. string to unsigned integer. (Ex. 0xee6b2800 -> 4000000000)
     public static uint ToUInt(string hexString)
     {
         string strWithoutHeaderPrefix = DeleteHexPrefix(hexString);
-        uint uintValue = uint.Parse(strWithoutHeaderPrefix, System.Globalization.NumberStyles.HexNumber);
-        return uintValue;
+        return uint.Parse(strWithoutHeaderPrefix, System.Globalization.NumberStyles.HexNumber);
     }
 
     /// <summary>
