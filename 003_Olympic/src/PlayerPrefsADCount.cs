@@ -94,10 +94,10 @@ public class PlayerPrefsADCount
             DateTime destDayTime;
             if (!DateTime.TryParse(m_lastDataTime, out destDayTime))
                 return 0f;
-            TimeSpan nowTime = (destDayTime - DateTime.Now);
+            TimeSpan remaining = (destDayTime - DateTime.Now);
 
-            if(nowTime.TotalSeconds > 0f)
-                return nowTime.TotalSeconds;
+            if(remaining.TotalSeconds > 0f)
+                return remaining.TotalSeconds;
 
             return 0;
         }
