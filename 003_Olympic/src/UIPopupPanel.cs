@@ -509,10 +509,10 @@ public class UIPopupPanel : MonoBehaviourObject
                 // The root panel sorts first with key 0. Children sort by their depth plus the
                 // root's depth, so their relative order is kept. A child whose sum is below zero
                 // sorts ahead of the root.
-                int panel1 = (m_uiPanel == _panel1)?0:(_panel1.depth + m_uiPanel.depth);
-                int panel2 = (m_uiPanel == _panel2)?0:(_panel2.depth + m_uiPanel.depth);
+                int depth1 = (m_uiPanel == _panel1)?0:(_panel1.depth + m_uiPanel.depth);
+                int depth2 = (m_uiPanel == _panel2)?0:(_panel2.depth + m_uiPanel.depth);
 
-                return panel1 - panel2;
+                return depth1 - depth2;
             } );
         }
 
