@@ -119,8 +119,8 @@ public class UILabelControl : MonoBehaviour
 		string str = m_original;
 		int n = str.Length - maxCount;
 		int i = str.Length - n;
-		bool b = i > 3;
-		if (b)
+		bool needsEllipsis = i > 3;
+		if (needsEllipsis)
 		{
 			i -= 3;
 		}
@@ -128,7 +128,7 @@ public class UILabelControl : MonoBehaviour
 		for(int a = 0 ; a < i ; a++)
 			m_builder.Append(str[a]);
 
-		if (b)
+		if (needsEllipsis)
 		{
 			for (int a = 0; a < 3; a++)
 				m_builder.Append(".");
