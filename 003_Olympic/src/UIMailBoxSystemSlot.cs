@@ -82,24 +82,24 @@ public class UIMailBoxSystemSlot : MonoBehaviour
 
 		spriteIcon.spriteName										= CommonSpriteName.GetIconReward( ( Int32 )_data.ItemType );
 
-		Int32 timePass												= 0;
+		Int32 timeLeft												= 0;
 		String timeMessage											= String.Empty;
 		// The largest unit that fits is picked and then rounded, e.g. 129600 s is 1.5 days and
 		// shows as 2 days; 5400 s shows as 2 hours.
 		if ( _data.ExpireTimeTS > DAY_TO_SECOND )
 		{
-			timePass												= Mathf.RoundToInt( _data.ExpireTimeTS / DAY_TO_SECOND );
-			timeMessage												= I2.Loc.LocalizationManager.GetTermTranslationArgs( "Mail_RemainDay", new object[] { timePass } );
+			timeLeft												= Mathf.RoundToInt( _data.ExpireTimeTS / DAY_TO_SECOND );
+			timeMessage												= I2.Loc.LocalizationManager.GetTermTranslationArgs( "Mail_RemainDay", new object[] { timeLeft } );
 		}
 		else if ( _data.ExpireTimeTS > HOUR_TO_SECOND )
 		{
-			timePass												= Mathf.RoundToInt( _data.ExpireTimeTS / HOUR_TO_SECOND );
-			timeMessage												= I2.Loc.LocalizationManager.GetTermTranslationArgs( "Mail_RemainHour", new object[] { timePass } );
+			timeLeft												= Mathf.RoundToInt( _data.ExpireTimeTS / HOUR_TO_SECOND );
+			timeMessage												= I2.Loc.LocalizationManager.GetTermTranslationArgs( "Mail_RemainHour", new object[] { timeLeft } );
 		}
 		else
 		{
-			timePass												= Mathf.RoundToInt( _data.ExpireTimeTS / MINUTE_TO_SECOND );
-			timeMessage												= I2.Loc.LocalizationManager.GetTermTranslationArgs( "Mail_RemainMinute", new object[] { timePass } );
+			timeLeft												= Mathf.RoundToInt( _data.ExpireTimeTS / MINUTE_TO_SECOND );
+			timeMessage												= I2.Loc.LocalizationManager.GetTermTranslationArgs( "Mail_RemainMinute", new object[] { timeLeft } );
 		}
 
 		labelDay.text												= timeMessage;
