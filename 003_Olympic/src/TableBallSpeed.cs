@@ -9,7 +9,7 @@ public class TableBallSpeed : MonoBehaviour
 	public float GetSpeed(CommonDefine.TournamentType type, int roundCount)
 	{
 		// Any type other than Semi uses the final list.
-		List<Vector2> list = (int)type == (int)CommonDefine.TournamentType.SemiFinal ? listSemiFinal : listFinal;
+		List<Vector2> list = type == CommonDefine.TournamentType.SemiFinal ? listSemiFinal : listFinal;
 		// Empty tables fall back to speed 1.
 		if(list.Count == 0)
 			return 1f;

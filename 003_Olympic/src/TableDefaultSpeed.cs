@@ -9,7 +9,7 @@ public class TableDefaultSpeed : MonoBehaviour
 	public float GetSpeed(CommonDefine.TournamentType type, int roundCount)
 	{
 		// Any type other than Semi uses the final list.
-		List<float> list = (int)type == (int)CommonDefine.TournamentType.SemiFinal ? listSemiFinal : listFinal;
+		List<float> list = type == CommonDefine.TournamentType.SemiFinal ? listSemiFinal : listFinal;
 		if(list.Count == 0)
 			return 1f;
 
