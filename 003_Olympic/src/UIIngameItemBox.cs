@@ -84,7 +84,7 @@ public class UIIngameItemBox : MonoBehaviour
 
         // Remaining duration after the intro; for example, a 10-second bonus with a 1-second intro
         // drains the icon over 9 seconds.
-        lastTime = (float)CommonDefine.item_scorebonus_time - (Time.realtimeSinceStartup - lastTime);
+        lastTime = CommonDefine.item_scorebonus_time - (Time.realtimeSinceStartup - lastTime);
         float deltaTime = 0.0f;
         while (deltaTime < lastTime)
         {
