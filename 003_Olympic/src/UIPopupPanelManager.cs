@@ -768,10 +768,10 @@ public class UIPopupPanelManager : MonoBehaviourObject
     public static T PlayPopup<T>(PopupAttribute _attribute = PopupAttribute.None) where T : UIPopupPanel
     {
         // Popups looked up by type are always loaded as destroy-on-close.
-        UIPopupPanel popupPanel = (UIPopupPanel)Instance.m_storage.Pop<T>(true);
+        T popupPanel = Instance.m_storage.Pop<T>(true);
         Instance.Play(popupPanel, _attribute);
 
-        return popupPanel as T;
+        return popupPanel;
     }
 
     /// <summary>
@@ -819,7 +819,7 @@ public class UIPopupPanelManager : MonoBehaviourObject
     {
         // The child inherits the main panel's isDestroy, so it is cached or destroyed the same
         // way.
-        UIPopupPanel popupPanel = (UIPopupPanel)Instance.m_storage.Pop<T>(_mainPanel.isDestroy);
+        UIPopupPanel popupPanel = Instance.m_storage.Pop<T>(_mainPanel.isDestroy);
         Instance.AttachPanel(_mainPanel, popupPanel);
 
         return popupPanel;
