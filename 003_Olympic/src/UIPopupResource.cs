@@ -52,7 +52,7 @@ public class UIPopupResource : MonoBehaviourObject
             }
         }
 
-        return (null != ret) ? ret as T : null as T;
+        return ret as T;
     }
 
     public void ClearCache()
