@@ -96,8 +96,7 @@ public class UIPopupPanelProfile : UIPopupPanel
         }
         else
         {
-            int profileImageIncex = AccountManager.Instance.ProfileImage;
-            textureProfileImgae.mainTexture = AssetBundleManager.Instance.GetProfileImage(profileImageIncex);
+            textureProfileImgae.mainTexture = AssetBundleManager.Instance.GetProfileImage(AccountManager.Instance.ProfileImage);
         }
 
         // An empty country code leaves whatever flag sprite was already set.

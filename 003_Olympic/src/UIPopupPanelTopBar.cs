@@ -105,8 +105,7 @@ public class UIPopupPanelTopBar : UIPopupPanel
 		}
 		else
 		{
-			int profileImage = AccountManager.Instance.ProfileImage;
-			texProfile.mainTexture = AssetBundleManager.Instance.GetProfileImage(profileImage);
+			texProfile.mainTexture = AssetBundleManager.Instance.GetProfileImage(AccountManager.Instance.ProfileImage);
 		}
 
 		if (!string.IsNullOrEmpty (AccountManager.Instance.CountryCode))

@@ -32,8 +32,7 @@ public class UIPopupPanelWelcome : UIPopupPanel
 			ProfileImageManager.Instance.SetImage(ref textureProfileImgae, AccountManager.Instance.PlayerImageURL, textureProfileImgae.gameObject);
 		else
 		{
-			int index = AccountManager.Instance.ProfileImage;
-			textureProfileImgae.mainTexture = AssetBundleManager.Instance.GetProfileImage(index);
+			textureProfileImgae.mainTexture = AssetBundleManager.Instance.GetProfileImage(AccountManager.Instance.ProfileImage);
 		}
 		
 		Texture2D texFlag = AssetBundleManager.Instance.GetFlagImage(AccountManager.Instance.CountryCode);
