@@ -178,14 +178,11 @@ public class UIPopupPanelWorldRanking : UIPopupPanel {
 	}
 
 	/// <summary>
-	/// bOpen is always true, so the Facebook prompt appears only for the Facebook list while not
-	/// logged in.
+	/// The Facebook prompt appears only for the Facebook list while not logged in.
 	/// </summary>
 	void InitializeOpenedState(bool bFBList)
 	{
-		var bOpen = true;
-
-		m_objFacebook.SetActive(FB.IsLoggedIn == false && bOpen == bFBList);
+		m_objFacebook.SetActive(FB.IsLoggedIn == false && bFBList);
 		// The scroll list is hidden while the prompt is up. The player's own row is hidden at the
 		// end for the same reason.
 		uiScrollView.gameObject.SetActive(!m_objFacebook.activeSelf);
