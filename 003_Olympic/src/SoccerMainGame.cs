@@ -415,8 +415,8 @@ public class SoccerMainGame : GameBase
 			switch (notify.ErrorCode)
 			{
 				// Error codes -100 and 6 show no popup.
-				case -100:
-				case 6:
+				case PacketManager.eError_Nerwork_Disconnected:
+				case (int)eError.Need_Force_Update:
 					break;
 
 				default:

@@ -404,8 +404,8 @@ public class TennisMainGame : GameBase
         {
             switch (notify.ErrorCode)
             {
-                case -100:
-                case 6:
+                case PacketManager.eError_Nerwork_Disconnected:
+                case (int)eError.Need_Force_Update:
                     break;
 
                 default:
