@@ -279,7 +279,7 @@ public class UIPopupPanelProfileEdit : UIPopupPanel
         NetworkLoading.Stop(nameof(ChangedNickname));
 
         // Error 5 shows the duplicate-name message, then falls through to the Result check.
-        if (notify.ErrorCode == 5)
+        if (notify.ErrorCode == (int)Olympic.Common.eError.NotUse_Nickname)
         {
             MessageBoxManager.Instance.PlayOkPopupI2("NotUse_Nickname");
         }
@@ -323,7 +323,7 @@ public class UIPopupPanelProfileEdit : UIPopupPanel
         {
             // For a duplicate name only the nickname is reset; the popup stays open with the
             // picture and nation choices kept.
-            if (notify.ErrorCode == 5)                      //중복된 닉네임인 경우
+            if (notify.ErrorCode == (int)Olympic.Common.eError.NotUse_Nickname)                      //중복된 닉네임인 경우
             {
                 MessageBoxManager.Instance.PlayOkPopupI2("NotUse_Nickname");
                 m_currentNickname = AccountManager.Instance.m_playerName;            //중복된 닉네임이면 초기값으로...

@@ -303,7 +303,7 @@ public class UIPopupPanelSelectSport : UIPopupPanel
 
             // The server can still reject for stamina after the local check passed. It gets the
             // same shop prompt.
-            if (_notify.ErrorCode == 10) // STAMINA_INSUFFICIENT
+            if (_notify.ErrorCode == (int)eError.Lack_Stamina) // STAMINA_INSUFFICIENT
             {
                 MessageBoxManager.Instance.PlayOkCancelPopupI2("SelectSport_LackStamina", OnOKStaminaInsufficientMsg, null);
             }
