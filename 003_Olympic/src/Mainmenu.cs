@@ -123,7 +123,7 @@ public class Mainmenu : MonoBehaviour
             StartPanel(MenuType.SportSelect);
         }
         else if (EquipManager.Instance.IsEquipLeveledUp ||
-            (SportRankingDataManager.Instance.m_medalNotAcquredCount >= 3 && EquipManager.Instance.IsChanceUpItemUsing == false && EquipManager.Instance.IsChanceActivateItemUsing == false))
+            (SportRankingDataManager.Instance.m_medalNotAcquredCount >= CommonDefine.medalNotAcquiredCountToPopup && EquipManager.Instance.IsChanceUpItemUsing == false && EquipManager.Instance.IsChanceActivateItemUsing == false))
         {
             StartPanel(MenuType.ItemEquip);
         }

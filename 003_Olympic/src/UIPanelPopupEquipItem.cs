@@ -98,7 +98,7 @@ public class UIPanelPopupEquipItem : UIPopupPanel
             SportRankingDataManager.Instance.m_medalNotAcquredCount = 0;
             MessageBoxManager.Instance.PlayOkPopup(LocalizationManager.GetTermTranslationArgs("EquipMsg_LevelUp", LocalizationManager.GetTermTranslation(EquipManager.Instance.LevelUpSportKey.ToString())));
         }
-        else if (SportRankingDataManager.Instance.m_medalNotAcquredCount >= 3)
+        else if (SportRankingDataManager.Instance.m_medalNotAcquredCount >= CommonDefine.medalNotAcquiredCountToPopup)
         {
             SportRankingDataManager.Instance.m_medalNotAcquredCount = 0;
             MessageBoxManager.Instance.PlayOkPopup(LocalizationManager.GetTermTranslationArgs("EquipMsg_LevelUp", LocalizationManager.GetTermTranslation(EquipManager.Instance.LevelUpSportKey.ToString())));
