@@ -84,7 +84,7 @@ public class SoccerMainGame : GameBase
 		var ranks = GameData.Instance.GetRankUserData();
 		// The ranking system always receives four slots; missing players are added as null entries
 		// so the bracket keeps its size.
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < IngameRankingSystem.TOTAL_PLAYER_COUNT; i++)
 		{
 			if (i < ranks.Count)
 				gameSystem.RankingSystem.AddPlayer(ranks[i], i == 0);

@@ -80,7 +80,7 @@ public class TableMaingame : GameBase
         var matchUsers = GameData.Instance.GetRankUserData();
         // The ranking always gets four slots. Missing users are padded with null, and only slot 0
         // is flagged as the local player.
-        for (var i = 0; i < 4; i++)
+        for (var i = 0; i < IngameRankingSystem.TOTAL_PLAYER_COUNT; i++)
         {
             if (i < matchUsers.Count)
             {

@@ -107,7 +107,7 @@ public class TennisMainGame : GameBase
         var rankUser = GameData.Instance.GetRankUserData();
         // Always fills four ranking slots. Missing users are added as null players so slot
         // positions stay fixed.
-        for (var i = 0; i < 4; ++i)
+        for (var i = 0; i < IngameRankingSystem.TOTAL_PLAYER_COUNT; ++i)
         {
             if (i < rankUser.Count)
                 gameSystem.RankingSystem.AddPlayer(rankUser[i], (0 == i));
