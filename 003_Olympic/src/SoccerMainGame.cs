@@ -439,7 +439,7 @@ public class SoccerMainGame : GameBase
 				iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.FootballNovice, 1);
 				iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.FootballEnthusiast_x30, 30);
 				iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.FootballEnthusiast_x100, 100);
-				if (notify.Offset.After >= 2000)
+				if (notify.Offset.After >= CommonDefine.TOP_SCORE)
 				{
 					GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.FootballTopScore, 1);
 					iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.FootballTopScore, 1);

@@ -430,7 +430,7 @@ public class TableMaingame : GameBase
                 CommonDefine.AchievementType.TableTennisEnthusiast_x100, 100);
 
             // The top-score achievement needs notify.Offset.After of at least 2000.
-            if (notify.Offset.After >= 2000)
+            if (notify.Offset.After >= CommonDefine.TOP_SCORE)
             {
                 GooglePlayGameServiceManager.Instance.SetAchievement(
                     CommonDefine.AchievementType.TableTennisTopScore, 1d);

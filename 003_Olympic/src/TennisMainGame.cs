@@ -433,7 +433,7 @@ public class TennisMainGame : GameBase
             iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.TennisEnthusiast_x100, 100);
 
             // Top score is granted when the value after the match's offset is at least 2000.
-            if (notify.Offset.After >= 2000)
+            if (notify.Offset.After >= CommonDefine.TOP_SCORE)
             {
                 GooglePlayGameServiceManager.Instance.SetAchievement(CommonDefine.AchievementType.TennisTopScore, 1d);
                 iOSGameCenterManager.Instance.SetAchievement(CommonDefine.AchievementType.TennisTopScore, 1);
