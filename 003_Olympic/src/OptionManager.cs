@@ -146,7 +146,7 @@ public class OptionManager
             return false;
         }
 
-        return m_listTutorialPlayCount[(int)_game] < 2;
+        return m_listTutorialPlayCount[(int)_game] < CommonDefine.tutorial_play_count;
     }
 
     /// <summary>
