@@ -163,17 +163,17 @@ public class SoccerMainGame : GameBase
 				panelFootballHUD.PlayFirstHalf(PlayGame);
 				// Halves last 45 and extra time 20 on the HUD clock, which runs 1.2 times faster
 				// than real time, so a half takes 37.5 seconds.
-				soccerRoundManager.GameTime = 45f;
+				soccerRoundManager.GameTime = SoccerDefine.oneGameTime;
 				AudioManager.Instance.PlayAudioClip(audioVoxKickoff);
 				break;
 			case SoccerDefine.RoundState.SecondHalf:
 				panelFootballHUD.PlaySecondHalf(PlayGame);
-				soccerRoundManager.GameTime = 45f;
+				soccerRoundManager.GameTime = SoccerDefine.oneGameTime;
 				AudioManager.Instance.PlayAudioClip(audioVox2ndHalf);
 				break;
 			case SoccerDefine.RoundState.OverTime:
 				panelFootballHUD.PlayOverTime(PlayGame);
-				soccerRoundManager.GameTime = 20f;
+				soccerRoundManager.GameTime = SoccerDefine.overtimeGameTime;
 				AudioManager.Instance.PlayAudioClip(audioVoxExtraTime);
 				break;
 		}

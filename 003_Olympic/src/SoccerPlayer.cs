@@ -77,7 +77,7 @@ public class SoccerPlayer : MonoBehaviour
 		}
 		else
 		{
-			yield return new WaitForSeconds(1.2f);
+			yield return new WaitForSeconds(SoccerDefine.nextRoundDelayTime);
 		}
 
 		// UpdatePlay serves the next ball when CurrentBall becomes null, and PlayCount reads the

@@ -26,7 +26,7 @@ public class SoccerRoundManager : MonoBehaviour
 	{
 		// The clock counts down 1.2 times faster than real time and is clamped at zero, so
 		// IsEndGame stays true until GameTime is set again.
-		m_gameTime -= Time.deltaTime * 1.2f;
+		m_gameTime -= Time.deltaTime * SoccerDefine.gameTimeVariation;
 		if (m_gameTime <= 0)
 		{
 			m_gameTime = 0f;
