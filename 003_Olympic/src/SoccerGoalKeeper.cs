@@ -203,7 +203,7 @@ public class SoccerGoalKeeper : MonoBehaviourObject
         m_isDefenseSuccess = true;
 
         // The crash clip only replaces the idle clip; a running dive keeps playing.
-        if (IsPlayAnimation(aniDefense[0]))
+        if (IsPlayAnimation(aniDefense[(int)KeeperAnimationIndex.CenterBottom]))
         {
             m_bIsDefense = true;
             AnimationPlay(aniCrash, m_ballLookRotation);
@@ -213,7 +213,7 @@ public class SoccerGoalKeeper : MonoBehaviourObject
     void OnTriggerStay(Collider other)
     {
         // Acts only in Defense mode and only once per kick, since m_bIsDefense latches.
-        if ((int)m_keeperMode != 0 || m_bIsDefense) { return; }
+        if (m_keeperMode != KeeperMode.Defense || m_bIsDefense) { return; }
 
         switch (m_eDefenseAnimationState)
         {
