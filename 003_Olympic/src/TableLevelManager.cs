@@ -67,8 +67,8 @@ public class TableLevelManager : MonoBehaviour
 
     public float GetDefaultSpeed(int _count, CommonDefine.TournamentType _type)
     {
-        // Tournament type 0 uses the first cap and every other type uses the second.
-        int _n = (int)_type == 0 ? 0 : 1;
+        // The semi-final uses the first cap and every other type uses the second.
+        int _n = _type == CommonDefine.TournamentType.SemiFinal ? 0 : 1;
         float _add = _count * ADD_DEFAULT_BALL_SPEED;
         // Example: base 1.5 with count 3 gives 1.8, capped at 1.9 or 2.1.
         return Mathf.Min(m_ballSpeed + _add, MAX_DEFAULT_BALL_SPEED[_n]);
@@ -76,7 +76,7 @@ public class TableLevelManager : MonoBehaviour
 
     public float GetAddBallSpeed(int _count, CommonDefine.TournamentType _type)
     {
-        int _n = (int)_type == 0 ? 0 : 1;
+        int _n = _type == CommonDefine.TournamentType.SemiFinal ? 0 : 1;
         float _add = _count * ADD_BALL_SPEED;
         // Both bounds grow by 0.05 per count and are clamped to the same cap. Near the cap the
         // range narrows to a single value.
