@@ -31,14 +31,14 @@ public class UIPopupPanelHUDItemEffect : UIPopupPanel
 
             if (EquipManager.Instance.IsChanceActivateItemUsing)
             {
-                itemInformation[itemCount].spriteItem.spriteName = CommonSpriteName.GetConsumableItem(2);
+                itemInformation[itemCount].spriteItem.spriteName = CommonSpriteName.GetConsumableItem((int)eConsumableItem.ChanceStart);
                 itemInformation[itemCount].labelItem.text = I2.Loc.LocalizationManager.GetTermTranslation(eConsumableItem.ChanceStart.ToString());
                 itemCount++;
             }
 
             if (EquipManager.Instance.IsChanceUpItemUsing)
             {
-                itemInformation[itemCount].spriteItem.spriteName = CommonSpriteName.GetConsumableItem(1);
+                itemInformation[itemCount].spriteItem.spriteName = CommonSpriteName.GetConsumableItem((int)eConsumableItem.ChanceUp);
                 itemInformation[itemCount].labelItem.text = I2.Loc.LocalizationManager.GetTermTranslation(eConsumableItem.ChanceUp.ToString());
                 itemCount++;
             }

@@ -65,13 +65,13 @@ public class UIPopupPanelIngameBase : UIPopupPanel
         // Same slot order as the boost effect panel, so icons line up between the two.
         if (EquipManager.Instance.IsChanceActivateItemUsing)
         {
-            spriteItem[itemCount].spriteName = CommonSpriteName.GetConsumableItem(2);
+            spriteItem[itemCount].spriteName = CommonSpriteName.GetConsumableItem((int)eConsumableItem.ChanceStart);
             itemCount++;
         }
 
         if (EquipManager.Instance.IsChanceUpItemUsing)
         {
-            spriteItem[itemCount].spriteName = CommonSpriteName.GetConsumableItem(1);
+            spriteItem[itemCount].spriteName = CommonSpriteName.GetConsumableItem((int)eConsumableItem.ChanceUp);
             itemCount++;
         }
 
