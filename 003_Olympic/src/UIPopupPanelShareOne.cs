@@ -87,7 +87,7 @@ public class UIPopupPanelShareOne : UIPopupPanel
         var dataDic = Json.Deserialize(responseData) as System.Collections.Generic.Dictionary<string, System.Object>;
 
         // v04 decides whether to post the rank or show the denied-stamina error.
-        bool isSuccessStamina = Convert.ToBoolean(dataDic["v04"]);
+        bool isSuccessStamina = Convert.ToBoolean(dataDic[DaltaRio.PacketKey.IsReceiveStamina]);
 
         if (isSuccessStamina)
         {
