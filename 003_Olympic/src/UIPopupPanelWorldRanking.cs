@@ -552,15 +552,14 @@ public class UIPopupPanelWorldRanking : UIPopupPanel {
 	}
 
 	/// <summary>
-	/// Skips replaying when the tab has not changed. Always loops over four entries, so
-	/// m_animObject needs at least four.
+	/// Skips replaying when the tab has not changed; every tab's m_animObject entry is played.
 	/// </summary>
 	void PlayCurrentTabAnim(ERankTab _tabPosition)
 	{
 		if (currentTabPosition == _tabPosition)
 			return;
 
-		for (int i = 0; i < 4; ++i)
+		for (int i = 0; i < m_animObject.Length; ++i)
 		{
 			m_animObject[i].Play(_tabPosition);
 		}

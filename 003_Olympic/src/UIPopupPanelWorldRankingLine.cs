@@ -98,10 +98,10 @@ public class UIPopupPanelWorldRankingLine : UIPopupPanel {
 
 		currentTabPosition = _tabPosition;
 
-		for (int i = 0; i < 4; ++i)
+		for (int i = 0; i < btnTab.Length; ++i)
 		{
 			// Casts ERankType to ERankTab, so the two enums must share numeric values for these
-			// tabs. btnTab needs at least four entries.
+			// tabs.
 			btnTab[i].Play((ERankTab)currentTabPosition);
 		}
 
