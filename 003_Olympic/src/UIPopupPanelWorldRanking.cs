@@ -77,7 +77,7 @@ public class UIPopupPanelWorldRanking : UIPopupPanel {
 	/// </summary>
 	float m_Timer = 6.0f;
 
-	ERankType	m_selectRankType = 0;
+	ERankType	m_selectRankType = ERankType.eFBFriend;
 	eSport		m_currentSelectedSport = eSport.None;
 
 	void Awake()
@@ -571,8 +571,8 @@ public class UIPopupPanelWorldRanking : UIPopupPanel {
 	{
 		// The sport carousel is a ring: the one before index 0 is 6, and the one after Basketball
 		// is 0. sportObject needs an entry at each of these indices.
-		int prevSp = (int)m_currentSelectedSport == 0 ? 6 : (int)m_currentSelectedSport - 1;
-		int nextSp = m_currentSelectedSport == eSport.Basketball ? 0 : (int)m_currentSelectedSport + 1;
+		int prevSp = m_currentSelectedSport == eSport.None ? (int)eSport.Basketball : (int)m_currentSelectedSport - 1;
+		int nextSp = m_currentSelectedSport == eSport.Basketball ? (int)eSport.None : (int)m_currentSelectedSport + 1;
 		int curSp = (int)m_currentSelectedSport;
 
 		for (int i = 0; i < sportObject.Length; i++)
@@ -598,8 +598,8 @@ public class UIPopupPanelWorldRanking : UIPopupPanel {
 			sportObject[i].SetActive((int)m_currentSelectedSport == i);
 		}
 
-		int prevSp = (int)m_currentSelectedSport == 0 ? 6 : (int)m_currentSelectedSport - 1;
-		int nextSp = m_currentSelectedSport == eSport.Basketball ? 0 : (int)m_currentSelectedSport + 1;
+		int prevSp = m_currentSelectedSport == eSport.None ? (int)eSport.Basketball : (int)m_currentSelectedSport - 1;
+		int nextSp = m_currentSelectedSport == eSport.Basketball ? (int)eSport.None : (int)m_currentSelectedSport + 1;
 		int curSp = (int)m_currentSelectedSport;
 
 		sportObject[prevSp].SetActive(true);
@@ -616,8 +616,8 @@ public class UIPopupPanelWorldRanking : UIPopupPanel {
 			sportObject[i].SetActive(i == (int)m_currentSelectedSport);
 		}
 
-		int prevSp = (int)m_currentSelectedSport == 0 ? 6 : (int)m_currentSelectedSport - 1;
-		int nextSp = m_currentSelectedSport == eSport.Basketball ? 0 : (int)m_currentSelectedSport + 1;
+		int prevSp = m_currentSelectedSport == eSport.None ? (int)eSport.Basketball : (int)m_currentSelectedSport - 1;
+		int nextSp = m_currentSelectedSport == eSport.Basketball ? (int)eSport.None : (int)m_currentSelectedSport + 1;
 		int curSp = (int)m_currentSelectedSport;
 
 		sportObject[prevSp].SetActive(true);
