@@ -341,9 +341,9 @@ public class TennisMainGame : GameBase
             // With both sides at 3 or more and level, the state is deuce. If either side is at 3
             // or more otherwise, it is match point. Advantage counts as 3 or more if its enum
             // value is above Forty.
-            if (3 <= (int)point[0] && 3 <= (int)point[1] && point[0] == point[1])
+            if ((int)TennisDefine.Point.Forty <= (int)point[0] && (int)TennisDefine.Point.Forty <= (int)point[1] && point[0] == point[1])
                 m_roundState = RoundState.Deuce;
-            else if (3 <= (int)point[0] || 3 <= (int)point[1])
+            else if ((int)TennisDefine.Point.Forty <= (int)point[0] || (int)TennisDefine.Point.Forty <= (int)point[1])
                 m_roundState = RoundState.MatchPoint;
             else
                 m_roundState = RoundState.None;
