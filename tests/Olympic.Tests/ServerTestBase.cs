@@ -6,6 +6,7 @@
 
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using GarmeLia.Common;
@@ -36,6 +37,11 @@ public abstract class ServerTestBase : IDisposable
         LocalPushStandIn.Register();
         // A new run's mailbox opens on the system tab (a plain singleton that outlives EngineLoop.Reset).
         MailBoxManager.Instance.LastView = Olympic.Common.eMailTab.System;
+        // The game clock's pause bookkeeping is static too, and counts on the engine's clock, which
+        // EngineLoop.Reset starts again from zero: a new run has paused nothing yet.
+        typeof(TimeHelper).GetField("m_isPause", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        typeof(TimeHelper).GetField("m_pausedTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
+        TimeHelper.Reset();
         m_player = new Commands(m_output);
         Console.SetOut(m_log);
 
