@@ -166,9 +166,8 @@ namespace DesignTool.Client.BaseData
         }
 
         /// <summary>
-        /// Adds a new entry by Name, or on a match copies only Version into the stored entry; Size,
-        /// Path and UpdateDateTicks of an existing entry stay unchanged. The list is saved after
-        /// every call.
+        /// Adds a new entry by Name, or on a match copies Version, Size, Path and UpdateDateTicks into
+        /// the stored entry. The list is saved after every call.
         /// </summary>
         protected void VersionDataUpdate(VersionData updateData)
         {
@@ -184,6 +183,9 @@ namespace DesignTool.Client.BaseData
                    // updated.
                    VersionData data=  VersionDatas.Find(x => x.Name == updateData.Name); 
                    data.Version=updateData.Version;
+                   data.Size=updateData.Size;
+                   data.Path=updateData.Path;
+                   data.UpdateDateTicks=updateData.UpdateDateTicks;
                 }
 
 

@@ -81,6 +81,15 @@ public class BackGroundService : MonoBehaviour
         // Cleared first so that each trip to the background schedules a fresh set without
         // duplicates.
         ClearPush();
+
+        // 백그라운드 서비스 시간 초기화
+        if (m_cooltime != null)
+        {
+            // Restarts the background timer that Return checks before sending the player to the
+            // title, whether or not reminders are scheduled.
+            m_cooltime.Settings(max_background_time);
+        }
+
         if(!SelleDorClientManager.Instance.IsAdvertiseTerm)
         {
             return;
@@ -95,14 +104,6 @@ public class BackGroundService : MonoBehaviour
             {
                 return;
             }
-        }
-
-        // 백그라운드 서비스 시간 초기화
-        if (m_cooltime != null)
-        {
-            // Restarts the background timer that Return checks before sending the player to the
-            // title.
-            m_cooltime.Settings(max_background_time);
         }
 
         // 운영하기로 했다 - 리워드 센터 체크

@@ -4,8 +4,8 @@ public class UIPopupPanelNextGame : UIPopupPanel
 {
     public void Show()
     {
-        GetComponent<Animation>().Play();
         gameObject.SetActive(true);
+        GetComponent<Animation>().Play();
     }
 
     public void Hide()

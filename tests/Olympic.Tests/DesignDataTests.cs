@@ -96,5 +96,17 @@ public class DesignDataTests : IDisposable
         LastVersionInfo last = reloaded.GetLastVersion();
         Assert.Equal(newer, last.UpdateDateTicks);
         Assert.Equal(2, last.Count);
+
+        // A newer patch of a listed resource replaces its entry's size, path and update time.
+        long newest = new DateTime(2016, 9, 1, 0, 0, 0, DateTimeKind.Utc).Ticks;
+        reloaded.DataPatch(new VersionData { Name = "ui.unity3d", Version = 3, Size = 1536, Path = "bundles/ui_v3.unity3d", UpdateDateTicks = newest });
+
+        DesignTool.Client.BaseData.ResourceManager patched = new DesignTool.Client.BaseData.ResourceManager(m_folder);
+        ui = patched.VersionDatas.Find(x => x.Name == "ui.unity3d");
+        Assert.Equal(1536L, ui.Size);
+        Assert.Equal("bundles/ui_v3.unity3d", ui.Path);
+        last = patched.GetLastVersion();
+        Assert.Equal(newest, last.UpdateDateTicks);
+        Assert.Equal(1, last.Count);
     }
 }

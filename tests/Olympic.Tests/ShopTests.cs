@@ -5,6 +5,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using GarmeLia.Common;
 using Olympic.Common;
 using Olympic.Server;
@@ -307,5 +308,21 @@ public class ShopTests : ServerTestBase
 
         Assert.Matches(@"\[LocalPush\] reminder 0 in \d+ s", Log);
         Assert.EndsWith("[LocalPush] reminders cancelled", Log.TrimEnd());
+    }
+
+    [Fact]
+    public void J45_AShortBreakWithoutAdPushesLongAfterTheStartStaysInTheGame()
+    {
+        // The player declined the ad pushes in the publisher's policy screen.
+        PPFacadeStandIn.Register();
+        new AndroidJavaObject(PPFacadeStandIn.JavaClassName).Call("setAdvertisePolicy", false, false);
+        GuestAtHome(true);
+        // The game has run past the background limit: the timer its start set is over.
+        BackGroundService service = UnityEngine.Object.FindObjectOfType<BackGroundService>();
+        ((PlayerPrefsCooltime)typeof(BackGroundService).GetField("m_cooltime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(service)).Settings(0);
+
+        Do("home 0", "wait 2");
+
+        Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 }

@@ -320,7 +320,16 @@ namespace GarmeLia.Client
             if (requestInfo.IsReSend)
             {
                 requestInfo.IsReSend = false;
-                _Request_Step1();
+                try
+                {
+                    _Request_Step1();
+                }
+                catch (Exception ex)
+                {
+                    //.. Request 도중 에러가 발생하면 null 처리한다
+                    requestInfo = null;
+                    OnException(ex);
+                }
                 return;
             }
 

@@ -22,8 +22,8 @@ namespace Web
         }
 
         /// <summary>
-        /// One request and body per instance; a new Request replaces both fields while an earlier
-        /// one may still be pending.
+        /// The latest request and body; each POST's callback writes its own body and waits on its own
+        /// request, so a new Request does not disturb one still pending.
         /// </summary>
         HttpWebRequest _webRequest;
         string _requestMessage;
@@ -49,7 +49,7 @@ namespace Web
                             _webRequest = (HttpWebRequest)WebRequest.Create(url + "?" + HTML_String); ;
                             _webRequest.Method = method.ToString();
                             _webRequest.Timeout = timeout;
-                            _BeginResponse();
+                            _BeginResponse(_webRequest);
                         }
                         break;
                     case MethodType.POST:
@@ -65,7 +65,7 @@ namespace Web
                             _webRequest.Timeout = timeout;
 
                             _requestMessage = HTML_String;
-                            IAsyncResult result = _webRequest.BeginGetRequestStream(_WriteRequestCallback, _webRequest);
+                            IAsyncResult result = _webRequest.BeginGetRequestStream(r => _WriteRequestCallback(r, HTML_String), _webRequest);
                         }
                         break;
                 }
@@ -80,13 +80,13 @@ namespace Web
         /// HttpWebRequest.Timeout does not apply to BeginGetResponse, so the timeout is enforced
         /// with a thread-pool wait on the async handle.
         /// </summary>
-        void _BeginResponse()
+        void _BeginResponse(HttpWebRequest webRequest)
         {
             // 서버가 응답할 때까지 대기합니다.
-            IAsyncResult asyncReceive = _webRequest.BeginGetResponse(_AsyncFinishWebRequest, _webRequest);
+            IAsyncResult asyncReceive = webRequest.BeginGetResponse(_AsyncFinishWebRequest, webRequest);
 
             // 서버 응답에 지정된 timeout 시간 동안  기다리고 만약 타임아웃 되면 _AsyncTimeoutCallback 를 호출하여 reqeust 를 중단시킨다.
-            ThreadPool.RegisterWaitForSingleObject(asyncReceive.AsyncWaitHandle, _AsyncTimeoutCallback, _webRequest, _webRequest.Timeout, true);
+            ThreadPool.RegisterWaitForSingleObject(asyncReceive.AsyncWaitHandle, _AsyncTimeoutCallback, webRequest, webRequest.Timeout, true);
         }
 
         void _AsyncFinishWebRequest(IAsyncResult result)
@@ -131,7 +131,7 @@ namespace Web
             }
         }
 
-        void _WriteRequestCallback(IAsyncResult result)
+        void _WriteRequestCallback(IAsyncResult result, string requestMessage)
         {
             try
             {
@@ -139,14 +139,14 @@ namespace Web
 
                 using (Stream requestStream = webRequest.EndGetRequestStream(result))
                 {
-                    // Reads _requestMessage here, so it must not change before the stream callback
-                    // runs.
-                    byte[] requestmessageData = System.Text.Encoding.UTF8.GetBytes(_requestMessage);
+                    // The body this request was made with, even if a later Request has replaced
+                    // _requestMessage.
+                    byte[] requestmessageData = System.Text.Encoding.UTF8.GetBytes(requestMessage);
                     requestStream.Write(requestmessageData, 0, requestmessageData.Length);
                     requestStream.Flush();
                 }
 
-                _BeginResponse();
+                _BeginResponse(webRequest);
             }
             catch (Exception)
             {
