@@ -22,11 +22,10 @@ namespace Web
         }
 
         /// <summary>
-        /// The latest request and body; each POST's callback writes its own body and waits on its own
-        /// request, so a new Request does not disturb one still pending.
+        /// The latest request; each POST's callback writes its own body and waits on its own request,
+        /// so a new Request does not disturb one still pending.
         /// </summary>
         HttpWebRequest _webRequest;
-        string _requestMessage;
 
         public Action<string> Received;
 
@@ -54,9 +53,6 @@ namespace Web
                         break;
                     case MethodType.POST:
                         {
-                            // request 메시지 저장 후 요청 보낸다
-                            _requestMessage = request;
-
                             _webRequest = (HttpWebRequest)WebRequest.Create(url);
                             _webRequest.Method = method.ToString();
                             // The POST body is written as UTF-8 in _WriteRequestCallback once the request
@@ -64,7 +60,6 @@ namespace Web
                             _webRequest.ContentType = "application/x-www-form-urlencoded";
                             _webRequest.Timeout = timeout;
 
-                            _requestMessage = HTML_String;
                             IAsyncResult result = _webRequest.BeginGetRequestStream(r => _WriteRequestCallback(r, HTML_String), _webRequest);
                         }
                         break;
@@ -139,8 +134,7 @@ namespace Web
 
                 using (Stream requestStream = webRequest.EndGetRequestStream(result))
                 {
-                    // The body this request was made with, even if a later Request has replaced
-                    // _requestMessage.
+                    // The body this request was made with, even if a later Request has started.
                     byte[] requestmessageData = System.Text.Encoding.UTF8.GetBytes(requestMessage);
                     requestStream.Write(requestmessageData, 0, requestmessageData.Length);
                     requestStream.Flush();
